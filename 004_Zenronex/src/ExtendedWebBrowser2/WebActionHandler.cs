@@ -1,0 +1,4 @@
+namespace ExtendedWebBrowser2
+{
+    public delegate void WebActionHandler(object sender, WebActionEventArgs e);
+}
