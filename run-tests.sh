@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Builds the whole solution and runs the tests under Xvfb with Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build SignalDemo.sln -c Debug -nologo -v q
+export MONO_IOMAP=all
+nuget=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+set +e
+xvfb-run -a mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml bin/Debug/TestResults.xml "$@" | tee bin/Debug/TestOutput.txt
+rc=${PIPESTATUS[0]}
+set -e
+line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' bin/Debug/TestOutput.txt | tail -1)
+total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line"); errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$line")
+failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$line"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$line")
+echo "$((total - failed - skipped)) passed, $((failed + errors)) failed, $skipped skipped"
+exit $rc
