@@ -226,7 +226,8 @@ namespace SterlingLib
 								// means the list is now empty. The connection point is then
 								// released and the list dropped, and the next add runs Init again
 								// to look up the connection point anew.
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -269,7 +270,8 @@ namespace SterlingLib
 							//If this is the last one, release connection point.
 							if(numSinks <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -310,7 +312,8 @@ namespace SterlingLib
 							//If this is the last one, release connection point.
 							if(numSinks <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -351,7 +354,8 @@ namespace SterlingLib
 							//If this is the last one, release connection point.
 							if(numSinks <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -392,7 +396,8 @@ namespace SterlingLib
 							//If this is the last one, release connection point.
 							if(numSinks <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -433,7 +438,8 @@ namespace SterlingLib
 							//If this is the last one, release connection point.
 							if(numSinks <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -474,7 +480,8 @@ namespace SterlingLib
 							//If this is the last one, release connection point.
 							if(numSinks <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -515,7 +522,8 @@ namespace SterlingLib
 							//If this is the last one, release connection point.
 							if(numSinks <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -537,7 +545,7 @@ namespace SterlingLib
 			// IDisposable
 			public void Dispose()
 			{
-				this.Finalize();
+				UnadviseAll();
 				// Keeps the finalizer from running again after the explicit call above.
 				System.GC.SuppressFinalize(this);
 			}
@@ -669,7 +677,8 @@ namespace SterlingLib
 							{
 								// A count of 1 before removal means no sinks remain, so the
 								// connection point is released and the next add looks it up again.
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -710,7 +719,8 @@ namespace SterlingLib
 							//If this is the last one, release connection point.
 							if(numSinks <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -728,7 +738,7 @@ namespace SterlingLib
 			// IDisposable
 			public void Dispose()
 			{
-				this.Finalize();
+				UnadviseAll();
 				System.GC.SuppressFinalize(this);
 			}
 		}
@@ -848,7 +858,8 @@ namespace SterlingLib
 							{
 								// Last sink gone: the connection point is released and the next
 								// add runs Init again.
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if(System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -866,7 +877,7 @@ namespace SterlingLib
 			// IDisposable
 			public void Dispose()
 			{
-				this.Finalize();
+				UnadviseAll();
 				System.GC.SuppressFinalize(this);
 			}
 		}

@@ -10,7 +10,10 @@ namespace SignalActiveX
         TimeAndSales,
         Hotlist,
         DetailedQuote,
-        QuoteboardSummary
-            
+        QuoteboardSummary,
+
+        QuoteBoard = Quoteboard,
+        TimeandSales = TimeAndSales,
+        ViewFilter = QuoteboardSummary
     }
 }

@@ -89,37 +89,6 @@ namespace SignalActiveX
         {
             base.Dispose(disposing);
         }
-        [Serializable]
-        public sealed class ColumnOrderItem
-        {
-            private int _displayIndex;
-            public int _width;
-            public bool _visible;
-            public int _columnIndex;
-            public int DisplayIndex { get; set; }
-            public int Width { get; set; }
-            public bool Visible { get; set; }
-            public int ColumnIndex { get; set; }
-            public int ColumnOrderItemDisplayIndex
-            {
-                get
-                {
-                    return _displayIndex;
-                }
-                set
-                {
-                    _displayIndex = value;
-                }
-            }
-            /// <summary>
-            /// Ordering uses only the backing field of ColumnOrderItemDisplayIndex, not the
-            /// DisplayIndex auto property, so the two can disagree.
-            /// </summary>
-            public int CompareTo(ColumnOrderItem other)
-            {
-                return ColumnOrderItemDisplayIndex.CompareTo(other.ColumnOrderItemDisplayIndex);
-            }
-        }
         internal sealed  class GarteNorDataGridViewSetting : System.Configuration.ApplicationSettingsBase
         {
 
@@ -143,13 +112,13 @@ namespace SignalActiveX
             /// </summary>
             [UserScopedSettingAttribute, global::System.Configuration.DefaultSettingValueAttribute(""), global::System.Configuration.SettingsSerializeAsAttribute(global::System.Configuration.SettingsSerializeAs.Binary)]
 
-            public Dictionary<string, List<GarteNorDataGridView.ColumnOrderItem>> ColumnOrder
+            public Dictionary<string, List<ColumnOrderItem>> ColumnOrder
             {
                 get
                 {
                     // The "as" cast yields null when no value has been saved or the stored value
                     // has another type; callers must handle null.
-                    return this["ColumnOrder"] as Dictionary<string, List<GarteNorDataGridView.ColumnOrderItem>>;
+                    return this["ColumnOrder"] as Dictionary<string, List<ColumnOrderItem>>;
                 }
                 set
                 {
@@ -160,4 +129,36 @@ namespace SignalActiveX
     }
 
 
+    [Serializable]
+    public sealed class ColumnOrderItem
+    {
+        private int _displayIndex;
+        public int _width;
+        public bool _visible;
+        public int _columnIndex;
+        public int DisplayIndex { get; set; }
+        public int Width { get; set; }
+        public bool Visible { get; set; }
+        public int ColumnIndex { get; set; }
+        public string Name { get; set; }
+        public int ColumnOrderItemDisplayIndex
+        {
+            get
+            {
+                return _displayIndex;
+            }
+            set
+            {
+                _displayIndex = value;
+            }
+        }
+        /// <summary>
+        /// Ordering uses only the backing field of ColumnOrderItemDisplayIndex, not the
+        /// DisplayIndex auto property, so the two can disagree.
+        /// </summary>
+        public int CompareTo(ColumnOrderItem other)
+        {
+            return ColumnOrderItemDisplayIndex.CompareTo(other.ColumnOrderItemDisplayIndex);
+        }
+    }
 }

@@ -4778,6 +4778,7 @@ namespace SignalActiveX
             SecondGainersLosers = 8,
             MadPicks = 9,
             MOCImbalance = 10,
+            GainersLosers2 = SecondGainersLosers,
         };
         
         public enum SampleScans : int
@@ -4799,7 +4800,12 @@ namespace SignalActiveX
             NewsScan = 14,
             CheapFalling = 15,
             LargeBidsAndOffers = 16,
-            BrazilScan = 17
+            BrazilScan = 17,
+            BreakingNews = NewsScan,
+            EarningsReport = Earnings,
+            Gap = GapUp,
+            UpGraded = Upgraded,
+            RecentIpos = RecentIPOs
         };
     }//Class
 }//End of NameSpace

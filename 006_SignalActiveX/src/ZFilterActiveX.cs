@@ -10,10 +10,9 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using ServiceStack.Logging;
 using Zenronex;
 using NewZenronexDB;
-using Zenronex.Loggers;
+using static Zenronex.Loggers;
 using SimpleFunctions;
 using Microsoft.Win32;
 using Zenronex.Forms;
@@ -22,12 +21,9 @@ using System.Text;
 using Retlang.Channels;
 using Retlang.Core;
 using Retlang.Fibers;
-using Retlang.Serialization;
 using Zenronex.Data;
 using ZenroNex.Data.Messages;
-using Zenronex.Net.Tasks;
 using System.Web;
-using SpeedUpDGV;
 
 namespace SignalActiveX
 {

@@ -9,7 +9,6 @@ using System.Diagnostics;
 using SignalActiveX.Data;
 using Zenronex.Data;
 using ZenronexDLL;
-using Crownwood.Magic.Docking;
 using Microsoft.Win32;
 using System.Reflection;
 using System.IO;

@@ -18,7 +18,6 @@ using System.Threading;
  
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using Zenronex.Data.RabbitStructs;
  
 using Avro.Specific;
 using SignalActiveX.Data;

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using System.ComponentModel;
+using System.Configuration;
 
 public class AutoUpdate
 {
@@ -9,6 +10,7 @@ public class AutoUpdate
     public static string DownloadMessage= "";
     public static bool DownloadComplete ;
     public static string DownloadedFile = "";
+    public static string DownloadSite = ConfigurationManager.AppSettings["DownloadSite"] ?? "http://downloads.example/download/";
 
     public delegate void CallBackHandle(bool bDownloadComplete, string downloadMessage);
     public delegate void UpdateCallbackHandle();
@@ -39,18 +41,18 @@ public class AutoUpdate
     private static void DownloadFile(BackgroundWorker bgWorker)
     {
 
-        string url = "http://downloads.example/download/NewSetup_Silent.exe";
+        string url = DownloadSite + "NewSetup_Silent.exe";
         string path = Path.GetTempPath() + "\\NewZenronexSetup_Silent.exe";
 
         if (UpgradeZenronex.FrmUpgrade.DownloadDLL == true)
         {
-            url = "http://downloads.example/download/NewSetup_Activex.exe";
+            url = DownloadSite + "NewSetup_Activex.exe";
             path = Path.GetTempPath() + "\\NewZenronexSetup_Activex.exe";
         }
 
         if (UpgradeZenronex.Program.DownloadPaidVersion == true)
         {
-            url = "http://downloads.example/download/NewSetup_Silent_Paid.exe";
+            url = DownloadSite + "NewSetup_Silent_Paid.exe";
             path = Path.GetTempPath() + "\\NewZenronexSetup_Silent_Paid.exe";
             
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Retlang;
 using ZenroNex.Data.Messages;
 namespace Zenronex
 {

@@ -33,7 +33,7 @@ namespace Zenronex
         ]
         public event OnStringArrHandler OnStringArrRecieved;	
         public event OnLoginReceivedHandler OnLoginReceived;
-        Dictionary<int, FilterData> FilterSettings = new Dictionary<int, FilterData>();
+        Dictionary<int, FilterRequestData> FilterSettings = new Dictionary<int, FilterRequestData>();
         private SortedList _filters = new SortedList();
         private SortedList _signals = new SortedList();
         private SortedList _groupNameIDMap = new SortedList();
@@ -133,8 +133,8 @@ namespace Zenronex
         {
             Public.SERVER_TYPE = 0;
             TopGainersLosers = false;
-            FilterSettings = new Dictionary<int, FilterData>();
-            FilterSettings.Add( formID, new FilterData( formID, config, sortCol, sortOrder, isAutoRefresh ) );
+            FilterSettings = new Dictionary<int, FilterRequestData>();
+            FilterSettings.Add( formID, new FilterRequestData( formID, config, sortCol, sortOrder, isAutoRefresh ) );
 			
             filterServerIP = ip;
             filterServerPort = System.Convert.ToInt32( port );
@@ -214,9 +214,9 @@ namespace Zenronex
 		
         internal void SendAllConfig(bool bSendAll)
         {
-            foreach (KeyValuePair<int, FilterData> pair in FilterSettings)
+            foreach (KeyValuePair<int, FilterRequestData> pair in FilterSettings)
             {
-                FilterData fdata = pair.Value;
+                FilterRequestData fdata = pair.Value;
                 if (bSendAll || fdata.IsAutoRefresh)
                 {
                     string msg = "";
@@ -254,7 +254,7 @@ namespace Zenronex
         //the filter messages for all active formid's
         public void StopAllFilters()
         {
-            foreach (KeyValuePair<int, FilterData> pair in FilterSettings)
+            foreach (KeyValuePair<int, FilterRequestData> pair in FilterSettings)
             {
                 StopFilter(pair.Key);
             }
@@ -348,7 +348,7 @@ namespace Zenronex
             }
             else
             {
-                FilterSettings.Add(formID, new FilterData(formID, msg, orderBy, order, autoRefresh));
+                FilterSettings.Add(formID, new FilterRequestData(formID, msg, orderBy, order, autoRefresh));
             }
 
             string message = "";

@@ -1,7 +1,6 @@
 using Retlang.Channels;
 using ZenroNex.Data.Messages;
 using Zenronex.Data;
-using ZenroNex.Data.Models;
 
 
 namespace Zenronex

@@ -1,6 +1,6 @@
 namespace Zenronex
 {
-    using ZenroNex.Data;
+    using Zenronex.Data;
     using System.IO;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;

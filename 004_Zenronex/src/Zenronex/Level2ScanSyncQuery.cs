@@ -1,9 +1,6 @@
 using System.Collections;
 using ZenroNex.Data;
-using ZenroNex.Data.Equity;
 using ZenroNex.Data.Messages;
-using ZenroNex.Data.Models;
-using Retlang;
 using Retlang.Channels;
 
 namespace Zenronex

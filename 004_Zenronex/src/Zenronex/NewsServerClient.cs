@@ -3,7 +3,6 @@ using System.Text;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Retlang;
 using ZenroNex.Data.Messages;
 
 namespace Zenronex

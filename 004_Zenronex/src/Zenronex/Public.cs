@@ -1,7 +1,7 @@
 namespace Zenronex
 {
     using Heijden.DNS;
-    using ZenroNex.Data;
+    using Zenronex.Data;
     using System;
     using System.Collections;
     using System.IO;

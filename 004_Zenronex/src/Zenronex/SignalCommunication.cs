@@ -6,7 +6,6 @@ namespace Zenronex
     using System.Threading;
     using System.Security.Cryptography;
     using System.Windows.Forms;
-    using Retlang;
     using ZenroNex.Data;
     using System.Text;
 

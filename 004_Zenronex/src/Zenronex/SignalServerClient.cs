@@ -13,9 +13,6 @@ using ZenroNex.Data.Messages;
 
 namespace Zenronex
 {
-	public delegate void OnConnectHandler(string UID);
-	public delegate void OnStringArrHandler(StringArrEventArgs e);
-	public delegate void OnLoginReceivedHandler(ConnectionEventArgs e);
   
 
   public class SignalServerClient

@@ -278,7 +278,7 @@ namespace Zenronex
             System.IO.StreamWriter sw = null;
             try
             {
-                sw = new System.IO.StreamWriter("SymbolLists.Txt", false);
+                sw = new System.IO.StreamWriter("SymbolLists.txt", false);
 
                 foreach (SymbolList li in AllLists)
                 {

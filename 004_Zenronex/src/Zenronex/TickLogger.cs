@@ -1,5 +1,4 @@
 using Zenronex;
-using Retlang;
 
 namespace Zenronex
 {

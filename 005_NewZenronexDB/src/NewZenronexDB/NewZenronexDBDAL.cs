@@ -19,7 +19,9 @@ namespace NewZenronexDB
 		static private string _securityString = "SECURITY_STRING_PLACEHOLDER";
 		static private bool VerifiedUser = false;
 		public enum ZenronexActions { LOGIN = 1, LOGOUT, NETWORKERROR, SENDFILTERSERVERCONFIG, STARTEXE, EXITEXE,
-										PROGRAMERROR, LOGINPAID, NEWSACTIONREQUEST, SENDCONFIGPAID, GAINERSLOSERS };
+										PROGRAMERROR, LOGINPAID, NEWSACTIONREQUEST, SENDCONFIGPAID, GAINERSLOSERS,
+										DemoMode, FreeUserStart, NewsScanAction, WebSignalScanAction, SignalScan, DisconnectError, FilterScan,
+										Login = LOGIN, Logout = LOGOUT, GainersLosers = GAINERSLOSERS };
 
 		public static string ActionToString(ZenronexActions action) {
 			switch(action) {

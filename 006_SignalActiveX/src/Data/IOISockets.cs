@@ -54,7 +54,7 @@ namespace SignalActiveX.Data
         private bool GetIOIData()
         {
             string dest = string.Format("{0}:{1}", _IOIIP, _IOIPort);
-            string msg = string.Format("/ImbalanceRequest?userName={0}&password={1}", Data.SignalsManager.Instance.GetUserName(), Data.SignalsManager.Instance.GetPassword());
+            string msg = string.Format("/ImbalanceRequest?userName={0}&password={1}", SignalsManager.Instance.GetUserName(), SignalsManager.Instance.GetPassword());
             string msg2 = CreateMessage(msg, dest);
 
             if (Controller == null)

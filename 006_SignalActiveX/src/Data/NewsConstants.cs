@@ -118,6 +118,9 @@ namespace SignalActiveX.Data
             StreetInsider,
             Benzinga,
 
+            /// <summary>Marks "all categories" in a news window's selection; no news item has it.</summary>
+            Categories = 20000,
+
             /// <summary>
             /// The explicit start keeps the category values (21000 upward) apart from the source
             /// values (1 upward).
@@ -156,7 +159,10 @@ namespace SignalActiveX.Data
             Barrons,
             MadMoney,
             TargetRaised,
-            TargetLowered
+            TargetLowered,
+
+            /// <summary>The first category value: codes from here on are categories, not sources.</summary>
+            Category_General = EarningsRelease
         }
 
     }

@@ -750,9 +750,5 @@ namespace QuadaVan.Controls
         #endregion
     }
 
-    /// <summary>
-    /// Selects the painter used by ClockBoxSecond.OnPaintMethod.
-    /// </summary>
-    public enum OnPaintMethod { DrawLine , DrawLine2, DrawPie, FillPie }
     
 }

@@ -207,45 +207,6 @@ namespace QuadaVan.Controls
 	}
 
 	/// <summary>
-	/// グラデーションボタンの外観を指定するインターフェース
-	/// </summary>
-	public interface ILinearGradientButton
-	{
-		Color ColorFace1 
-		{ 
-			get;
-			set;
-		}
-
-		Color ColorFace2 
-		{ 
-			get;
-			set;
-		}
-			
-		Color ColorShadow
-		{ 
-			get;
-			set;
-		}		
-
-		/// <summary>
-		/// Given as SizeF, so the depth can be fractional and differ in x and y.
-		/// </summary>
-		SizeF ShadowDepth
-		{
-			get;
-			set;
-		}
-
-		LinearGradientMode GradientMode
-		{
-			get;
-			set;
-		}				
-	}
-
-	/// <summary>
 	/// Internal, so it is not part of the public API.
 	/// </summary>
 	internal enum DragState 

@@ -2,6 +2,7 @@ namespace QuadaVan.Controls
 {
 	/// <summary>
 	/// 绘图方式
+	/// Selects the painter used by ClockBoxSecond.OnPaintMethod.
 	/// </summary>
 	public enum OnPaintMethod
 	{

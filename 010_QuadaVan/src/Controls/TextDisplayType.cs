@@ -12,6 +12,11 @@ namespace QuadaVan.Controls
 		/// </summary>
 		String=1,
 		Number=2,
-		Date=4
+		Date=4,
+		/// <summary>
+		/// Every kind, String, Number and Date together.
+		/// </summary>
+		All=String|Number|Date,
+		AllInOne=All
 	}
 }

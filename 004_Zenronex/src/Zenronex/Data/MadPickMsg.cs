@@ -62,6 +62,23 @@ namespace Zenronex.Data
             ALERT_SHORT_UPDATE = 0x000C,
             HEARTBEAT,
             RESET,
+            // The names that SignalActiveX's Mad Picks reader uses for the types above.
+            NewLong = ALERT_NEW_LONG,
+            NewShort = ALERT_NEW_SHORT,
+            NewStop = ALERT_NEW_STOP,
+            StopUpdate = ALERT_STOP_UPDATE,
+            RollOver = ALERT_ROLL_OVER,
+            Exit = ALERT_EXIT,
+            Market = UPDATE_MARKET,
+            Update = UPDATE_GENERAL,
+            LongEntry = SIGNAL_LONG_ENTRY,
+            ShortEntry = SIGNAL_SHORT_ENTRY,
+            ExitEntry = SIGNAL_EXIT,
+            LongUpdate = ALERT_LONG_UPDATE,
+            ShortUpdate = ALERT_SHORT_UPDATE,
+            // A message of an unknown type, and the notice that the feed is connected.
+            Invalid = RESET + 1,
+            Connected = RESET + 2,
         }
     }
 }

@@ -61,6 +61,15 @@ namespace Zenronex.Data
             Brazil,
             PostMarketPullback,
             GapAndBreak,
+            // Permissions that the program's windows check; they follow the last record index.
+            DisplayBalanceSheetSettings,
+            NASDAQGainersLosers,
+            NYSEGainersLosers,
+            INTELREPORTWINDOWS,
+            COMPANYFILINGSWINDOWS,
+            EDGARONLINEWINDOWS,
+            STOCKINVESTORWINDOWS,
+            BENZINGAWINDOWS,
         }
     }
 }

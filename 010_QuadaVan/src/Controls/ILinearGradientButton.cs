@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 namespace QuadaVan.Controls
 {
     /// <summary>
+    /// グラデーションボタンの外観を指定するインターフェース
     /// Shared face, shadow and gradient settings for gradient-painted buttons.
     /// </summary>
     public interface ILinearGradientButton
@@ -11,6 +12,9 @@ namespace QuadaVan.Controls
         Color ColorFace1 { get; set; }
         Color ColorFace2 { get; set; }
         Color ColorShadow { get; set; }
+        /// <summary>
+        /// Given as SizeF, so the depth can be fractional and differ in x and y.
+        /// </summary>
         SizeF ShadowDepth { get; set; }
         LinearGradientMode GradientMode { get; set; }
         

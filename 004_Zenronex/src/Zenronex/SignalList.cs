@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Zenronex
+{
+    public class SignalList<T> : List<T>
+    {
+    }
+}
