@@ -9,7 +9,6 @@ using SignalActiveX.Data;
 using SignalDemoCS.Data;
 using System.Reflection;
 using System.IO;
-using Zenronex.Misc;
 using SignalDemoCS.Utils;
 using System.Net;
 

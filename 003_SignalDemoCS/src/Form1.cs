@@ -90,7 +90,6 @@ namespace SignalDemoCS
                 SetTitle = SignalsManager.Instance.GetFormTitle(FormID);
             }
             SetTheTitle(SetTitle);
-            SignalsManager.Instance.SetFormSizeAndLocation(FormID, Size, Location);
             if (SendConfigOnLoad)
             {
                 SignalsManager.Instance.AllowConnect = true;

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using SignalActiveX;
 using SignalActiveX.Data;
 using Zenronex;
-using Zenronex.Loggers;
+using static Zenronex.Loggers;
 using SignalDemoCS.Utils;
 using SignalDemoCS.Properties;
 using System.Linq;

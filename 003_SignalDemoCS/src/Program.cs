@@ -3,24 +3,19 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Threading;
 using SignalActiveX;
-using ZenroNexInterfaces;
-using Zenronex.ConfigurationFiles;
 using Zenronex.Data;
-using Zenronex.Loggers;
+using static Zenronex.Loggers;
 using Zenronex;
 using SignalDemoCS.Utils;
 using SignalDemoCS.Data;
 using System.Data.Linq;
 using System.Diagnostics;
 using System.IO;
-using Zenronex.Loggers;
+using static Zenronex.Loggers;
 
-using ZenronexRules.Controls;
 using NewZenronexDB;
-using Zenronex.CompanyProfileFiles;
 using System.Reflection;
 using System.Net.NetworkInformation;
-using SignalDemoCS.Controls;
 namespace SignalDemoCS
 {
     static class Program
@@ -134,6 +129,9 @@ namespace SignalDemoCS
 
 
             StartUpItems.CheckEULAAndIDs();
+            // A cancelled agreement has called ExitApplication, which clears ProgramRunning.
+            if (!UserInfo.ProgramRunning)
+                return;
 
             SignalsManager.Instance.Init();
 
@@ -212,6 +210,9 @@ namespace SignalDemoCS
             }
 
             StartUpItems.CheckUpgrade();
+            // "Upgrade Now" has ended the program so that the installer runs.
+            if (!UserInfo.ProgramRunning)
+                return;
             StartUpItems.LoadSampleScanTypes();
             StartUpItems.LoadESignalTYpes();
 

@@ -227,7 +227,7 @@ namespace ServerStandIn
                     query.Add(eq < 0 ? new KeyValuePair<string, string>(part, "")
                         : new KeyValuePair<string, string>(part.Substring(0, eq), part.Substring(eq + 1)));
                 }
-            Func<string, string> arg = key => query.Where(p => p.Key.Equals(key, StringComparison.OrdinalIgnoreCase))
+            Func<string, string> arg = key => query.Where(p => p.Key == key)
                 .Select(p => p.Value).FirstOrDefault() ?? "";
 
             switch (path.ToLowerInvariant())

@@ -72,8 +72,10 @@ namespace SignalDemoCS.Data
                 }
             }
             // Every new form becomes the main form, so the most recently added one controls when
-            // the application exits.
-            Program.AppContext.MainForm = frm;
+            // the application exits. The StartupForm of the full workspace stays the main form,
+            // since its windows reach it through AppContext.MainForm.
+            if (!(Program.AppContext.MainForm is StartupForm))
+                Program.AppContext.MainForm = frm;
             AllOpenFormsFreeVersion.Add(frm);
             SignalsManager.Instance.AddFreeOpenForm(type, formID);
 

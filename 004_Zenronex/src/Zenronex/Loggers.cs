@@ -100,9 +100,10 @@ namespace Zenronex
             {
                 foreach (string dir in dirs)
                 {
-                    string year = dir.Substring(dir.LastIndexOf("\\") + 2, 2);
-                    string month = dir.Substring(dir.LastIndexOf("\\") + 4, 2);
-                    string day = dir.Substring(dir.LastIndexOf("\\") + 6, 2);
+                    string name = System.IO.Path.GetFileName(dir);
+                    string year = name.Substring(1, 2);
+                    string month = name.Substring(3, 2);
+                    string day = name.Substring(5, 2);
                     DateTime dirTime = new DateTime(int.Parse(year) + 2000, int.Parse(month), int.Parse(day));
                     // Age is counted from the folder date's midnight, so a folder dated 14 days
                     // back is already past the limit. Old folders are deleted with their contents.

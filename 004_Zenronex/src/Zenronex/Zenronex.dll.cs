@@ -3,7 +3,7 @@ namespace Zenronex
     /// <summary>
     /// Constant variables used by Zenronex Server
     /// </summary>
-    public class Consts
+    public partial class Consts
     {
 
 

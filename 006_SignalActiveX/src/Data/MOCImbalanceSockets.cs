@@ -45,7 +45,7 @@ namespace SignalActiveX.Data
             // The key is built once, from the local month, day and year at construction, and does
             // not change for the life of the instance.
             key_ = string.Format("mocimbalance.{0:MMddyyy}", DateTime.Now);
-            factory_ = new ConnectionFactory { Address = rabbit, RequestedHeartbeat = 30 };
+            factory_ = new ConnectionFactory { Endpoint = AmqpTcpEndpoint.Parse(rabbit), RequestedHeartbeat = 30 };
         }
 
         public void Init()
@@ -176,13 +176,13 @@ namespace SignalActiveX.Data
             var queue = model.QueueDeclare();
             model.QueueBind(queue, "com.zenronex.mocimbalance.triggered", "");
 
-            model.ModelShutdown += new ModelShutdownEventHandler((x, y) => Console.WriteLine("{0}|{1}", x, y.Cause));
+            model.ModelShutdown += new EventHandler<ShutdownEventArgs>((x, y) => Console.WriteLine("{0}|{1}", x, y.Cause));
 
             // true is noAck, so deliveries are not acknowledged one by one.
             return new Subscription(model, queue, true);
         }
 
-        private static ModelShutdownEventHandler eu;
+        private static EventHandler<ShutdownEventArgs> eu;
 
         /// <summary>
         /// Runs until Disconnect. Any broken channel or long silence tears down the connection,

@@ -44,7 +44,7 @@ namespace SignalActiveX.Data
             key_ = String.Format("madpicks.{0:MMddyyy}", DateTime.Now);
 			factory_ = new ConnectionFactory
 			{
-				Address = rabbit,
+				Endpoint = AmqpTcpEndpoint.Parse(rabbit),
 				RequestedHeartbeat = 30
 			};
 
@@ -213,7 +213,7 @@ namespace SignalActiveX.Data
 			var queueName = model.QueueDeclare();
 			model.QueueBind(queueName, "com.zenronex.madpicks.triggered", "");
 
-			model.ModelShutdown += new ModelShutdownEventHandler((x, y) =>
+			model.ModelShutdown += new EventHandler<ShutdownEventArgs>((x, y) =>
 				{
 					Console.WriteLine("{0}|{1}", x, y.Cause);
 				});
