@@ -6,6 +6,8 @@ dotnet build SignalDemo.sln -c Debug -nologo -v q
 export MONO_IOMAP=all
 nuget=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+bash stubs/services.sh start   # Redis and RabbitMQ on 127.0.0.1 for the feed tests
+trap 'bash stubs/services.sh stop' EXIT
 set +e
 xvfb-run -a mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml bin/Debug/TestResults.xml "$@" | tee bin/Debug/TestOutput.txt
 rc=${PIPESTATUS[0]}

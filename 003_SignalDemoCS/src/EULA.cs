@@ -21,6 +21,7 @@ namespace SignalDemoCS
             TextBox txtAgreement = DialogLayout.AddTextBox(this, 10, 10, 500);
             txtAgreement.Multiline = true;
             txtAgreement.ReadOnly = true;
+            txtAgreement.TabStop = false;
             txtAgreement.ScrollBars = ScrollBars.Vertical;
             txtAgreement.Height = 240;
             txtAgreement.Text = string.Format("{0} End User License Agreement\r\n\r\n" +

@@ -234,7 +234,8 @@ namespace SignalDemoCS
             // gets it disposed here.
             if (SignalsManager.Instance.FreeFullUser || !(SignalsManager.Instance.FreeUser))
             {
-                webBrowser1.Url = null;
+                // A null Url means about:blank; Mono's WebBrowser throws on null, so it is named.
+                webBrowser1.Url = new Uri("about:blank");
                 webBrowser1.Visible = false;
                 webBrowser1.Dispose();
             }

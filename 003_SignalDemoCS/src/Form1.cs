@@ -323,12 +323,6 @@ namespace SignalDemoCS
             }
         }
 
-        private void zSignalActiveX1_OnToolbarItemSelect(object sender, EventArgs e)
-        {
-            if (((ToolStripItem)sender).Tag != null)
-                toolStripItem_Click(sender, e);
-        }
-
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)
         {
             IntPtr handle = Program.GetCurrentProcess();
@@ -450,7 +444,6 @@ namespace SignalDemoCS
 
             zSignalActiveX1.Dock = DockStyle.Fill;
             zSignalActiveX1.Name = "zSignalActiveX1";
-            zSignalActiveX1.OnToolbarItemSelect += new ZSignalActiveX.OnTBItemSelectHandler(zSignalActiveX1_OnToolbarItemSelect);
 
             toolStripContainer1.Dock = DockStyle.Fill;
             toolStripContainer1.Padding = new Padding(5, 0, 5, 5);

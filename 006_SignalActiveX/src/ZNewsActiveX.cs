@@ -1328,7 +1328,7 @@ namespace SignalActiveX
                     e.Column.HeaderText = "ResourceID";
                     e.Column.DataPropertyName = "ResourceID";
                     e.Column.Visible = false;
-                    e.Column.Width = 0;
+                    e.Column.Width = e.Column.MinimumWidth;
                     e.Column.ReadOnly = true;
                     e.Column.SortMode = DataGridViewColumnSortMode.NotSortable;
                     break;

@@ -1,9 +1,11 @@
 // Stand-in for GridViewExtensions (not served): only the members that 006's ZMOCImbalanceGrid
 // uses. A DataGridView with a row of filter boxes above its columns, made by the filter
 // factory; the filled boxes become the Filter of the grid's BindingSource, after which
-// AfterFiltersChanged is raised.
+// AfterFiltersChanged is raised. Under Mono, whose DataGridView raises DataBindingComplete only
+// when it is first bound, the embedded grid raises it after each change of its list, as .NET does.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using GridViewExtensions.GridFilterFactories;
@@ -13,7 +15,7 @@ namespace GridViewExtensions
 {
     public class FilterableDataGrid : UserControl
     {
-        private readonly DataGridView _grid = new DataGridView();
+        private readonly DataGridView _grid = new BoundGrid();
         private readonly Panel _filterRow = new Panel { Dock = DockStyle.Top, Height = 22 };
         private readonly Dictionary<DataGridViewColumn, TextGridFilter> _filters = new Dictionary<DataGridViewColumn, TextGridFilter>();
 
@@ -42,6 +44,25 @@ namespace GridViewExtensions
         }
 
         public DefaultGridFilterFactory FilterFactory { get; set; } = new DefaultGridFilterFactory();
+
+        private class BoundGrid : DataGridView
+        {
+            private static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
+            private IBindingList _list;
+
+            protected override void OnDataSourceChanged(EventArgs e)
+            {
+                base.OnDataSourceChanged(e);
+                if (_list != null) _list.ListChanged -= list_ListChanged;
+                _list = OnMono ? DataSource as IBindingList : null;
+                if (_list != null) _list.ListChanged += list_ListChanged;
+            }
+
+            private void list_ListChanged(object sender, ListChangedEventArgs e)
+            {
+                OnDataBindingComplete(new DataGridViewBindingCompleteEventArgs(e.ListChangedType));
+            }
+        }
 
         private void RebuildFilters()
         {

@@ -443,13 +443,13 @@ namespace ServerStandIn
         static bool InList(Session s, Dictionary<int, string> form, string symbol)
         {
             string list;
-            if (!form.TryGetValue(10001, out list) || list.Length == 0 || list == "0")
-                return true;
             string[] symbols;
+            if (!form.TryGetValue(10001, out list))
+                return true;
             lock (s.Lists)
                 if (!s.Lists.TryGetValue(list, out symbols))
-                    symbols = Symbols(list);
-            return symbols.Contains(symbol.ToUpperInvariant());
+                    symbols = list.Length == 0 || list == "0" ? null : Symbols(list);
+            return symbols == null || symbols.Contains(symbol.ToUpperInvariant());
         }
 
         /// <summary>SignalMsg DATA from a feed record (the record's index n is the wire field n + 1).</summary>

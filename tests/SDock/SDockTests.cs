@@ -147,6 +147,7 @@ namespace Tests.SDock
             SDockPane left = Dock("Left", SDockDirection.Left);
             left.CloseTab(left[0]);
             Assert.DoesNotContain(left, _bay.Panes);
+            Assert.True(left.IsDisposed);
             Assert.Equal(_bay.DockArea, _bay.MainPane.DockRect);
         }
 
@@ -235,7 +236,7 @@ namespace Tests.SDock
             Pump();
             Assert.Equal(SDockHideStatus.Hiding, left.HideStatus);
             Assert.Equal(SDockDirection.Left, left.HideDirection);
-            Assert.Equal(new Rectangle(0, 0, left.HidingWidth, 400), _bay.DockArea);
+            Assert.Equal(Rectangle.FromLTRB(left.HidingWidth, 0, 600, 400), _bay.DockArea);
             Assert.Equal(_bay.DockArea, _bay.MainPane.DockRect);
             Assert.True(left[0].Button.Visible);
             Assert.False(left[0].Visible);
@@ -243,7 +244,6 @@ namespace Tests.SDock
             AssertTiled();
 
             // With AlwaysHoverAutoShow the mouse entering a page button slides the pane out.
-            Cursor.Position = new Point(0, 0);
             left.AlwaysHoverAutoShow = true;
             left.AutoShowInterval = 50;
             Raise(left[1].Button, "OnMouseEnter", EventArgs.Empty);
@@ -251,8 +251,8 @@ namespace Tests.SDock
             Assert.Equal("Left 2", left.SelectedTab.Text);
             Assert.True(left.Width > 150);
             Assert.True(left.SelectedTab.Visible);
-            // The mouse is outside: the timer hides it again.
-            Cursor.Position = new Point(790, 590);
+            // The mouse is outside it: the timer hides it again.
+            Cursor.Position = _bay.PointToScreen(new Point(590, 200));
             DateTime end = DateTime.Now.AddSeconds(3);
             while (left.HideStatus == SDockHideStatus.AutoShowing && DateTime.Now < end)
             {
@@ -357,29 +357,58 @@ namespace Tests.SDock
         [InlineData("xml")]
         public void TheLayoutIsSavedAndRead(string kind)
         {
-            SDockPane left = Dock("Left", SDockDirection.Left);
-            SDockPane bottom = Dock("Bottom", SDockDirection.Bottom);
-            left.TabPages[0].Keyword = "explorer";
-            bottom.TabPages[0].Controls.Add(new TextBox { Name = "output" });
+            if (kind == "xml")
+            {
+                QuadaVanHost.Run(XmlIsSavedAndRead);
+            }
+            else
+            {
+                SavedAndRead(kind);
+            }
+        }
+
+        private static void XmlIsSavedAndRead()
+        {
+            using (SDockTests t = new SDockTests())
+            {
+                t.SavedAndRead("xml");
+            }
+        }
+
+        private void SavedAndRead(string kind)
+        {
+            SDockTabPage explorer = Dock("Left", SDockDirection.Left)[0];
+            SDockTabPage output = Dock("Bottom", SDockDirection.Bottom)[0];
+            explorer.Keyword = "explorer";
+            output.Controls.Add(new TextBox { Name = "output" });
+            SDockPane left = explorer.Pane, bottom = output.Pane;
+            _bay.HidePaneToCorner(left);
+            Pump();
+            Rectangle mainRect = _bay.MainPane.Bounds, bottomRect = bottom.Bounds;
             string file = Path.GetTempFileName();
             try
             {
                 QuadaVanBayConfig read = SaveAndRead(kind, file);
                 Assert.False(read.HasError);
                 Assert.Equal(_bay.ClientRectangle, read.ClientRectangle);
-                Assert.Equal(_bay.MainPane.DockRect, read.MainPane.DockRect);
+                Assert.Equal(mainRect, read.MainPane.DockRect);
                 Assert.Equal(2, read.Panes.Count);
-                List<string> pages = new List<string>();
-                foreach (SDockPaneConfig pane in read.Panes)
-                {
-                    Assert.Contains(pane.DockRect, new Rectangle[] { left.DockRect, bottom.DockRect });
-                    foreach (SDockTabPageInfo info in pane.PageList)
-                    {
-                        pages.Add(info.IsKeyWord ? info.Keyword : "(" + info.TypeFullName + ")" + info.ObjectName);
-                    }
-                }
-                pages.Sort();
-                Assert.Equal(new string[] { "(System.Windows.Forms.TextBox)output", "explorer" }, pages.ToArray());
+
+                // Applied to the bay, it puts the pages back into new panes laid out as before.
+                Assert.True(_bay.ApplyConfig(read));
+                Pump();
+                Assert.Equal(new SDockPane[] { left, bottom }, read.TrashPanes.ToArray());
+                Assert.Equal(new string[] { "Main" }, read.TrashAllTabPages.ConvertAll(delegate(SDockTabPage p) { return p.Text; }).ToArray());
+                // (The strip's width follows the font, which Mono's SOAP reads back in other units.)
+                Rectangle main = _bay.MainPane.Bounds;
+                Assert.Equal(new int[] { mainRect.Top, mainRect.Right, mainRect.Bottom }, new int[] { main.Top, main.Right, main.Bottom });
+                Assert.NotSame(left, explorer.Pane);
+                Assert.Equal(SDockHideStatus.Hiding, explorer.Pane.HideStatus);
+                Assert.Equal(SDockDirection.Left, explorer.Pane.HideDirection);
+                Assert.Equal(new Rectangle(0, 0, main.Left, 400), explorer.Pane.Bounds);
+                Assert.Equal(Rectangle.FromLTRB(main.Left, bottomRect.Top, 600, 400), output.Pane.Bounds);
+                Assert.Same(_bay.MainPane, output.Pane.DockRoot);
+                AssertTiled();
             }
             finally
             {
@@ -389,6 +418,19 @@ namespace Tests.SDock
 
         [Fact]
         public void ALayoutThatDoesNotFitIsReported()
+        {
+            QuadaVanHost.Run(LayoutThatDoesNotFit);
+        }
+
+        private static void LayoutThatDoesNotFit()
+        {
+            using (SDockTests t = new SDockTests())
+            {
+                t.DoesNotFit();
+            }
+        }
+
+        private void DoesNotFit()
         {
             Dock("Left", SDockDirection.Left);
             string file = Path.GetTempFileName();

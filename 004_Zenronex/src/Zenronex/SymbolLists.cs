@@ -103,7 +103,7 @@ namespace Zenronex
                 #region Scanner
                 if (_configStr.Contains("10001="))
                 { 
-                    int iStart = _configStr.IndexOf("&10001=") + ("&10001=").Length;
+                    int iStart = _configStr.IndexOf("10001=") + ("10001=").Length;
                     int iEnd = _configStr.IndexOf("&", iStart);
                     int iListID = -1;
                     // The value runs to the next '&', or to the end when it is the last parameter.

@@ -638,15 +638,32 @@ namespace QuadaVan.Controls
             return pane.DockRootDirection;
         }
 
+        /// <summary>
+        /// Gives each hidden pane its strip: the margins that DockArea leaves on the edges are
+        /// shared among the panes hidden there, one after another, the last one taking the rest,
+        /// so that the strips and the docked panes together cover the bay (as a saved layout's
+        /// check expects). The left and right margins run the whole height.
+        /// </summary>
         private void LayoutHidingPanes()
         {
             Rectangle client = ClientRectangle;
             Rectangle area = DockArea;
-            // Indexed by SDockDirection: strips on the top and bottom run along x, the others along y.
-            int[] pos = new int[] { area.Left, area.Top, area.Left, area.Top };
-            foreach (SDockPane pane in _hiding)
+            Rectangle[] bands = new Rectangle[4];
+            bands[(int)SDockDirection.Left] = Rectangle.FromLTRB(client.Left, client.Top, area.Left, client.Bottom);
+            bands[(int)SDockDirection.Right] = Rectangle.FromLTRB(area.Right, client.Top, client.Right, client.Bottom);
+            bands[(int)SDockDirection.Top] = Rectangle.FromLTRB(area.Left, client.Top, area.Right, area.Top);
+            bands[(int)SDockDirection.Bottom] = Rectangle.FromLTRB(area.Left, area.Bottom, area.Right, client.Bottom);
+            for (int i = 0; i < _hiding.Count; i++)
             {
-                int thick = pane.HidingWidth;
+                SDockPane pane = _hiding[i];
+                SDockDirection side = pane.HideDirection;
+                bool vertical = side == SDockDirection.Left || side == SDockDirection.Right;
+                Rectangle band = bands[(int)side];
+                bool last = true;
+                for (int j = i + 1; j < _hiding.Count; j++)
+                {
+                    last &= _hiding[j].HideDirection != side;
+                }
                 int len = 0;
                 using (Graphics g = CreateGraphics())
                 {
@@ -655,16 +672,18 @@ namespace QuadaVan.Controls
                         len += page.Button.GetTitleLength(g);
                     }
                 }
-                Rectangle strip;
-                int side = (int)pane.HideDirection;
-                switch (pane.HideDirection)
+                len = Math.Min(len, vertical ? band.Height : band.Width);
+                Rectangle strip = band;
+                if (vertical)
                 {
-                    case SDockDirection.Left: strip = new Rectangle(client.Left, pos[side], thick, len); break;
-                    case SDockDirection.Right: strip = new Rectangle(client.Right - thick, pos[side], thick, len); break;
-                    case SDockDirection.Top: strip = new Rectangle(pos[side], client.Top, len, thick); break;
-                    default: strip = new Rectangle(pos[side], client.Bottom - thick, len, thick); break;
+                    strip.Height = last ? band.Height : len;
+                    bands[(int)side] = Rectangle.FromLTRB(band.Left, band.Top + strip.Height, band.Right, band.Bottom);
                 }
-                pos[side] += len;
+                else
+                {
+                    strip.Width = last ? band.Width : len;
+                    bands[(int)side] = Rectangle.FromLTRB(band.Left + strip.Width, band.Top, band.Right, band.Bottom);
+                }
                 pane.LastHidingBound = strip;
                 if (pane.HideStatus == SDockHideStatus.Hiding)
                 {
@@ -773,6 +792,137 @@ namespace QuadaVan.Controls
 
         #endregion
 
+        #region restoring a layout
+
+        /// <summary>
+        /// Lays the bay out as a read QuadaVanBayConfig says, with its settings and the pages the
+        /// bay has now: each saved page is the instance given with SDockTabPageInfo.SetInstance,
+        /// or the page with the saved keyword, or whose first control has the saved type and
+        /// name. Every pane but
+        /// the main one is made anew; the old ones end in the config's TrashPanes, and the pages
+        /// that the layout does not name stay in its TrashAllTabPages. A layout with an error is
+        /// not applied.
+        /// </summary>
+        public bool ApplyConfig(QuadaVanBayConfig config)
+        {
+            if (config == null || config.HasError || config.MainPane == null)
+            {
+                return false;
+            }
+            BeginUpdate();
+            foreach (SDockPane pane in AllPanes)
+            {
+                foreach (SDockTabPage page in pane.TabPages)
+                {
+                    pane.Remove(page);
+                    config.TrashAllTabPages.Add(page);
+                }
+                if (!pane.IsMainPane)
+                {
+                    RemovePane(pane);
+                    config.TrashPanes.Add(pane);
+                }
+            }
+            // The saved settings are the bay's; they reach its panes from it.
+            InitalizeMainProperties(config);
+            Rectangle saved = config.ClientRectangle;
+            Rectangle client = ClientRectangle;
+            Dictionary<int, SDockPane> byIndex = new Dictionary<int, SDockPane>();
+            Dictionary<SDockPane, SDockPaneConfig> made = new Dictionary<SDockPane, SDockPaneConfig>();
+            foreach (SDockPaneConfig pc in config.AllPanes)
+            {
+                SDockPane pane = pc == config.MainPane ? _mainPane : new SDockPane();
+                Rectangle r = pc.DockRect;
+                pane.DockRect = Rectangle.FromLTRB(Scale(r.Left, saved.Width, client.Width), Scale(r.Top, saved.Height, client.Height),
+                    Scale(r.Right, saved.Width, client.Width), Scale(r.Bottom, saved.Height, client.Height));
+                if (pane != _mainPane && pc.PaneLocation != SDockPaneLocation.InForm)
+                {
+                    Controls.Add(pane);
+                }
+                pane.IsFixedPane = pc.IsFixedPane;
+                List<SDockTabPageInfo> infos = new List<SDockTabPageInfo>(pc.PageList);
+                infos.Sort(new SDockTabPageInfo());
+                foreach (SDockTabPageInfo info in infos)
+                {
+                    SDockTabPage page = pc.GetPage(info);
+                    if (page == null)
+                    {
+                        page = FindPage(config.TrashAllTabPages, info);
+                    }
+                    if (page != null)
+                    {
+                        config.TrashAllTabPages.Remove(page);
+                        pane.TabPages.Add(page);
+                    }
+                }
+                if (pc.SelectedIndex >= 0 && pc.SelectedIndex < pane.TabCount)
+                {
+                    pane.SelectedIndex = pc.SelectedIndex;
+                }
+                if (pc.PaneLocation == SDockPaneLocation.InForm)
+                {
+                    pane.Size = pane.DockRect.Size;
+                    FloatPane(pane, PointToScreen(pc.FormLocation));
+                    continue;
+                }
+                if (pc.PaneLocation == SDockPaneLocation.Hiding)
+                {
+                    _docked.Remove(pane);
+                    _hiding.Add(pane);
+                    pane.HideLastSize = pc.LastHideSize;
+                    pane.SetHideStatus(SDockHideStatus.Hiding, pc.HideDirection);
+                }
+                byIndex[pc.ID] = pane;
+                made[pane] = pc;
+            }
+            foreach (KeyValuePair<SDockPane, SDockPaneConfig> pair in made)
+            {
+                SDockPane root;
+                byIndex.TryGetValue(pair.Value.RootIndex, out root);
+                pair.Key.DockRoot = root;
+                pair.Key.DockRootDirection = pair.Value.RootDirection;
+                pair.Key.DockPaneLastDirection = pair.Value.LastChildDirection;
+            }
+            // The saved rectangles are fitted to the docking area the hidden strips leave here.
+            Rectangle docked = Rectangle.Empty;
+            foreach (SDockPane pane in _docked)
+            {
+                docked = docked.IsEmpty ? pane.DockRect : Rectangle.Union(docked, pane.DockRect);
+            }
+            _lastArea = docked;
+            RefreshLinks();
+            RelayoutArea();
+            EndUpdate(true, Rectangle.Empty);
+            return true;
+        }
+
+        private static int Scale(int v, int from, int to)
+        {
+            return from == 0 ? v : (int)Math.Round((double)v * to / from);
+        }
+
+        private static SDockTabPage FindPage(List<SDockTabPage> pages, SDockTabPageInfo info)
+        {
+            foreach (SDockTabPage page in pages)
+            {
+                if (info.IsKeyWord)
+                {
+                    if (info.Keyword == page.Keyword)
+                    {
+                        return page;
+                    }
+                }
+                else if (!info.IsUnknown && page.Controls.Count > 0 && page.Controls[0].Name == info.ObjectName
+                    && page.Controls[0].GetType().FullName == info.TypeFullName)
+                {
+                    return page;
+                }
+            }
+            return null;
+        }
+
+        #endregion
+
         #region dragging
 
         [Browsable(false)]
@@ -804,9 +954,45 @@ namespace QuadaVan.Controls
             if (_dummyForm == null)
             {
                 _dummyForm = new SDockDummyForm(this, Name, ForeColor, BackColor);
+                _dummyForm.DragOver += new DragEventHandler(DummyForm_DragOver);
+                _dummyForm.DragDrop += new DragEventHandler(DummyForm_DragDrop);
                 _dummyForm.Show(FindForm(), OpacityDockHelpWindow);
             }
             _dummyForm.SetBoundsAndText(screenRect, type);
+        }
+
+        /// <summary>
+        /// The help window lies over the pane it points at, so the drag goes on over it: it is
+        /// handed to the docked pane under the cursor.
+        /// </summary>
+        private SDockPane PaneAt(int x, int y)
+        {
+            foreach (SDockPane pane in _docked)
+            {
+                if (RectangleToScreen(pane.Bounds).Contains(x, y))
+                {
+                    return pane;
+                }
+            }
+            return null;
+        }
+
+        private void DummyForm_DragOver(object sender, DragEventArgs e)
+        {
+            SDockPane pane = PaneAt(e.X, e.Y);
+            if (pane != null)
+            {
+                pane.DragOverPane(e);
+            }
+        }
+
+        private void DummyForm_DragDrop(object sender, DragEventArgs e)
+        {
+            SDockPane pane = PaneAt(e.X, e.Y);
+            if (pane != null)
+            {
+                pane.DragDropPane(e);
+            }
         }
 
         #endregion

@@ -133,6 +133,9 @@ namespace QuadaVan.Controls
             components = new System.ComponentModel.Container();
             _leftText = new System.Windows.Forms.RichTextBox();
             this.SuspendLayout();
+            // The gutter starts hidden; under Mono a child hidden only after it is added leaves
+            // an unpainted block over the text.
+            _leftText.Visible = false;
             this.Controls.Add(_leftText);
             this.ResumeLayout(false);
         }

@@ -25,7 +25,7 @@ namespace QuadaVan.Controls
             Text = pane.SelectedTab == null ? pane.Text : pane.SelectedTab.Text;
             ClientSize = pane.Size;
             ControlBox = pane.UseCloseButton;
-            pane.Dock = DockStyle.Fill;
+            pane.Location = Point.Empty;
             Controls.Add(pane);
         }
 
@@ -61,9 +61,17 @@ namespace QuadaVan.Controls
             if (pane != null)
             {
                 Controls.Remove(pane);
-                pane.Dock = DockStyle.None;
             }
             return pane;
+        }
+
+        protected override void OnClientSizeChanged(EventArgs e)
+        {
+            base.OnClientSizeChanged(e);
+            if (_pane != null)
+            {
+                _pane.Size = ClientSize;
+            }
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -30,7 +30,8 @@ namespace QuadaVan.Controls
         }
 
         /// <summary>
-        /// Height of a tab title: the font's line height plus the vertical padding.
+        /// Height of a tab title: the font's line height plus the vertical padding. It disposes g,
+        /// which its callers create for the call.
         /// </summary>
         public static int GetBaseTitleHeight(Font font, Padding padding, Graphics g)
         {

@@ -445,8 +445,11 @@ namespace QuadaVan.Controls
                         {
                             using (Region panearea = new Region(_clientRectangle))
                             {
-                                panearea.Xor(r);
-                                if (!panearea.IsEmpty(grp))
+                                // Mono's libgdiplus mis-xors a region passed as the argument (an
+                                // L-shaped tiling came out non-empty); xor-ing the rectangle into r
+                                // gives the same area there and on Windows.
+                                r.Xor(_clientRectangle);
+                                if (!r.IsEmpty(grp))
                                 {
                                     _hasError = true;
                                 }
@@ -575,8 +578,11 @@ namespace QuadaVan.Controls
                         {
                             using (Region panearea = new Region(_clientRectangle))
                             {
-                                panearea.Xor(r);
-                                if (!panearea.IsEmpty(grp))
+                                // Mono's libgdiplus mis-xors a region passed as the argument (an
+                                // L-shaped tiling came out non-empty); xor-ing the rectangle into r
+                                // gives the same area there and on Windows.
+                                r.Xor(_clientRectangle);
+                                if (!r.IsEmpty(grp))
                                 {
                                     _hasError = true;
                                 }
