@@ -4,6 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build SignalDemo.sln -c Debug -nologo -v q
 export MONO_IOMAP=all
+export TZDIR="$PWD/stubs/tzdir"   # the Windows time zone ids the code asks for (stubs/tzdir)
 nuget=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 bash stubs/services.sh start   # Redis and RabbitMQ on 127.0.0.1 for the feed tests

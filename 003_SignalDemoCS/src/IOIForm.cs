@@ -37,7 +37,7 @@ namespace SignalDemoCS
             Controls.Add(zIOIGrid1);
             Icon = ((Icon)(resources.GetObject("$this.Icon2")));
             Name = "IOIForm";
-            StartPosition = FormStartPosition.Manual;
+            StartPosition = FormStartPosition.WindowsDefaultLocation;
             Load += new EventHandler(IOIForm_Load);
             ResumeLayout(false);
             SetTitle(zIOIGrid1.XImbalance ? "Imbalance" : "Open Indicators");

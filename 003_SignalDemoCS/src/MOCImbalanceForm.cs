@@ -35,7 +35,7 @@ namespace SignalDemoCS
             Controls.Add(zMOCImbalanceGrid1);
             Icon = ((Icon)(resources.GetObject("$this.Icon2")));
             Name = "MOCImbalanceForm";
-            StartPosition = FormStartPosition.Manual;
+            StartPosition = FormStartPosition.WindowsDefaultLocation;
             Text = CobrandData.ProgramName + " -- MOC Imbalance";
             Load += new EventHandler(MOCImbalanceForm_Load);
             ResumeLayout(false);

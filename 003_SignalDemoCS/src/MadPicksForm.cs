@@ -419,6 +419,8 @@ namespace SignalDemoCS
             if (frm.ShowDialog(this) == DialogResult.OK)
             {
                 email = frm.Email;
+                // The address goes to the Mad Picks e-mail alert service.
+                SignalsManager.Instance.MadPicksSocket.EmailSubscribe(email);
             }
         }
 

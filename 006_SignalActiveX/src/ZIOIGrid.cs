@@ -607,7 +607,7 @@ namespace SignalActiveX
             id.Name = "ID";
             id.DataPropertyName = "ID";
             id.Visible = false;
-            id.Width = 0;
+            id.Width = id.MinimumWidth;
 
             DataGridViewTextBoxColumn time = new DataGridViewTextBoxColumn();
             time.HeaderText = "Time";
@@ -671,7 +671,7 @@ namespace SignalActiveX
             id.Name = "ID";
             id.DataPropertyName = "ID";
             id.Visible = false;
-            id.Width = 0;
+            id.Width = id.MinimumWidth;
 
             DataGridViewTextBoxColumn time = new DataGridViewTextBoxColumn();
             time.HeaderText = "Time";

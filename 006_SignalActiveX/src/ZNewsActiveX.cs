@@ -558,7 +558,7 @@ namespace SignalActiveX
             columnID1.Name = "ID";
             columnID1.DataPropertyName = "ID";
             columnID1.Visible = false;
-            columnID1.Width = 0;
+            columnID1.Width = columnID1.MinimumWidth;
 
 
             //Date
@@ -629,7 +629,7 @@ namespace SignalActiveX
             columnResourceID1.Name = "ResourceID";
             columnResourceID1.DataPropertyName = "ResourceID";
             columnResourceID1.Visible = false;
-            columnResourceID1.Width = 0;
+            columnResourceID1.Width = columnResourceID1.MinimumWidth;
             columnResourceID1.ReadOnly = true;
 
             lvNews.Columns.Add(columnID1);

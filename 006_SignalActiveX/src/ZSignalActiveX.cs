@@ -103,6 +103,9 @@ namespace SignalActiveX
             get { return _signalScan; }
             set
             {
+                // The old mode's layout is kept before the grid changes mode.
+                if (_loaded && value != _signalScan)
+                    SaveLayout();
                 _signalScan = value;
                 cs.FormType = LayoutType;
                 tsmScanSettings.Visible = value;

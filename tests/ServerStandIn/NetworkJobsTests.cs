@@ -34,9 +34,7 @@ namespace Tests.ServerStandIn
                 { "news", Path.Combine(data, "news.txt") }, { "imbalances", Path.Combine(data, "imbalances.txt") }
             }, 20, 400);
             server.Start();
-            // As the program runs: the timer tasks stop unless it runs; SignalTask's LoadOther ends
-            // in Console.Read(), which must not wait for a terminal.
-            UserInfo.ProgramRunning = true;
+            // SignalTask's LoadOther ends in Console.Read(), which must not wait for a terminal.
             Console.SetIn(new StringReader(""));
         }
 
@@ -86,6 +84,8 @@ namespace Tests.ServerStandIn
         public SignalJobsTests(StandIn s)
         {
             standIn = s;
+            // As the program runs: the timer tasks stop at once unless it runs.
+            UserInfo.ProgramRunning = true;
             ZenronexUser.Instance.FreeUser = true;
             ZenronexUser.Instance.ActiveXUser = false;
             ZenronexUser.Instance.UID = "";
@@ -94,10 +94,10 @@ namespace Tests.ServerStandIn
         // A task left running would drain the shared signal queue for the next test.
         public void Dispose() { tasks.ForEach(t => t.Kill()); }
 
-        SignalTask Start(string config, string host = "127.0.0.1", int offset = 0)
+        SignalTask Start(string config, string host = "127.0.0.1", int offset = 0, string userName = "")
         {
             SignalTask task = new SignalTask(0.1, 5, 0, SignalAction.Login, new object[] { config, true }, host,
-                (standIn.Port + offset).ToString(), "", "", new FormChannels());
+                (standIn.Port + offset).ToString(), userName, "", new FormChannels());
             task.Completed += (sender, e) =>
             {
                 lock (received)
@@ -167,6 +167,24 @@ namespace Tests.ServerStandIn
         }
 
         [Fact]
+        public void NamedLoginThenSendConfigReceivesTheSignalsAndAnEmptyNameFails()
+        {
+            ZenronexUser.Instance.FreeUser = false;
+            SignalTask task = Start("", "127.0.0.1", 0, "alice");
+            StandIn.WaitFor(() => { lock (statuses) return statuses.Contains(ConnectionStatus.SignalServerLoginSucceed); }, 3000);
+            task.SendConfig("&4:2=0&4:3=0");
+            StandIn.WaitFor(() => { lock (received) return received.Count >= 2; });
+            Thread.Sleep(300);
+            Assert.Equal(new[] { "4:F:3", "4:MSFT:2" }, received.OrderBy(x => x));
+
+            statuses.Clear();
+            Start("", "127.0.0.1", 0, "");
+            StandIn.WaitFor(() => { lock (statuses) return statuses.Contains(ConnectionStatus.LoginFailed); }, 3000);
+            ZenronexUser.Instance.FreeUser = true;
+            Assert.Contains(ConnectionStatus.LoginFailed, statuses);
+        }
+
+        [Fact]
         public void BinaryModeLogsInAndPublishesTheSignalsToTheChannel()
         {
             FormChannels channels = new FormChannels();
@@ -193,17 +211,23 @@ namespace Tests.ServerStandIn
         public void ClientsReportCouldNotConnectWhereNothingListens()
         {
             string port = StandIn.FreePorts(1).ToString();
-            DateTime start = DateTime.Now;
-            SignalTask signals = new SignalTask(0.1, 5, 0, SignalAction.Login, new object[] { "&0:1=0", true },
-                "127.0.0.1", port, "", "", new FormChannels());
-            FilterTask filter = new FilterTask(0.1, 5, 0, FilterAction.Login, new object[] { "", true },
-                "127.0.0.1", port, "", "", 1, "Symbol", "ASC", false, new FormChannels());
-            NewsServerClient news = new NewsServerClient("127.0.0.1", port);
+            SignalTask signals = null;
+            FilterTask filter = null;
+            NewsServerClient news = null;
+            Thread connecting = new Thread(() =>
+            {
+                signals = new SignalTask(0.1, 5, 0, SignalAction.Login, new object[] { "&0:1=0", true },
+                    "127.0.0.1", port, "", "", new FormChannels());
+                filter = new FilterTask(0.1, 5, 0, FilterAction.Login, new object[] { "", true },
+                    "127.0.0.1", port, "", "", 1, "Symbol", "ASC", false, new FormChannels());
+                news = new NewsServerClient("127.0.0.1", port);
+            }) { IsBackground = true };
+            connecting.Start();
 
+            Assert.True(connecting.Join(10000), "a client did not return from connecting");
             Assert.True(signals.CouldNotConnect);
             Assert.True(filter.CouldNotConnect);
             Assert.True(news.CouldNotConnect);
-            Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(10));
         }
     }
 
@@ -217,6 +241,8 @@ namespace Tests.ServerStandIn
         public FilterJobsTests(StandIn s)
         {
             standIn = s;
+            // As the program runs: the timer tasks stop at once unless it runs.
+            UserInfo.ProgramRunning = true;
             ZenronexUser.Instance.FreeUser = true;
             ZenronexUser.Instance.ActiveXUser = false;
             lock (FilterTask.FilterQueue) FilterTask.FilterQueue.Clear();

@@ -15,18 +15,21 @@ namespace Tests.SignalActiveX
     {
         readonly string data = SignalsManager.Instance.CommAppData.ToString();
         readonly string settingsFile;
-        readonly string savedSettings;
+        readonly Dictionary<string, string> saved;
 
+        // The settings and workspace files in the data folder are put back as they were.
         public WorkspaceTests()
         {
             settingsFile = Path.Combine(data, SettingsFrm.SettingsFileName);
-            savedSettings = File.Exists(settingsFile) ? File.ReadAllText(settingsFile) : null;
+            saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
         }
 
         public void Dispose()
         {
-            if (savedSettings != null) File.WriteAllText(settingsFile, savedSettings);
-            else File.Delete(settingsFile);
+            foreach (string file in Directory.GetFiles(data, "*.xml").Where(f => !saved.ContainsKey(f)))
+                File.Delete(file);
+            foreach (var file in saved)
+                File.WriteAllText(file.Key, file.Value);
         }
 
         static SignalsManager NewManager()
@@ -105,6 +108,10 @@ namespace Tests.SignalActiveX
                 list.SetItemChecked(volume, false);
                 Assert.False(GridHost.Grid(grid, "lvSignal").Columns["Volume"].Visible);
             }
+            // A Mad Picks column widened is kept too.
+            var picksGrid = new ZMadPicksGrid { FormID = picks };
+            using (Form form = GridHost.Show(picksGrid))
+                GridHost.Grid(picksGrid, "lvMadPicks").Columns["Type"].Width = 217;
             sm.SaveAllForms("");
 
             List<int> filters = null, charts = null, newsIDs = null, iois = null, mps = null, mocs = null;
@@ -122,6 +129,9 @@ namespace Tests.SignalActiveX
             var again = new ZSignalActiveX { FormID = signal };
             using (Form form = GridHost.Show(again))
                 Assert.False(GridHost.Grid(again, "lvSignal").Columns["Volume"].Visible);
+            var picksAgain = new ZMadPicksGrid { FormID = picks };
+            using (Form form = GridHost.Show(picksAgain))
+                Assert.Equal(217, GridHost.Grid(picksAgain, "lvMadPicks").Columns["Type"].Width);
         }
     }
 }

@@ -82,12 +82,13 @@ namespace ZenronexTests
         {
             using (Loopback server = new Loopback(r =>
                 r.Contains("/DEMODEMO") ? Loopback.Text("HTTP/1.1 200 OK\r\nContent:2|UID7|demo\r\n\r\n")
-                : r.Contains("/signal?") ? Loopback.Text("Content:200|" + Record("UID7", "AAPL", "7,8", "150.25") + "\r\n\r\n")
+                : r.Contains("/signal?") ? Loopback.Text("Content:200|" + Record("UID7", "AAPL", "7,8,9", "150.25") + "\r\n\r\n")
                 : null))
             {
                 ManualResetEvent done = new ManualResetEvent(false);
                 ArrayList result = null;
-                // Form 7 wants a price of at least 100 (filter 1003), form 8 at least 200.
+                // Form 7 wants a price of at least 100 (filter 1003), form 8 at least 200; form 9
+                // has no local filter.
                 SignalTask task = new SignalTask(0.2, 10, 0, SignalAction.Login, new object[] { "&7:1003=100&8:1003=200", true },
                     "127.0.0.1", server.Port, "", "", new FormChannels());
                 task.Completed += (s, e) => { result = (ArrayList)((object[])e.Result)[0]; done.Set(); };
@@ -98,8 +99,8 @@ namespace ZenronexTests
                     task.Start();
 
                     Assert.True(done.WaitOne(10000));
-                    SignalEntityEx signal = (SignalEntityEx)Assert.Single(result);
-                    Assert.Equal(7, signal.FormID);
+                    Assert.Equal(new[] { 7, 9 }, result.Cast<SignalEntityEx>().Select(x => x.FormID).ToArray());
+                    SignalEntityEx signal = (SignalEntityEx)result[0];
                     Assert.Equal("AAPL", signal.Symbol);
                     Assert.Equal(150.25, signal.LastPrice);
                     Assert.Equal(1, signal.SignalID);
@@ -190,22 +191,62 @@ namespace ZenronexTests
             }
         }
 
-        // One frame of the binary mode (see BinaryDecoder): length, then the FilterMsg body.
-        static byte[] GainerFrame(int form, string symbol, double change)
+        // One frame of the binary mode (see BinaryDecoder): length, then the message body.
+        static byte[] Frame(Action<BinaryWriter> write)
         {
             MemoryStream body = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(body);
-            w.Write((byte)FilterMsg.FilterType.GAINER);
-            w.Write(form);
-            w.Write(symbol);
-            w.Write(2.5);
-            w.Write(change);
-            w.Write(42.0);
-            w.Write(1000L);
+            write(new BinaryWriter(body));
             byte[] frame = new byte[4 + body.Length];
             BitConverter.GetBytes((int)body.Length).CopyTo(frame, 0);
             body.ToArray().CopyTo(frame, 4);
             return frame;
+        }
+
+        [Fact]
+        public void BinarySignalClientLogsInFreeAndPublishesSignals()
+        {
+            byte[] start = Frame(w =>
+            {
+                w.Write((byte)SignalMsg.SignalType.LOGIN); w.Write((byte)SignalMsg.Login.LoginType.START);
+                w.Write("UB1"); w.Write("bindemo"); w.Write(0); w.Write(0); w.Write(0); w.Write(0); w.Write(0L);
+            });
+            byte[] data = Frame(w =>
+            {
+                w.Write((byte)SignalMsg.SignalType.DATA); w.Write(2); w.Write(new DateTime(2024, 1, 5, 10, 5, 30).Ticks);
+                w.Write("MSFT"); w.Write(4L); w.Write(1.5); w.Write(2.5); w.Write(0.456); w.Write(371.05); w.Write(-1.25);
+                w.Write("0.7"); w.Write(30L); w.Write(""); w.Write(""); w.Write("1.1");
+            });
+            using (Loopback server = new Loopback(r =>
+                r.Contains("/DEMODEMO") ? new[] { start } : r.Contains("/signal?uid=UB1&username=bindemo") ? new[] { data } : null))
+            {
+                FormChannels channels = new FormChannels();
+                SignalMsg.Signal signal = null;
+                ManualResetEvent done = new ManualResetEvent(false);
+                channels.SignalChannel.SubscribeOnProducerThreads(new Retlang.Channels.ChannelSubscription<SignalMsg.Signal>(new ImmediateFiber(),
+                    m => { signal = m; done.Set(); }));
+
+                SignalServerClient client = new SignalServerClient("", "&0:1=0", "BIN-127.0.0.1", server.Port, channels);
+
+                Assert.False(client.CouldNotConnect);
+                Assert.True(done.WaitOne(5000));
+                SignalEntityEx entity = new SignalEntityEx(signal);
+                Assert.Equal("MSFT", entity.Symbol);
+                Assert.Equal(2, entity.SignalID);
+                Assert.Equal(4, entity.Count);
+                Assert.Equal(0.46, entity.Value);
+                Assert.Equal(371.05, entity.LastPrice);
+                Assert.Equal(-1.25, entity.NetChange);
+                Assert.Equal("0.7", entity.Range);
+            }
+        }
+
+        static byte[] GainerFrame(int form, string symbol, double change)
+        {
+            return Frame(w =>
+            {
+                w.Write((byte)FilterMsg.FilterType.GAINER); w.Write(form); w.Write(symbol);
+                w.Write(2.5); w.Write(change); w.Write(42.0); w.Write(1000L);
+            });
         }
 
         [Fact]
