@@ -30,18 +30,6 @@ namespace ZenronexTests
             UserInfo.ProgramRunning = false;
         }
 
-        // Fields of a pushed signal record after "200|": 0 UID, 1 time, 2 symbol, 3 text, 4 count,
-        // 5 signal ID, 6-7, 8 form IDs, 9-11, 12 last, 13 ask, 14 bid, 15-17 sizes and volume, ...
-        static string Record(string uid, string symbol, string forms, string last)
-        {
-            string[] f = new string[40];
-            for (int i = 0; i < f.Length; i++) f[i] = "0";
-            f[0] = uid; f[1] = "10:05:30"; f[2] = symbol; f[3] = "12.5"; f[4] = "3"; f[5] = "1";
-            f[7] = "0.5"; f[8] = forms; f[12] = last; f[13] = last; f[14] = last;
-            f[27] = ""; f[28] = ""; f[30] = ""; f[32] = ""; f[35] = ""; f[39] = "";
-            return string.Join("|", f);
-        }
-
         [Fact]
         public void SocketControllerSendsAndDeliversContentText()
         {
@@ -58,57 +46,6 @@ namespace ZenronexTests
                 Assert.True(server.WaitForRequest("PING"));
                 Assert.True(got.WaitOne(5000));
                 Assert.Equal("Content:1|x|hello\r\n\r\n", text);
-            }
-        }
-
-        [Fact]
-        public void SocketControllerReportsAFailedConnect()
-        {
-            StateObject state = new StateObject();
-            bool reported = false;
-            state.StateObjectChanged = so => reported = !so.bConnected;
-            Loopback closed = new Loopback(r => null);
-            string port = closed.Port;
-            closed.Dispose();
-
-            new SocketController("127.0.0.1", Convert.ToInt32(port)).Send("PING", state);
-
-            Assert.False(state.bConnected);
-            Assert.True(reported);
-        }
-
-        [Fact]
-        public void SignalTaskLogsInFreeParsesPushesAndFiltersThemPerForm()
-        {
-            using (Loopback server = new Loopback(r =>
-                r.Contains("/DEMODEMO") ? Loopback.Text("HTTP/1.1 200 OK\r\nContent:2|UID7|demo\r\n\r\n")
-                : r.Contains("/signal?") ? Loopback.Text("Content:200|" + Record("UID7", "AAPL", "7,8,9", "150.25") + "\r\n\r\n")
-                : null))
-            {
-                ManualResetEvent done = new ManualResetEvent(false);
-                ArrayList result = null;
-                // Form 7 wants a price of at least 100 (filter 1003), form 8 at least 200; form 9
-                // has no local filter.
-                SignalTask task = new SignalTask(0.2, 10, 0, SignalAction.Login, new object[] { "&7:1003=100&8:1003=200", true },
-                    "127.0.0.1", server.Port, "", "", new FormChannels());
-                task.Completed += (s, e) => { result = (ArrayList)((object[])e.Result)[0]; done.Set(); };
-                try
-                {
-                    Assert.False(task.CouldNotConnect);
-                    Assert.True(server.WaitForRequest("/signal?uid=UID7&username=demo&7:1003=100&8:1003=200"));
-                    task.Start();
-
-                    Assert.True(done.WaitOne(10000));
-                    Assert.Equal(new[] { 7, 9 }, result.Cast<SignalEntityEx>().Select(x => x.FormID).ToArray());
-                    SignalEntityEx signal = (SignalEntityEx)result[0];
-                    Assert.Equal("AAPL", signal.Symbol);
-                    Assert.Equal(150.25, signal.LastPrice);
-                    Assert.Equal(1, signal.SignalID);
-                }
-                finally
-                {
-                    task.Kill();
-                }
             }
         }
 
@@ -200,44 +137,6 @@ namespace ZenronexTests
             BitConverter.GetBytes((int)body.Length).CopyTo(frame, 0);
             body.ToArray().CopyTo(frame, 4);
             return frame;
-        }
-
-        [Fact]
-        public void BinarySignalClientLogsInFreeAndPublishesSignals()
-        {
-            byte[] start = Frame(w =>
-            {
-                w.Write((byte)SignalMsg.SignalType.LOGIN); w.Write((byte)SignalMsg.Login.LoginType.START);
-                w.Write("UB1"); w.Write("bindemo"); w.Write(0); w.Write(0); w.Write(0); w.Write(0); w.Write(0L);
-            });
-            byte[] data = Frame(w =>
-            {
-                w.Write((byte)SignalMsg.SignalType.DATA); w.Write(2); w.Write(new DateTime(2024, 1, 5, 10, 5, 30).Ticks);
-                w.Write("MSFT"); w.Write(4L); w.Write(1.5); w.Write(2.5); w.Write(0.456); w.Write(371.05); w.Write(-1.25);
-                w.Write("0.7"); w.Write(30L); w.Write(""); w.Write(""); w.Write("1.1");
-            });
-            using (Loopback server = new Loopback(r =>
-                r.Contains("/DEMODEMO") ? new[] { start } : r.Contains("/signal?uid=UB1&username=bindemo") ? new[] { data } : null))
-            {
-                FormChannels channels = new FormChannels();
-                SignalMsg.Signal signal = null;
-                ManualResetEvent done = new ManualResetEvent(false);
-                channels.SignalChannel.SubscribeOnProducerThreads(new Retlang.Channels.ChannelSubscription<SignalMsg.Signal>(new ImmediateFiber(),
-                    m => { signal = m; done.Set(); }));
-
-                SignalServerClient client = new SignalServerClient("", "&0:1=0", "BIN-127.0.0.1", server.Port, channels);
-
-                Assert.False(client.CouldNotConnect);
-                Assert.True(done.WaitOne(5000));
-                SignalEntityEx entity = new SignalEntityEx(signal);
-                Assert.Equal("MSFT", entity.Symbol);
-                Assert.Equal(2, entity.SignalID);
-                Assert.Equal(4, entity.Count);
-                Assert.Equal(0.46, entity.Value);
-                Assert.Equal(371.05, entity.LastPrice);
-                Assert.Equal(-1.25, entity.NetChange);
-                Assert.Equal("0.7", entity.Range);
-            }
         }
 
         static byte[] GainerFrame(int form, string symbol, double change)

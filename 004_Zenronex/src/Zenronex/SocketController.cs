@@ -86,6 +86,7 @@ namespace Zenronex
                         IPEndPoint remoteEP = new IPEndPoint(hostIP[0], _serverPort);
 
                         stateObj.workSocket = clientSocket;
+                        currentAsyncResult = null;
                         currentAsyncResult = clientSocket.BeginConnect(
                             remoteEP, new AsyncCallback(Connected), stateObj);
                         // Blocks the calling thread until Connected signals the event; the event
@@ -137,8 +138,9 @@ namespace Zenronex
         private void Connected(IAsyncResult iar)
         {
             // Callbacks from an earlier BeginConnect are ignored, so only the latest attempt
-            // updates state and signals the wait in Connect.
-            if (iar != currentAsyncResult)
+            // updates state and signals the wait in Connect; the latest one may arrive before
+            // BeginConnect has returned its result.
+            if (currentAsyncResult != null && iar != currentAsyncResult)
             {
                 return;
             }
