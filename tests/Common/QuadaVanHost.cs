@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.CSharp;
 
-namespace Tests.QuadaVan
+namespace Tests
 {
     /// <summary>
     /// QuadaVan's serializer registers the types of the entry program and of the assemblies it
@@ -18,6 +18,30 @@ namespace Tests.QuadaVan
     internal static class QuadaVanHost
     {
         private static AppDomain _domain;
+
+        /// <summary>Hands a failure back as a plain exception: xunit's own do not cross AppDomains.</summary>
+        [Serializable]
+        private sealed class Invocation
+        {
+            private readonly CrossAppDomainDelegate _body;
+
+            public Invocation(CrossAppDomainDelegate body)
+            {
+                _body = body;
+            }
+
+            public void Invoke()
+            {
+                try
+                {
+                    _body();
+                }
+                catch (Exception e)
+                {
+                    throw new Exception(e.ToString());
+                }
+            }
+        }
 
         public static void Run(CrossAppDomainDelegate body)
         {
@@ -37,7 +61,7 @@ namespace Tests.QuadaVan
                 _domain = AppDomain.CreateDomain("QuadaVanHost", null, setup);
                 _domain.ExecuteAssembly(exe);
             }
-            _domain.DoCallBack(body);
+            _domain.DoCallBack(new Invocation(body).Invoke);
         }
 
         /// <summary>Calls a protected or private member, as the framework would.</summary>
