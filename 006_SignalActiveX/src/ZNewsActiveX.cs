@@ -702,8 +702,8 @@ namespace SignalActiveX
                     Type dialogType = asm.GetType("BraraVo.BraraVoPropDialog");
                     string gridTitle = XStreamingNews ? "Streaming News" : "Query News";
 
-                    object[] _passingArgs = { this.lvNews, gridTitle, this.TabControl ,SignalsManager.Instance.CommAppData.ToString() };
-                    object o = Activator.CreateInstance(dialogType, _passingArgs);
+                    object[] _passingArgs = { this.lvNews, null, this.TabControl ,SignalsManager.Instance.CommAppData.ToString() };
+                    object o = Activator.CreateInstance(dialogType, new object[] { gridTitle, _passingArgs });
 
                     Form PControl = null;
                     if (o is Form)
