@@ -13,6 +13,8 @@ set +e
 xvfb-run -a mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml bin/Debug/TestResults.xml "$@" | tee bin/Debug/TestOutput.txt
 rc=${PIPESTATUS[0]}
 set -e
+trap - EXIT
+bash stubs/services.sh stop
 line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' bin/Debug/TestOutput.txt | tail -1)
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line"); errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$line")
 failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$line"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$line")
