@@ -142,9 +142,7 @@ namespace Zenronex
             try
             {
                 string path = GetRealAppPath();
-                // fileName is appended without a separator, so the base path must end in a
-                // backslash. The bin branch always does.
-                path = path + fileName;
+                path = Path.Combine(path, fileName);
                 reader = new StreamReader(path);
                 while (!reader.EndOfStream)
                 {
