@@ -24,6 +24,13 @@ namespace Crownwood.Magic.Controls
         public Color TextColor { get; set; } = SystemColors.ControlText;
         public Color TextInactiveColor { get; set; } = SystemColors.ControlText;
 
+        /// <summary>The shown page, as the control's own page type.</summary>
+        public new TabPage SelectedTab
+        {
+            get { return base.SelectedTab as TabPage; }
+            set { base.SelectedTab = value; }
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             bool active = e.Index == SelectedIndex;
