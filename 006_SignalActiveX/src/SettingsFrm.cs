@@ -37,6 +37,12 @@ namespace SignalActiveX
             Tuple.Create("LocatePort", (Getter)(c => c.LocatePort), (Setter)((c, v) => c.LocatePort = v), false),
             Tuple.Create("LocateIPBackup", (Getter)(c => c.LocateIPBackup), (Setter)((c, v) => c.LocateIPBackup = v), false),
             Tuple.Create("LocatePortBackup", (Getter)(c => c.LocatePortBackup), (Setter)((c, v) => c.LocatePortBackup = v), false),
+            Tuple.Create("IOIIP", (Getter)(c => c.IOIIP), (Setter)((c, v) => c.IOIIP = v), false),
+            Tuple.Create("IOIPort", (Getter)(c => c.IOIPort), (Setter)((c, v) => c.IOIPort = v), false),
+            Tuple.Create("MadPicksIP", (Getter)(c => c.MadPicksIP), (Setter)((c, v) => c.MadPicksIP = v), false),
+            Tuple.Create("MadPicksPort", (Getter)(c => c.MadPicksPort), (Setter)((c, v) => c.MadPicksPort = v), false),
+            Tuple.Create("RedisServer", (Getter)(c => c.RedisServer), (Setter)((c, v) => c.RedisServer = v), false),
+            Tuple.Create("RabbitMQServer", (Getter)(c => c.RabbitMQServer), (Setter)((c, v) => c.RabbitMQServer = v), false),
         };
 
         /// <summary>Options shown in the dialog as check boxes.</summary>

@@ -3622,7 +3622,7 @@ namespace SignalActiveX
                 _ioiSockets.Disconnect();
             }
 
-            _ioiSockets = new SignalActiveX.Data.IOISockets("203.0.113.26", "5002");
+            _ioiSockets = new SignalActiveX.Data.IOISockets(ZenronexConfig.IOIIP, ZenronexConfig.IOIPort);
 
             _ioiSockets.OnStringArrRecieved += new Zenronex.OnStringArrHandler(OnIOIInfoReceived);
 
@@ -3773,7 +3773,7 @@ namespace SignalActiveX
                 _madpicksSockets.Disconnect();
             }
 
-            _madpicksSockets = new SignalActiveX.Data.MadPicksSockets("203.0.113.20:6379", "203.0.113.20:5672");
+            _madpicksSockets = new SignalActiveX.Data.MadPicksSockets(ZenronexConfig.RedisServer, ZenronexConfig.RabbitMQServer) { _MPHost = ZenronexConfig.MadPicksIP, _MPPort = Convert.ToInt32(ZenronexConfig.MadPicksPort) };
 
             _madpicksSockets.Init();
         }
@@ -3902,7 +3902,7 @@ namespace SignalActiveX
                 _mocimbalanceSockets.Disconnect();
             }
 
-            _mocimbalanceSockets = new SignalActiveX.Data.MOCImbalanceSockets("203.0.113.20:6379", "203.0.113.20:5672");
+            _mocimbalanceSockets = new SignalActiveX.Data.MOCImbalanceSockets(ZenronexConfig.RedisServer, ZenronexConfig.RabbitMQServer);
 
             _mocimbalanceSockets.Init();
         }

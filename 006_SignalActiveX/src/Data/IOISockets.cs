@@ -145,6 +145,7 @@ namespace SignalActiveX.Data
             finally
             {
                 so.sb = new StringBuilder();
+                resetEvent.Set();
             }
 
         }

@@ -34,8 +34,8 @@ namespace SignalActiveX.Data
 
         Zenronex.StateObject sObj;
     
-        private string _MPHost = "203.0.113.24";
-        private int _MPPort = 7030;
+        internal string _MPHost = "203.0.113.24";
+        internal int _MPPort = 7030;
 
 
 		public MadPicksSockets(String redis, String rabbit)

@@ -30,6 +30,12 @@ namespace SignalActiveX.Data
         private string _locateIP = "203.0.113.242";
         private string _locateIPBackup = "203.0.113.242";
         private string _locatePortBackup = "5011";
+        private string _ioiIP = "203.0.113.26";
+        private string _ioiPort = "5002";
+        private string _madPicksIP = "203.0.113.24";
+        private string _madPicksPort = "7030";
+        private string _redisServer = "203.0.113.20:6379";
+        private string _rabbitMQServer = "203.0.113.20:5672";
         private bool _showVideoOnStartup = true;
 
         /// <summary>
@@ -142,6 +148,41 @@ namespace SignalActiveX.Data
         {
             get { return _locatePortBackup; }
             set { _locatePortBackup = value; }
+        }
+
+        public string IOIIP
+        {
+            get { return _ioiIP; }
+            set { _ioiIP = value; }
+        }
+        public string IOIPort
+        {
+            get { return _ioiPort; }
+            set { _ioiPort = value; }
+        }
+
+        /// <summary>The Mad Picks e-mail subscription server.</summary>
+        public string MadPicksIP
+        {
+            get { return _madPicksIP; }
+            set { _madPicksIP = value; }
+        }
+        public string MadPicksPort
+        {
+            get { return _madPicksPort; }
+            set { _madPicksPort = value; }
+        }
+
+        /// <summary>host:port of the Redis and RabbitMQ servers of the Mad Picks and MOC imbalance feeds.</summary>
+        public string RedisServer
+        {
+            get { return _redisServer; }
+            set { _redisServer = value; }
+        }
+        public string RabbitMQServer
+        {
+            get { return _rabbitMQServer; }
+            set { _rabbitMQServer = value; }
         }
 
         public bool ShowVideoOnStartup
