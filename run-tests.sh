@@ -10,16 +10,21 @@ runner="$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 bash stubs/services.sh start   # Redis and RabbitMQ on 127.0.0.1 for the feed tests
 trap 'bash stubs/services.sh stop' EXIT
 set +e
-# The live-feed tests (tests/Feeds) still hang now and then in the full run: they run only with RUN_FEEDS=1.
-skip=(-nonamespace Tests.Feeds)
-[ -z "${RUN_FEEDS:-}" ] || skip=()
-xvfb-run -a mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml bin/Debug/TestResults.xml "${skip[@]}" "$@" | tee bin/Debug/TestOutput.txt
-rc=${PIPESTATUS[0]}
+# SignalsManager and SignalTask keep the one connection of the program in static state (SignalTask's
+# queue is drained by every task still alive), so the live-feed tests (tests/Feeds) run in a process
+# of their own after the rest. Arguments (xunit filters) run one process with those filters.
+parts=("-nonamespace Tests.Feeds" "-namespace Tests.Feeds")
+[ $# = 0 ] || parts=("")
+rc=0
+: >bin/Debug/TestOutput.txt
+for part in "${parts[@]}"; do
+  xvfb-run -a mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml "bin/Debug/TestResults${part##* }.xml" $part "$@" | tee -a bin/Debug/TestOutput.txt
+  [ "${PIPESTATUS[0]}" = 0 ] || rc=1
+done
 set -e
 trap - EXIT
 bash stubs/services.sh stop
-line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' bin/Debug/TestOutput.txt | tail -1)
-total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line"); errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$line")
-failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$line"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$line")
+sum() { grep -aoE "$1: [0-9]+" bin/Debug/TestOutput.txt | awk '{n += $2} END {print n + 0}'; }
+total=$(sum Total); errors=$(sum Errors); failed=$(sum Failed); skipped=$(sum Skipped)
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed, $skipped skipped"
 exit $rc

@@ -140,7 +140,8 @@ namespace Tests.SignalActiveX
                 PublishPick(MadPickMsg.MadPickType.Exit, "not valid", valid: false);
                 grid.SoundOn = 1;
                 PublishPick(MadPickMsg.MadPickType.Exit, "loud");
-                Assert.NotEqual(0, sound.Position);
+                // The player reads the stream on a thread of its own.
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => sound.Position != 0, 3000));
                 Assert.Equal(new[] { "loud", "quiet", "replayed" }, GridHost.Column(lv, "Message"));
 
                 // After a reconnect the day's picks are replayed, so the grid starts again.
