@@ -234,7 +234,7 @@ namespace ServerStandIn
             {
                 case "/locate":
                     string here = "127.0.0.1:" + _port;
-                    c.Reply("50|PUSH=" + here + "|FILTER=" + here + "|NEWS=" + here);
+                    c.Reply("50|PUSH=" + here + "|FILTER=" + here + "|NEWS=" + here + "|LEVEL2=" + here);
                     break;
                 case "/demodemo":
                     Login(c, null);

@@ -165,7 +165,7 @@ namespace Tests.Feeds
         {
             StandInProcess server = StandIn();
             string down = FreePort(1).ToString();
-            UseSettings(server.Port, "ZenronexPort", down, "BackupPort", down, "FilterServerPort", down, "NewsPort", down);
+            UseSettings(server.Port, "ZenronexPort", down, "BackupPort", down, "FilterServerPort", down, "NewsPort", down, "EcnServerIP", "none");
             // The scan is set up without connecting.
             sm.AllowConnect = false;
             ZSignalActiveX grid = SignalForm(5);
@@ -176,6 +176,7 @@ namespace Tests.Feeds
             Assert.Equal(1, server.Count("/Locate?server=all"));
             foreach (string port in new[] { "ZenronexPort", "BackupPort", "FilterServerPort", "NewsPort" })
                 Assert.Equal(server.Port.ToString(), Config(port));
+            Assert.Equal("127.0.0.1", Config("EcnServerIP"));
             Assert.True(WaitFor(() => Symbols(grid).Contains("IBM")));
             Assert.False(sm.NEWS_CLIENT.CouldNotConnect);
         }
@@ -322,6 +323,51 @@ namespace Tests.Feeds
                 Assert.Equal(new[] { "IBM" }, Column(grid, "lvImbalance1", "Symbol"));
             }
             Assert.Equal(1, server.Count("/ImbalanceRequest?userName=demo&password="));
+        }
+
+        /// <summary>The publisher's stand-in appends the records to the day's Redis lists and publishes them to the exchanges.</summary>
+        static void Publish(params string[] records)
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, records);
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedPublisher.exe");
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\"", exe, file)) { UseShellExecute = false }))
+                Assert.True(p.WaitForExit(30000) && p.ExitCode == 0, "FeedPublisher failed");
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void MadPicksAndImbalancesReplayTheDaysRedisListThenFollowTheExchange()
+        {
+            UseSettings(FreePort(1));
+            // Records of this run only: the day's lists keep what earlier runs published.
+            string run = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+            Publish("moc|" + run + "1|BUY|15:50:00|R" + run + "|120000|250000|4100000|131.25", "madpick|" + run + "1|NewLong|09:45:12|replayed " + run);
+            ZMOCImbalanceGrid moc = Show(new ZMOCImbalanceGrid());
+            ZMadPicksGrid picks = Show(new ZMadPicksGrid { FormID = sm.AddNewMadPicksConfig() });
+            System.Data.DataTable latest = ((System.Data.DataSet)Get(moc, "mOCImbalanceDS")).Tables["LatestImbalanceDT"];
+            sm.ConnectMOCImbalance();
+            sm.ConnectMadPicks();
+            try
+            {
+                Assert.True(WaitFor(() => latest.Rows.Find("R" + run) != null && Column(picks, "lvMadPicks", "Message").Contains("replayed " + run)));
+
+                // Live records come through the exchanges once the subscriptions stand; they are
+                // published again until then.
+                bool live = false;
+                for (int i = 0; i < 5 && !live; i++)
+                {
+                    Publish("moc|" + run + "2|SELL|15:50:10|L" + run + "|88000|310000|12500000|59.80", "madpick|" + run + "2|Exit|11:30:05|live " + run);
+                    live = WaitFor(() => latest.Rows.Find("L" + run) != null && Column(picks, "lvMadPicks", "Message").Contains("live " + run), 3000);
+                }
+                Assert.True(live);
+                Assert.Equal("SELL", latest.Rows.Find("L" + run)["Side"]);
+            }
+            finally
+            {
+                sm.MOCImbalanceSocket.Disconnect();
+                sm.MadPicksSocket.Disconnect();
+            }
         }
 
         [Fact]
