@@ -18,7 +18,7 @@ parts=("-nonamespace Tests.Feeds" "-namespace Tests.Feeds")
 rc=0
 : >bin/Debug/TestOutput.txt
 for part in "${parts[@]}"; do
-  xvfb-run -a mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml "bin/Debug/TestResults${part##* }.xml" $part "$@" | tee -a bin/Debug/TestOutput.txt
+  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml "bin/Debug/TestResults${part##* }.xml" $part "$@" | tee -a bin/Debug/TestOutput.txt
   [ "${PIPESTATUS[0]}" = 0 ] || rc=1
 done
 set -e

@@ -68,6 +68,13 @@ namespace SignalActiveX
 
         private static DialogResult Show(string message, string caption, string buttonText, HorizontalAlignment align, Size formSize, Size textSize, Point buttonLocation)
         {
+            // Called from a socket thread, the box is shown on the thread of the program's windows,
+            // and the caller waits for it: Mono's windowing runs one thread's message loop at a time.
+            Form owner = null;
+            foreach (Form f in Application.OpenForms)
+                if (f.IsHandleCreated) { owner = f; break; }
+            if (owner != null && owner.InvokeRequired)
+                return (DialogResult)owner.Invoke(new Func<DialogResult>(() => Show(message, caption, buttonText, align, formSize, textSize, buttonLocation)));
             using (MessageForm form = new MessageForm(message, caption, buttonText, align, formSize, textSize, buttonLocation))
             {
                 return form.ShowDialog();

@@ -1163,6 +1163,8 @@ namespace SignalActiveX
 
                     break;
 
+                // The server's confirmation of a logout needs no message.
+                case ConnectionStatus.Logout:
                 case ConnectionStatus.Exception:
                     break;
 

@@ -9,7 +9,7 @@ using SignalActiveX;
 using Xunit;
 using Zenronex;
 using Zenronex.Data;
-using static Tests.Feeds.StandInProcess;
+using static Tests.StandInProcess;
 
 namespace Tests.Feeds
 {
@@ -128,13 +128,13 @@ namespace Tests.Feeds
             Assert.Equal(1, server.Count(string.Format("&{0}:1=0&{0}:2=0&{1}:229=0 ", a.FormID, b.FormID)));
             Assert.True(WaitFor(() => server.Count("/KEEPALIVE?uid=") > 0, 8000), "no keep-alive");
 
-            // The server's confirmation is shown to the user.
-            Messages(() =>
+            // The server confirms the logout; no message is shown for it.
+            Assert.Empty(Messages(() =>
             {
                 sm.LogoutUser();
                 Assert.True(WaitFor(() => server.Count("/LOGOUT?uid=") > 0, 3000));
                 WaitFor(() => false, 500);
-            });
+            }));
         }
 
         static bool MarketClosed()

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using SignalActiveX;
 using Xunit;
 using Zenronex;
 
@@ -15,33 +16,150 @@ namespace Tests.MainProgram
     /// </summary>
     public class StartTests
     {
-        [Fact]
-        public void CancellingTheAgreementEndsTheStart()
+        static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>
+        /// Starts Main in a new domain whose helper thread answers the agreement (agree or cancel),
+        /// leaves the program's windows open, closes every other dialog and lists the windows seen
+        /// in "windows".
+        /// </summary>
+        static AppDomain Start(bool agree, out Thread main)
         {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = bin;
             setup.ConfigurationFile = Path.Combine(bin, "SignalDemoCS.exe.config");
             AppDomain domain = AppDomain.CreateDomain("SignalDemoCS start", null, setup);
+            domain.SetData("agree", agree);
             domain.DoCallBack(AnswerWindows);
-            Thread start = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "SignalDemoCS.exe"), new string[0]));
-            start.IsBackground = true;
-            start.SetApartmentState(ApartmentState.STA);
-            start.Start();
-            bool ended = start.Join(60000);
+            main = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "SignalDemoCS.exe"), new string[0]));
+            main.IsBackground = true;
+            main.SetApartmentState(ApartmentState.STA);
+            main.Start();
+            return domain;
+        }
+
+        [Fact]
+        public void CancellingTheAgreementEndsTheStart()
+        {
+            Thread main;
+            AppDomain domain = Start(false, out main);
+            bool ended = main.Join(60000);
             Assert.True(ended, "the start did not end");
             Assert.Equal("EULA", domain.GetData("windows"));
             // The trial check after the agreement would have made a free full user (no database).
             domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("freeFull", ZenronexUser.Instance.FreeFullUser));
             Assert.Equal(false, domain.GetData("freeFull"));
+            AppDomain.Unload(domain);
         }
 
         /// <summary>
-        /// Runs in the program's domain: cancels the agreement when it shows, closes any other
-        /// window, and lists the windows seen in "windows".
+        /// Agreed, the start goes on to the main window with the default window; the File menu
+        /// opens every kind of window, with rows from the servers' stand-in; Exit saves them and
+        /// the next start reopens them.
+        /// </summary>
+        [Fact]
+        public void AgreedStartOpensTheWorkspaceWhoseWindowsExitSavesAndTheNextStartReopens()
+        {
+            string data = SignalsManager.Instance.CommAppData.ToString();
+            Dictionary<string, string> saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
+            using (StandInProcess server = new StandInProcess())
+            {
+                try
+                {
+                    foreach (string file in saved.Keys)
+                        File.Delete(file);
+                    StandInProcess.UseSettings(server.Port);
+
+                    Thread main;
+                    AppDomain domain = Start(true, out main);
+                    Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("StartupForm"), 60000), "no main window: " + Windows(domain));
+                    Assert.Contains("EULA", Windows(domain));
+                    Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1"), 10000), "no default window");
+
+                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Where(i => (string)i.Tag != "EXIT").ToList().ForEach(i => i.PerformClick())));
+                    string[] kinds = { "Form1", "FilterScanForm", "NewsGridForm", "IOIForm", "MadPicksForm", "MOCImbalanceForm" };
+                    Assert.True(StandInProcess.WaitFor(() => kinds.All(k => Open(domain).Contains(k)), 20000), Open(domain));
+                    // Signals, list-scan rows and streaming news from the stand-in.
+                    Assert.True(StandInProcess.WaitFor(() => new[] { "Form1", "FilterScanForm", "NewsGridForm" }.All(k => Open(domain).Contains(k + " rows")), 15000), Open(domain));
+                    string first = Open(domain);
+
+                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
+                    Assert.True(main.Join(30000), "Exit did not end the program");
+                    AppDomain.Unload(domain);
+
+                    domain = Start(true, out main);
+                    Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("StartupForm") && kinds.All(k => Open(domain).Contains(k)), 60000), Open(domain));
+                    Assert.Equal(Count(first, "FilterScanForm"), Count(Open(domain), "FilterScanForm"));
+                    Assert.Equal(Count(first, "Form1"), Count(Open(domain), "Form1"));
+                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
+                    Assert.True(main.Join(30000), "Exit did not end the program");
+                    AppDomain.Unload(domain);
+                }
+                finally
+                {
+                    foreach (string file in Directory.GetFiles(data, "*.xml"))
+                        File.Delete(file);
+                    foreach (var file in saved)
+                        File.WriteAllText(file.Key, file.Value);
+                }
+            }
+        }
+
+        static string Windows(AppDomain domain)
+        {
+            return (string)domain.GetData("windows");
+        }
+
+        static int Count(string windows, string kind)
+        {
+            return windows.Split(',').Count(w => w.StartsWith(kind + " ") || w == kind);
+        }
+
+        /// <summary>The program's open windows, each with " rows" when one of its grids has rows.</summary>
+        static string Open(AppDomain domain)
+        {
+            domain.DoCallBack(() =>
+            {
+                string open = "";
+                OnMainWindow(m => open = string.Join(",", Application.OpenForms.Cast<Form>().Where(f => f.Visible)
+                    .Select(f => f.GetType().Name + (Grids(f).Any(g => g.Rows.Count > 0) ? " rows" : ""))));
+                AppDomain.CurrentDomain.SetData("open", open);
+            });
+            return (string)domain.GetData("open");
+        }
+
+        static IEnumerable<DataGridView> Grids(Control control)
+        {
+            foreach (Control c in control.Controls)
+            {
+                if (c is DataGridView) yield return (DataGridView)c;
+                foreach (DataGridView g in Grids(c)) yield return g;
+            }
+        }
+
+        static IEnumerable<ToolStripMenuItem> FileMenu(Form main)
+        {
+            return ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems.OfType<ToolStripMenuItem>();
+        }
+
+        /// <summary>Runs in the program's domain, on the main window's thread; nothing when there is none.</summary>
+        static void OnMainWindow(Action<Form> action)
+        {
+            Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "StartupForm");
+            if (main != null)
+                main.Invoke(action, main);
+        }
+
+        /// <summary>
+        /// Runs in the program's domain: answers the agreement as "agree" says, leaves the
+        /// program's windows open, closes any other window, and lists the windows seen in "windows".
         /// </summary>
         private static void AnswerWindows()
         {
+            // SignalTask's LoadOther ends in Console.Read(), which must not wait for a terminal.
+            Console.SetIn(new StringReader(""));
+            bool agree = (bool)AppDomain.CurrentDomain.GetData("agree");
+            string[] program = { "StartupForm", "TestForm", "Form1", "FilterScanForm", "NewsGridForm", "IOIForm", "MadPicksForm", "MOCImbalanceForm" };
             AppDomain.CurrentDomain.SetData("windows", "");
             List<Form> seen = new List<Form>();
             Thread answer = new Thread(() =>
@@ -54,9 +172,11 @@ namespace Tests.MainProgram
                     seen.Add(f);
                     string names = (string)AppDomain.CurrentDomain.GetData("windows");
                     AppDomain.CurrentDomain.SetData("windows", (names == "" ? "" : names + ",") + f.GetType().Name);
+                    if (program.Contains(f.GetType().Name)) continue;
                     f.BeginInvoke((MethodInvoker)delegate
                     {
-                        if (f.CancelButton != null) f.CancelButton.PerformClick();
+                        if (f.GetType().Name == "EULA" && agree) ((Button)f.AcceptButton).PerformClick();
+                        else if (f.CancelButton != null) f.CancelButton.PerformClick();
                         else f.Close();
                     });
                 }

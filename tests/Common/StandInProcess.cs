@@ -10,7 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using SignalActiveX;
 
-namespace Tests.Feeds
+namespace Tests
 {
     /// <summary>ServerStandIn.exe run as a process on a free port with the shipped data; its log is kept.</summary>
     public sealed class StandInProcess : IDisposable
