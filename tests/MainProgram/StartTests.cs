@@ -105,6 +105,96 @@ namespace Tests.MainProgram
             }
         }
 
+        /// <summary>
+        /// In the started program: the news window's query by symbol and dates and a story in its
+        /// own tab; the Mad Picks window's sound switch and the e-mail alerts dialog; the program settings from the Tools menu.
+        /// </summary>
+        [Fact]
+        public void NewsQueryAndStoryMadPicksSoundAndEmailAndSettingsRunInTheirWindows()
+        {
+            string data = SignalsManager.Instance.CommAppData.ToString();
+            Dictionary<string, string> saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
+            using (StandInProcess server = new StandInProcess())
+            {
+                try
+                {
+                    foreach (string file in saved.Keys)
+                        File.Delete(file);
+                    StandInProcess.UseSettings(server.Port);
+                    Thread main;
+                    AppDomain domain = Start(true, out main);
+                    domain.SetData("email", "trader@mail.example");
+                    Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1"), 60000), "no main window");
+                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Where(i => (string)i.Tag == "NEWS" || (string)i.Tag == "MADPICKS").ToList().ForEach(i => i.PerformClick())));
+                    Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("NewsGridForm rows") && Open(domain).Contains("MadPicksForm"), 15000), Open(domain));
+
+                    domain.DoCallBack(() => OnMainWindow(m =>
+                    {
+                        Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                        ((ToolStripTextBox)Field(news, "txtSymbol1")).Text = "AAPL";
+                        ((DateTimePicker)Field(news, "dtpStart")).Value = new DateTime(2026, 12, 14);
+                        ((DateTimePicker)Field(news, "dtpEnd")).Value = new DateTime(2026, 12, 14);
+                        news.GetType().GetMethod("btnSend_Click", Flags).Invoke(news, new object[] { null, null });
+                    }));
+                    Assert.True(StandInProcess.WaitFor(() => Query(domain, "rows") == "2", 10000), "query rows: " + Query(domain, "rows"));
+                    domain.DoCallBack(() => OnMainWindow(m =>
+                    {
+                        // A double-click on the query's first row asks for its story.
+                        Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                        object query = Field(news, "zNewsActiveX2");
+                        query.GetType().GetMethod("lvSignal_CellDoubleClick", Flags).Invoke(query, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
+                    }));
+                    Assert.True(StandInProcess.WaitFor(() => Query(domain, "story").Length > 0, 10000), "no story tab");
+
+                    domain.DoCallBack(() => OnMainWindow(m =>
+                    {
+                        Form picks = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "MadPicksForm");
+                        ((ToolStripButton)Field(picks, "soundBTN")).PerformClick();
+                        AppDomain.CurrentDomain.SetData("sound", ((ZMadPicksGrid)Field(picks, "zmpGrid1")).SoundOn);
+                        ((ToolStripButton)Field(picks, "emailBTN")).PerformClick();
+                        ((ToolStripMenuItem)m.MainMenuStrip.Items[1]).DropDownItems[0].PerformClick();
+                    }));
+                    Assert.Equal(0, Convert.ToInt32(domain.GetData("sound")));
+                    Assert.True(StandInProcess.WaitFor(() => File.ReadAllText(server.Requests).Contains("email=trader@mail.example"), 5000));
+                    Assert.Contains("frmMadPickEmail", Windows(domain));
+                    Assert.Contains("SettingsFrm", Windows(domain));
+
+                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
+                    Assert.True(main.Join(30000), "Exit did not end the program");
+                    AppDomain.Unload(domain);
+                }
+                finally
+                {
+                    foreach (string file in Directory.GetFiles(data, "*.xml"))
+                        File.Delete(file);
+                    foreach (var file in saved)
+                        File.WriteAllText(file.Key, file.Value);
+                }
+            }
+        }
+
+        const System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+
+        static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, Flags).GetValue(target);
+        }
+
+        /// <summary>The news window's query rows ("rows") or the text of its story tabs ("story").</summary>
+        static string Query(AppDomain domain, string what)
+        {
+            domain.SetData("what", what);
+            domain.DoCallBack(() => OnMainWindow(m =>
+            {
+                Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                string answer = (string)AppDomain.CurrentDomain.GetData("what") == "rows"
+                    ? Grids((Control)Field(news, "zNewsActiveX2")).First().Rows.Count.ToString()
+                    : string.Concat(((System.Collections.IDictionary)Field(news, "m_Tabs")).Values.Cast<Control>().SelectMany(t => t.Controls.Cast<Control>()).Select(c => c.Text));
+                AppDomain.CurrentDomain.SetData("answer", answer);
+            }));
+            return (string)domain.GetData("answer");
+        }
+
         static string Windows(AppDomain domain)
         {
             return (string)domain.GetData("windows");
@@ -176,6 +266,11 @@ namespace Tests.MainProgram
                     f.BeginInvoke((MethodInvoker)delegate
                     {
                         if (f.GetType().Name == "EULA" && agree) ((Button)f.AcceptButton).PerformClick();
+                        else if (f.GetType().Name == "frmMadPickEmail" && AppDomain.CurrentDomain.GetData("email") != null)
+                        {
+                            f.Controls.OfType<TextBox>().First().Text = (string)AppDomain.CurrentDomain.GetData("email");
+                            ((Button)f.AcceptButton).PerformClick();
+                        }
                         else if (f.CancelButton != null) f.CancelButton.PerformClick();
                         else f.Close();
                     });
