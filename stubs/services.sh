@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts and stops the Redis and RabbitMQ servers from Debian (redis-server, rabbitmq-server) that
 # the Mad Picks and MOC imbalance feeds read, bound to 127.0.0.1, with their data and logs in a
-# temp folder. Run as root: bash stubs/services.sh start|stop
+# temp folder. Run as root: bash stubs/services.sh start|stop|drop
 # Runs that overlap share one pair of servers: each start counts a user, and stop stops the
 # servers when the last user stops.
 set -euo pipefail
@@ -69,5 +69,7 @@ stop() {
 case "${1:-}" in
   start) start ;;
   stop) stop ;;
-  *) echo "usage: $0 start|stop" >&2; exit 2 ;;
+  # Closes every client connection to RabbitMQ, as a dropped network would (the feed tests).
+  drop) rabbitmqctl -q close_all_connections "dropped" </dev/null ;;
+  *) echo "usage: $0 start|stop|drop" >&2; exit 2 ;;
 esac

@@ -362,6 +362,17 @@ namespace Tests.Feeds
                 }
                 Assert.True(live);
                 Assert.Equal("SELL", latest.Rows.Find("L" + run)["Side"]);
+
+                // A dropped connection: after two minutes with no delivery the socket subscribes
+                // again and the grid starts over from the day's list, so a row shown before the
+                // drop is gone and the list is back.
+                typeof(ZMadPicksGrid).GetMethod("ProcessData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picks,
+                    new object[] { null, new MadPickMsg { VALID = true, TYPE = MadPickMsg.MadPickType.NewLong, TIME = "12:00", MESSAGE = "before the drop " + run } });
+                Assert.Contains("before the drop " + run, Column(picks, "lvMadPicks", "Message"));
+                using (System.Diagnostics.Process drop = System.Diagnostics.Process.Start("bash", "\"" + Path.Combine(Root, "stubs", "services.sh") + "\" drop"))
+                    Assert.True(drop.WaitForExit(30000) && drop.ExitCode == 0, "services.sh drop failed");
+                Assert.True(WaitFor(() => !Column(picks, "lvMadPicks", "Message").Contains("before the drop " + run)
+                    && Column(picks, "lvMadPicks", "Message").Contains("replayed " + run), 140000));
             }
             finally
             {
