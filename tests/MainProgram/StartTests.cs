@@ -107,10 +107,11 @@ namespace Tests.MainProgram
 
         /// <summary>
         /// In the started program: the news window's query by symbol and dates and a story in its
-        /// own tab; the Mad Picks window's sound switch and the e-mail alerts dialog; the program settings from the Tools menu.
+        /// own tab; the Mad Picks window's sound switch and the e-mail alerts dialog; the program settings from the Tools menu; the gainers and
+        /// losers window's minimum volume.
         /// </summary>
         [Fact]
-        public void NewsQueryAndStoryMadPicksSoundAndEmailAndSettingsRunInTheirWindows()
+        public void NewsQueryAndStoryMadPicksSoundAndEmailSettingsAndMinimumVolumeRunInTheirWindows()
         {
             string data = SignalsManager.Instance.CommAppData.ToString();
             Dictionary<string, string> saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
@@ -158,6 +159,23 @@ namespace Tests.MainProgram
                     Assert.True(StandInProcess.WaitFor(() => File.ReadAllText(server.Requests).Contains("email=trader@mail.example"), 5000));
                     Assert.Contains("frmMadPickEmail", Windows(domain));
                     Assert.Contains("SettingsFrm", Windows(domain));
+
+                    // Gainers and losers: a letter in the minimum volume is refused; a number and
+                    // Enter send the new minimum to the server.
+                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "GAINERSLOSERS").PerformClick()));
+                    domain.DoCallBack(() => OnMainWindow(m =>
+                    {
+                        Form gainers = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "FilterScanForm");
+                        System.Reflection.MethodInfo keyPress = gainers.GetType().GetMethod("txtMinVolume_KeyPress", Flags);
+                        ToolStripTextBox volume = (ToolStripTextBox)Field(gainers, "txtMinVolume");
+                        KeyPressEventArgs letter = new KeyPressEventArgs('x');
+                        keyPress.Invoke(gainers, new object[] { volume, letter });
+                        AppDomain.CurrentDomain.SetData("refused", letter.Handled);
+                        volume.Text = "5000000";
+                        keyPress.Invoke(gainers, new object[] { volume, new KeyPressEventArgs('\r') });
+                    }));
+                    Assert.Equal(true, domain.GetData("refused"));
+                    Assert.True(StandInProcess.WaitFor(() => server.Count("MINVOL=5000000") > 0, 10000), "the minimum volume did not reach the server");
 
                     domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
                     Assert.True(main.Join(30000), "Exit did not end the program");
