@@ -60,135 +60,98 @@ namespace Tests.MainProgram
         [Fact]
         public void AgreedStartOpensTheWorkspaceWhoseWindowsExitSavesAndTheNextStartReopens()
         {
-            string data = SignalsManager.Instance.CommAppData.ToString();
-            Dictionary<string, string> saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
-            using (StandInProcess server = new StandInProcess())
+            WithStandIn(server =>
             {
-                try
-                {
-                    foreach (string file in saved.Keys)
-                        File.Delete(file);
-                    StandInProcess.UseSettings(server.Port);
+                Thread main;
+                AppDomain domain = Start(true, out main);
+                Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("StartupForm"), 60000), "no main window: " + Windows(domain));
+                Assert.Contains("EULA", Windows(domain));
+                Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1"), 10000), "no default window");
 
-                    Thread main;
-                    AppDomain domain = Start(true, out main);
-                    Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("StartupForm"), 60000), "no main window: " + Windows(domain));
-                    Assert.Contains("EULA", Windows(domain));
-                    Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1"), 10000), "no default window");
+                domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Where(i => (string)i.Tag != "EXIT").ToList().ForEach(i => i.PerformClick())));
+                string[] kinds = { "Form1", "FilterScanForm", "NewsGridForm", "IOIForm", "MadPicksForm", "MOCImbalanceForm" };
+                Assert.True(StandInProcess.WaitFor(() => kinds.All(k => Open(domain).Contains(k)), 20000), Open(domain));
+                // Signals, list-scan rows and streaming news from the stand-in.
+                Assert.True(StandInProcess.WaitFor(() => new[] { "Form1", "FilterScanForm", "NewsGridForm" }.All(k => Open(domain).Contains(k + " rows")), 15000), Open(domain));
+                string first = Open(domain);
 
-                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Where(i => (string)i.Tag != "EXIT").ToList().ForEach(i => i.PerformClick())));
-                    string[] kinds = { "Form1", "FilterScanForm", "NewsGridForm", "IOIForm", "MadPicksForm", "MOCImbalanceForm" };
-                    Assert.True(StandInProcess.WaitFor(() => kinds.All(k => Open(domain).Contains(k)), 20000), Open(domain));
-                    // Signals, list-scan rows and streaming news from the stand-in.
-                    Assert.True(StandInProcess.WaitFor(() => new[] { "Form1", "FilterScanForm", "NewsGridForm" }.All(k => Open(domain).Contains(k + " rows")), 15000), Open(domain));
-                    string first = Open(domain);
+                Exit(domain, main);
 
-                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
-                    Assert.True(main.Join(30000), "Exit did not end the program");
-                    AppDomain.Unload(domain);
-
-                    domain = Start(true, out main);
-                    Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("StartupForm") && kinds.All(k => Open(domain).Contains(k)), 60000), Open(domain));
-                    Assert.Equal(Count(first, "FilterScanForm"), Count(Open(domain), "FilterScanForm"));
-                    Assert.Equal(Count(first, "Form1"), Count(Open(domain), "Form1"));
-                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
-                    Assert.True(main.Join(30000), "Exit did not end the program");
-                    AppDomain.Unload(domain);
-                }
-                finally
-                {
-                    foreach (string file in Directory.GetFiles(data, "*.xml"))
-                        File.Delete(file);
-                    foreach (var file in saved)
-                        File.WriteAllText(file.Key, file.Value);
-                }
-            }
+                domain = Start(true, out main);
+                Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("StartupForm") && kinds.All(k => Open(domain).Contains(k)), 60000), Open(domain));
+                Assert.Equal(Count(first, "FilterScanForm"), Count(Open(domain), "FilterScanForm"));
+                Assert.Equal(Count(first, "Form1"), Count(Open(domain), "Form1"));
+                Exit(domain, main);
+            });
         }
 
         /// <summary>
         /// In the started program: the news window's query by symbol and dates and a story in its
-        /// own tab; the Mad Picks window's sound switch and the e-mail alerts dialog; the program settings from the Tools menu; the gainers and
-        /// losers window's minimum volume.
+        /// own tab; the Mad Picks window's sound switch and the e-mail alerts dialog; the program
+        /// settings from the Tools menu; the gainers and losers window's minimum volume.
         /// </summary>
         [Fact]
         public void NewsQueryAndStoryMadPicksSoundAndEmailSettingsAndMinimumVolumeRunInTheirWindows()
         {
-            string data = SignalsManager.Instance.CommAppData.ToString();
-            Dictionary<string, string> saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
-            using (StandInProcess server = new StandInProcess())
+            WithStandIn(server =>
             {
-                try
+                Thread main;
+                AppDomain domain = Start(true, out main);
+                domain.SetData("email", "trader@mail.example");
+                Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1"), 60000), "no main window");
+                domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Where(i => (string)i.Tag == "NEWS" || (string)i.Tag == "MADPICKS").ToList().ForEach(i => i.PerformClick())));
+                Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("NewsGridForm rows") && Open(domain).Contains("MadPicksForm"), 15000), Open(domain));
+
+                domain.DoCallBack(() => OnMainWindow(m =>
                 {
-                    foreach (string file in saved.Keys)
-                        File.Delete(file);
-                    StandInProcess.UseSettings(server.Port);
-                    Thread main;
-                    AppDomain domain = Start(true, out main);
-                    domain.SetData("email", "trader@mail.example");
-                    Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1"), 60000), "no main window");
-                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Where(i => (string)i.Tag == "NEWS" || (string)i.Tag == "MADPICKS").ToList().ForEach(i => i.PerformClick())));
-                    Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("NewsGridForm rows") && Open(domain).Contains("MadPicksForm"), 15000), Open(domain));
-
-                    domain.DoCallBack(() => OnMainWindow(m =>
-                    {
-                        Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
-                        ((ToolStripTextBox)Field(news, "txtSymbol1")).Text = "AAPL";
-                        ((DateTimePicker)Field(news, "dtpStart")).Value = new DateTime(2026, 12, 14);
-                        ((DateTimePicker)Field(news, "dtpEnd")).Value = new DateTime(2026, 12, 14);
-                        news.GetType().GetMethod("btnSend_Click", Flags).Invoke(news, new object[] { null, null });
-                    }));
-                    Assert.True(StandInProcess.WaitFor(() => Query(domain, "rows") == "2", 10000), "query rows: " + Query(domain, "rows"));
-                    domain.DoCallBack(() => OnMainWindow(m =>
-                    {
-                        // A double-click on the query's first row asks for its story.
-                        Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
-                        object query = Field(news, "zNewsActiveX2");
-                        query.GetType().GetMethod("lvSignal_CellDoubleClick", Flags).Invoke(query, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
-                    }));
-                    Assert.True(StandInProcess.WaitFor(() => Query(domain, "story").Length > 0, 10000), "no story tab");
-
-                    domain.DoCallBack(() => OnMainWindow(m =>
-                    {
-                        Form picks = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "MadPicksForm");
-                        ((ToolStripButton)Field(picks, "soundBTN")).PerformClick();
-                        AppDomain.CurrentDomain.SetData("sound", ((ZMadPicksGrid)Field(picks, "zmpGrid1")).SoundOn);
-                        ((ToolStripButton)Field(picks, "emailBTN")).PerformClick();
-                        ((ToolStripMenuItem)m.MainMenuStrip.Items[1]).DropDownItems[0].PerformClick();
-                    }));
-                    Assert.Equal(0, Convert.ToInt32(domain.GetData("sound")));
-                    Assert.True(StandInProcess.WaitFor(() => File.ReadAllText(server.Requests).Contains("email=trader@mail.example"), 5000));
-                    Assert.Contains("frmMadPickEmail", Windows(domain));
-                    Assert.Contains("SettingsFrm", Windows(domain));
-
-                    // Gainers and losers: a letter in the minimum volume is refused; a number and
-                    // Enter send the new minimum to the server.
-                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "GAINERSLOSERS").PerformClick()));
-                    domain.DoCallBack(() => OnMainWindow(m =>
-                    {
-                        Form gainers = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "FilterScanForm");
-                        System.Reflection.MethodInfo keyPress = gainers.GetType().GetMethod("txtMinVolume_KeyPress", Flags);
-                        ToolStripTextBox volume = (ToolStripTextBox)Field(gainers, "txtMinVolume");
-                        KeyPressEventArgs letter = new KeyPressEventArgs('x');
-                        keyPress.Invoke(gainers, new object[] { volume, letter });
-                        AppDomain.CurrentDomain.SetData("refused", letter.Handled);
-                        volume.Text = "5000000";
-                        keyPress.Invoke(gainers, new object[] { volume, new KeyPressEventArgs('\r') });
-                    }));
-                    Assert.Equal(true, domain.GetData("refused"));
-                    Assert.True(StandInProcess.WaitFor(() => server.Count("MINVOL=5000000") > 0, 10000), "the minimum volume did not reach the server");
-
-                    domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
-                    Assert.True(main.Join(30000), "Exit did not end the program");
-                    AppDomain.Unload(domain);
-                }
-                finally
+                    Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                    ((ToolStripTextBox)Field(news, "txtSymbol1")).Text = "AAPL";
+                    ((DateTimePicker)Field(news, "dtpStart")).Value = new DateTime(2026, 12, 14);
+                    ((DateTimePicker)Field(news, "dtpEnd")).Value = new DateTime(2026, 12, 14);
+                    news.GetType().GetMethod("btnSend_Click", Flags).Invoke(news, new object[] { null, null });
+                }));
+                Assert.True(StandInProcess.WaitFor(() => Query(domain, "rows") == "2", 10000), "query rows: " + Query(domain, "rows"));
+                domain.DoCallBack(() => OnMainWindow(m =>
                 {
-                    foreach (string file in Directory.GetFiles(data, "*.xml"))
-                        File.Delete(file);
-                    foreach (var file in saved)
-                        File.WriteAllText(file.Key, file.Value);
-                }
-            }
+                    // A double-click on the query's first row asks for its story.
+                    Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                    object query = Field(news, "zNewsActiveX2");
+                    query.GetType().GetMethod("lvSignal_CellDoubleClick", Flags).Invoke(query, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
+                }));
+                Assert.True(StandInProcess.WaitFor(() => Query(domain, "story").Length > 0, 10000), "no story tab");
+
+                domain.DoCallBack(() => OnMainWindow(m =>
+                {
+                    Form picks = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "MadPicksForm");
+                    ((ToolStripButton)Field(picks, "soundBTN")).PerformClick();
+                    AppDomain.CurrentDomain.SetData("sound", ((ZMadPicksGrid)Field(picks, "zmpGrid1")).SoundOn);
+                    ((ToolStripButton)Field(picks, "emailBTN")).PerformClick();
+                    ((ToolStripMenuItem)m.MainMenuStrip.Items[1]).DropDownItems[0].PerformClick();
+                }));
+                Assert.Equal(0, Convert.ToInt32(domain.GetData("sound")));
+                Assert.True(StandInProcess.WaitFor(() => File.ReadAllText(server.Requests).Contains("email=trader@mail.example"), 5000));
+                Assert.Contains("frmMadPickEmail", Windows(domain));
+                Assert.Contains("SettingsFrm", Windows(domain));
+
+                // Gainers and losers: a letter in the minimum volume is refused; a number and
+                // Enter send the new minimum to the server.
+                domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "GAINERSLOSERS").PerformClick()));
+                domain.DoCallBack(() => OnMainWindow(m =>
+                {
+                    Form gainers = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "FilterScanForm");
+                    System.Reflection.MethodInfo keyPress = gainers.GetType().GetMethod("txtMinVolume_KeyPress", Flags);
+                    ToolStripTextBox volume = (ToolStripTextBox)Field(gainers, "txtMinVolume");
+                    KeyPressEventArgs letter = new KeyPressEventArgs('x');
+                    keyPress.Invoke(gainers, new object[] { volume, letter });
+                    AppDomain.CurrentDomain.SetData("refused", letter.Handled);
+                    volume.Text = "5000000";
+                    keyPress.Invoke(gainers, new object[] { volume, new KeyPressEventArgs('\r') });
+                }));
+                Assert.Equal(true, domain.GetData("refused"));
+                Assert.True(StandInProcess.WaitFor(() => server.Count("MINVOL=5000000") > 0, 10000), "the minimum volume did not reach the server");
+
+                Exit(domain, main);
+            });
         }
 
         const System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
@@ -211,6 +174,41 @@ namespace Tests.MainProgram
                 AppDomain.CurrentDomain.SetData("answer", answer);
             }));
             return (string)domain.GetData("answer");
+        }
+
+        /// <summary>
+        /// Runs test with the servers' stand-in, the settings file pointing at it and no saved
+        /// windows in the program's data folder, whose files are put back afterwards.
+        /// </summary>
+        static void WithStandIn(Action<StandInProcess> test)
+        {
+            string data = SignalsManager.Instance.CommAppData.ToString();
+            Dictionary<string, string> saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
+            using (StandInProcess server = new StandInProcess())
+            {
+                try
+                {
+                    foreach (string file in saved.Keys)
+                        File.Delete(file);
+                    StandInProcess.UseSettings(server.Port);
+                    test(server);
+                }
+                finally
+                {
+                    foreach (string file in Directory.GetFiles(data, "*.xml"))
+                        File.Delete(file);
+                    foreach (var file in saved)
+                        File.WriteAllText(file.Key, file.Value);
+                }
+            }
+        }
+
+        /// <summary>File, Exit in the program's main window: the program ends and its domain is unloaded.</summary>
+        static void Exit(AppDomain domain, Thread main)
+        {
+            domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
+            Assert.True(main.Join(30000), "Exit did not end the program");
+            AppDomain.Unload(domain);
         }
 
         static string Windows(AppDomain domain)

@@ -26,7 +26,7 @@ namespace Tests.ServerStandIn
 
         public StandIn()
         {
-            Port = FreePorts(3);
+            Port = StandInProcess.FreePort(3);
             string data = Path.Combine(Path.GetDirectoryName(typeof(StandIn).Assembly.Location), "..", "..", "stubs", "ServerStandIn", "data");
             server = new global::ServerStandIn.Server(Port, new Dictionary<string, string>
             {
@@ -39,28 +39,6 @@ namespace Tests.ServerStandIn
         }
 
         public void Dispose() { server.Stop(); }
-
-        public static int FreePorts(int count)
-        {
-            while (true)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                try
-                {
-                    for (int i = 0; i < count; i++)
-                    {
-                        TcpListener l = new TcpListener(IPAddress.Loopback, port + i);
-                        l.Start();
-                        l.Stop();
-                    }
-                    return port;
-                }
-                catch (SocketException) { }
-            }
-        }
 
         public static void WaitFor(Func<bool> done, int ms = 8000)
         {
@@ -210,7 +188,7 @@ namespace Tests.ServerStandIn
         [Fact]
         public void ClientsReportCouldNotConnectWhereNothingListens()
         {
-            string port = StandIn.FreePorts(1).ToString();
+            string port = StandInProcess.FreePort(1).ToString();
             SignalTask signals = null;
             FilterTask filter = null;
             NewsServerClient news = null;
