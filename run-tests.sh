@@ -12,13 +12,16 @@ trap 'bash stubs/services.sh stop' EXIT
 set +e
 # SignalsManager and SignalTask keep the one connection of the program in static state (SignalTask's
 # queue is drained by every task still alive), so the live-feed tests (tests/Feeds) run in a process
-# of their own after the rest. Arguments (xunit filters) run one process with those filters.
-parts=("-nonamespace Tests.Feeds" "-namespace Tests.Feeds")
+# of their own after the rest, and so do the main program's starts (tests/MainProgram), whose
+# domains stay loaded. Arguments (xunit filters) run one process with those filters.
+parts=("-nonamespace Tests.Feeds -nonamespace Tests.MainProgram" "-namespace Tests.Feeds" "-namespace Tests.MainProgram")
 [ $# = 0 ] || parts=("")
 rc=0
+n=0
 : >bin/Debug/TestOutput.txt
 for part in "${parts[@]}"; do
-  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml "bin/Debug/TestResults${part##* }.xml" $part "$@" | tee -a bin/Debug/TestOutput.txt
+  n=$((n + 1))
+  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/Debug/Tests.dll -parallel none -noshadow -xml "bin/Debug/TestResults$n.xml" $part "$@" | tee -a bin/Debug/TestOutput.txt
   [ "${PIPESTATUS[0]}" = 0 ] || rc=1
 done
 set -e

@@ -49,7 +49,7 @@ namespace Tests.MainProgram
             // The trial check after the agreement would have made a free full user (no database).
             domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("freeFull", ZenronexUser.Instance.FreeFullUser));
             Assert.Equal(false, domain.GetData("freeFull"));
-            AppDomain.Unload(domain);
+            CloseMutex(domain);
         }
 
         /// <summary>
@@ -203,12 +203,23 @@ namespace Tests.MainProgram
             }
         }
 
-        /// <summary>File, Exit in the program's main window: the program ends and its domain is unloaded.</summary>
+        /// <summary>File, Exit in the program's main window: the program ends.</summary>
         static void Exit(AppDomain domain, Thread main)
         {
             domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "EXIT").PerformClick()));
             Assert.True(main.Join(30000), "Exit did not end the program");
-            AppDomain.Unload(domain);
+            CloseMutex(domain);
+        }
+
+        /// <summary>
+        /// Closes the named mutex of a program that has ended, as its process's end would, so that
+        /// the next start is not taken for a second copy. The domain is not unloaded: Mono's GDI+
+        /// kept calling into the images that the unloaded domain had read from streams.
+        /// </summary>
+        static void CloseMutex(AppDomain domain)
+        {
+            domain.DoCallBack(() => ((Mutex)AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "SignalDemoCS")
+                .GetType("SignalDemoCS.Program").GetField("m", Flags | System.Reflection.BindingFlags.Static).GetValue(null)).Close());
         }
 
         static string Windows(AppDomain domain)
