@@ -325,14 +325,19 @@ namespace Tests.Feeds
             Assert.Equal(1, server.Count("/ImbalanceRequest?userName=demo&password="));
         }
 
+        /// <summary>Runs a program with its arguments and waits for it to end well.</summary>
+        static void Run(string program, string arguments)
+        {
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(program, arguments) { UseShellExecute = false }))
+                Assert.True(p.WaitForExit(30000) && p.ExitCode == 0, program + " " + arguments + " failed");
+        }
+
         /// <summary>The publisher's stand-in appends the records to the day's Redis lists and publishes them to the exchanges.</summary>
         static void Publish(params string[] records)
         {
             string file = Path.GetTempFileName();
             File.WriteAllLines(file, records);
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedPublisher.exe");
-            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\"", exe, file)) { UseShellExecute = false }))
-                Assert.True(p.WaitForExit(30000) && p.ExitCode == 0, "FeedPublisher failed");
+            Run("mono", string.Format("\"{0}\" \"{1}\"", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedPublisher.exe"), file));
             File.Delete(file);
         }
 
@@ -369,8 +374,7 @@ namespace Tests.Feeds
                 typeof(ZMadPicksGrid).GetMethod("ProcessData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picks,
                     new object[] { null, new MadPickMsg { VALID = true, TYPE = MadPickMsg.MadPickType.NewLong, TIME = "12:00", MESSAGE = "before the drop " + run } });
                 Assert.Contains("before the drop " + run, Column(picks, "lvMadPicks", "Message"));
-                using (System.Diagnostics.Process drop = System.Diagnostics.Process.Start("bash", "\"" + Path.Combine(Root, "stubs", "services.sh") + "\" drop"))
-                    Assert.True(drop.WaitForExit(30000) && drop.ExitCode == 0, "services.sh drop failed");
+                Run("bash", "\"" + Path.Combine(Root, "stubs", "services.sh") + "\" drop");
                 Assert.True(WaitFor(() => !Column(picks, "lvMadPicks", "Message").Contains("before the drop " + run)
                     && Column(picks, "lvMadPicks", "Message").Contains("replayed " + run), 140000));
             }
