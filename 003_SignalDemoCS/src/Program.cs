@@ -239,6 +239,9 @@ namespace SignalDemoCS
                 if (!GlobalValues.bForceUpgrade)
                 {
                     SignalsManager.Instance.FreeUser = true;
+                    // An outside host's user (StartZenronex) logs in with the host's credentials.
+                    if (ZenronexUser.Instance.ActiveXUser)
+                        ActiveX.LoginUser();
                     AppContext.MainForm =new TestForm();
                     Application.Run(AppContext);
                 }

@@ -25,16 +25,22 @@ namespace Tests.MainProgram
         /// </summary>
         static AppDomain Start(bool agree, out Thread main)
         {
+            AppDomain domain = NewDomain(agree);
+            main = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "SignalDemoCS.exe"), new string[0]));
+            main.IsBackground = true;
+            main.SetApartmentState(ApartmentState.STA);
+            main.Start();
+            return domain;
+        }
+
+        static AppDomain NewDomain(bool agree)
+        {
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = bin;
             setup.ConfigurationFile = Path.Combine(bin, "SignalDemoCS.exe.config");
             AppDomain domain = AppDomain.CreateDomain("SignalDemoCS start", null, setup);
             domain.SetData("agree", agree);
             domain.DoCallBack(AnswerWindows);
-            main = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "SignalDemoCS.exe"), new string[0]));
-            main.IsBackground = true;
-            main.SetApartmentState(ApartmentState.STA);
-            main.Start();
             return domain;
         }
 
@@ -154,6 +160,35 @@ namespace Tests.MainProgram
             });
         }
 
+        /// <summary>
+        /// An outside host starts the program as examples/ActiveXHost does: the host's user logs in
+        /// with its own name and password, the signal scan fills, and ShutdownProgram ends it.
+        /// </summary>
+        [Fact]
+        public void AnOutsideHostsStartLogsInTheHostsUserAndFillsTheSignalScan()
+        {
+            WithStandIn(server =>
+            {
+                AppDomain domain = NewDomain(true);
+                domain.DoCallBack(() => HostCall("StartZenronex", new[] { "0" }, AppDomain.CurrentDomain.BaseDirectory, "host", "NYSE,NASDAQ", false));
+                Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1 rows"), 60000), "no signals: " + Windows(domain));
+                Assert.Equal(1, server.Count("/start?version=17&userName=Zenronex_host&password=ZENRONEX&"));
+                Assert.Equal(0, server.Count("userName=&") + server.Count("uid=&"));
+
+                domain.DoCallBack(() => HostCall("ShutdownProgram"));
+                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("running", HostCall("IsProgramRunning")));
+                Assert.Equal(false, domain.GetData("running"));
+                CloseMutex(domain);
+            });
+        }
+
+        /// <summary>Calls a static method of SignalDemoCS.ActiveX in the program's domain.</summary>
+        static object HostCall(string method, params object[] args)
+        {
+            return System.Reflection.Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignalDemoCS.exe"))
+                .GetType("SignalDemoCS.ActiveX").GetMethod(method).Invoke(null, args);
+        }
+
         const System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
 
         static object Field(object target, string name)
@@ -262,7 +297,9 @@ namespace Tests.MainProgram
         /// <summary>Runs in the program's domain, on the main window's thread; nothing when there is none.</summary>
         static void OnMainWindow(Action<Form> action)
         {
-            Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "StartupForm");
+            // Without the workspace (a limited free start), a signal window stands in for it.
+            Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "StartupForm")
+                ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Form1");
             if (main != null)
                 main.Invoke(action, main);
         }
