@@ -85,6 +85,12 @@ namespace SignalDemoCS
                 Size = SetSize;
             }
             Location = SetLocation;
+            // A Hot Scans item's window takes the item's text as its title and sends its scan.
+            string[] sample = null;
+            if (SendConfigOnLoad && Consts.SampleScanConfigs.TryGetValue(SampleScanType, out sample))
+            {
+                SetTitle = sample[0];
+            }
             if (SetTitle.Length == 0)
             {
                 SetTitle = SignalsManager.Instance.GetFormTitle(FormID);
@@ -93,7 +99,15 @@ namespace SignalDemoCS
             if (SendConfigOnLoad)
             {
                 SignalsManager.Instance.AllowConnect = true;
-                SignalsManager.Instance.RestartSignalScan(FormID);
+                if (sample == null)
+                {
+                    SignalsManager.Instance.RestartSignalScan(FormID);
+                }
+                else
+                {
+                    SignalsManager.Instance.ResetSendConfig(FormID);
+                    SignalsManager.Instance.setNewConfig(FormID, sample[1], "");
+                }
             }
         }
 

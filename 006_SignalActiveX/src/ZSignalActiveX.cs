@@ -23,9 +23,9 @@ namespace SignalActiveX
 
         /// <summary>
         /// The scan every breaking-news grid sends: the default scan limited to stocks with news
-        /// today (filter 1134), for form 0.
+        /// (news filter 20000 at 0: a news time of any age), for form 0.
         /// </summary>
-        public static string strConfigNews = "&0:1=0&0:2=0&0:3=0&0:4=0&0:5=0&0:6=0&0:229=0&0:230=0&0:218=0&0:219=0&0:1134=0&0:20000=-1&0:20500=&0:10021=0&0:10003=0&0:10022=0&0:10002=0&0:10020=0";
+        public static string strConfigNews = "&0:1=0&0:2=0&0:3=0&0:4=0&0:5=0&0:6=0&0:229=0&0:230=0&0:218=0&0:219=0&0:20000=0&0:20500=&0:10021=0&0:10003=0&0:10022=0&0:10002=0&0:10020=0";
 
         public static int maxShowSignal = 5000;
 

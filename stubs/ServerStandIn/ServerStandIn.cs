@@ -424,7 +424,7 @@ namespace ServerStandIn
                 foreach (string line in records)
                 {
                     string[] r = line.Split('|');
-                    string[] formIDs = forms.Where(f => f.Value.ContainsKey(int.Parse(r[4])) && InList(s, f.Value, r[1]))
+                    string[] formIDs = forms.Where(f => f.Value.ContainsKey(int.Parse(r[4])) && InList(s, f.Value, r[1]) && Passes(f.Value, r))
                         .Select(f => f.Key.ToString()).ToArray();
                     if (formIDs.Length == 0)
                         continue;
@@ -450,6 +450,29 @@ namespace ServerStandIn
                 if (!s.Lists.TryGetValue(list, out symbols))
                     symbols = list.Length == 0 || list == "0" ? null : Symbols(list);
             return symbols == null || symbols.Contains(symbol.ToUpperInvariant());
+        }
+
+        // News ages of filter 20000's values 1 to 6 in seconds, and the news types of 20013 to 20021.
+        static readonly double[] NewsAges = { 0, 60, 600, 1800, 3600, 86400, 172800 };
+        static readonly string[] NewsTypes = { "RM", "UG", "DG", "IT", "RT", "ER", "EG", "FDA", "OT" };
+
+        /// <summary>
+        /// A form's filters on a record: the last price range (1003, 1004) and the news filter:
+        /// 20000 other than -1 passes only records with a news time (values 1 to 6 also limit
+        /// its age), and types 20013 to 20021 set to 1 limit the news type.
+        /// </summary>
+        static bool Passes(Dictionary<int, string> form, string[] r)
+        {
+            string v;
+            if (form.TryGetValue(1003, out v) && v.Length > 0 && D(r[11]) < D(v) || form.TryGetValue(1004, out v) && v.Length > 0 && D(r[11]) > D(v))
+                return false;
+            if (!form.TryGetValue(20000, out v) || v.Length == 0 || v == "-1")
+                return true;
+            int age = (int)D(v);
+            if (r[26].Length == 0 || age >= 1 && age <= 6 && D(r[28]) >= NewsAges[age])
+                return false;
+            string[] types = Enumerable.Range(0, NewsTypes.Length).Where(i => form.TryGetValue(20013 + i, out v) && v == "1").Select(i => NewsTypes[i]).ToArray();
+            return types.Length == 0 || types.Any(t => r[29].ToUpperInvariant().Contains(t));
         }
 
         /// <summary>SignalMsg DATA from a feed record (the record's index n is the wire field n + 1).</summary>

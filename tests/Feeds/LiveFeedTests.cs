@@ -137,6 +137,27 @@ namespace Tests.Feeds
             }));
         }
 
+        /// <summary>
+        /// A breaking-news grid sends the news scan: of the default signals, only the stand-in's
+        /// records with news reach it, with their news time and source.
+        /// </summary>
+        [Fact]
+        public void BreakingNewsGridsGetOnlySignalsWithNewsAndTheirNews()
+        {
+            StandInProcess server = StandIn();
+            UseSettings(server.Port);
+            int formID = sm.AddNewSignalsConfig();
+            sm.SetSignalScan(formID, false);
+            ZSignalActiveX grid = Show(new ZSignalActiveX { FormID = formID, XSignalScanDisplay = false });
+            sm.RestartSignalScan(formID);
+
+            Assert.True(WaitFor(() => Symbols(grid).Length >= 2));
+            WaitFor(() => false, 1000);
+            Assert.Equal(new[] { "AAPL", "IBM" }, Symbols(grid));
+            Assert.Equal(new[] { "FW", "BW" }, Column(grid, "lvSignal", "NewsSource"));
+            Assert.DoesNotContain("", Column(grid, "lvSignal", "LastNews"));
+        }
+
         static bool MarketClosed()
         {
             TimeSpan eastern = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "Eastern Standard Time").TimeOfDay;

@@ -161,6 +161,39 @@ namespace Tests.MainProgram
         }
 
         /// <summary>
+        /// Two Hot Scans items of the signal window open windows titled with the item's text,
+        /// each sending its own scan and showing the rows that meet it.
+        /// </summary>
+        [Fact]
+        public void HotScansItemsOpenWindowsWithTheirTitlesAndScans()
+        {
+            WithStandIn(server =>
+            {
+                Thread main;
+                AppDomain domain = Start(true, out main);
+                Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1 rows"), 60000), "no signal window: " + Windows(domain));
+                domain.DoCallBack(() => OnMainWindow(m =>
+                {
+                    Form signals = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "Form1");
+                    ((ToolStripDropDownButton)Field(signals, "toolStripDropDownButton2")).DropDownItems.Cast<ToolStripItem>()
+                        .Where(i => i.Text.StartsWith("Cheap Stocks on") || i.Text.StartsWith("Volume and Price")).ToList().ForEach(i => i.PerformClick());
+                }));
+                string cheap = "Cheap Stocks on the Rise (Under 15$): F", spike = "Volume and Price Spike with News in Last 1 Minute: NIO";
+                Assert.True(StandInProcess.WaitFor(() => Scans(domain).Contains(cheap) && Scans(domain).Contains(spike), 15000), string.Join("; ", Scans(domain)));
+                Assert.True(server.Count(":1004=15") > 0 && server.Count(":20000=1") > 0);
+                Exit(domain, main);
+            });
+        }
+
+        /// <summary>The signal windows, each as "title: its symbols".</summary>
+        static string[] Scans(AppDomain domain)
+        {
+            domain.DoCallBack(() => OnMainWindow(m => AppDomain.CurrentDomain.SetData("scans", Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "Form1")
+                .Select(f => f.Text + ": " + string.Join(",", Grids(f).SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => r.Cells["Symbol"].Value).Distinct())).ToArray())));
+            return (string[])domain.GetData("scans");
+        }
+
+        /// <summary>
         /// An outside host starts the program as examples/ActiveXHost does: the host's user logs in
         /// with its own name and password, the signal scan fills, and ShutdownProgram ends it.
         /// </summary>

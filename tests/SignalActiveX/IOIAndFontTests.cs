@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -42,15 +44,8 @@ namespace Tests.SignalActiveX
         [Fact]
         public void GridsTakeTheirFontAndColoursFromBraraVo()
         {
-            string run = Zenronex.Data.UserInfo.RunDirectory;
-            string data = SignalsManager.Instance.CommAppData.ToString();
-            string mad = Path.Combine(data, "mad.xml");
-            bool hadMad = File.Exists(mad);
-            try
+            WithBraraVo(() =>
             {
-                // As the program has them: BraraVo.dll beside it, its settings in the data folder.
-                Zenronex.Data.UserInfo.RunDirectory = AppDomain.CurrentDomain.BaseDirectory;
-                if (!hadMad) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mad.xml"), mad);
                 var grid = new ZFilterActiveX { FormID = SignalsManager.Instance.AddNewFilterConfig(false) };
                 using (Form form = GridHost.Show(grid))
                 {
@@ -59,25 +54,82 @@ namespace Tests.SignalActiveX
 
                     // The menu opens BraraVo's dialog for this grid.
                     string title = null;
-                    var timer = new Timer { Interval = 50 };
-                    timer.Tick += (s, e) =>
-                    {
-                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "BraraVoPropDialog");
-                        if (dialog == null) return;
-                        timer.Stop();
-                        title = dialog.Text;
-                        dialog.Close();
-                    };
-                    timer.Start();
-                    GridHost.Field<ToolStripMenuItem>(grid, "tsmFontColor").PerformClick();
-                    timer.Dispose();
+                    OnDialog(grid, dialog => title = dialog.Text);
                     Assert.NotNull(title);
                 }
+            });
+        }
+
+        /// <summary>
+        /// The signal-scan grid's dialog shows its own section with every entry, and Apply
+        /// recolours the grid with the value changed there.
+        /// </summary>
+        [Fact]
+        public void TheSignalScanDialogShowsItsSectionAndApplyRecoloursTheGrid()
+        {
+            WithBraraVo(() =>
+            {
+                var grid = new ZSignalActiveX { FormID = SignalsManager.Instance.AddNewSignalsConfig() };
+                using (Form form = GridHost.Show(grid))
+                {
+                    DataGridView lv = GridHost.Grid(grid, "lvSignal");
+                    Assert.Equal(Color.Black.ToArgb(), lv.RowsDefaultCellStyle.BackColor.ToArgb());
+                    string section = null;
+                    int entries = 0;
+                    OnDialog(grid, dialog =>
+                    {
+                        section = GridHost.Field<ComboBox>(dialog, "cboSection").Text;
+                        object propGrid = GridHost.Field<object>(dialog, "propGrid");
+                        IList items = (IList)propGrid.GetType().GetProperty("Item").GetValue(propGrid);
+                        entries = items.Count;
+                        object rowBack = items.Cast<object>().First(i => (string)i.GetType().GetProperty("Name").GetValue(i) == "Row BackColor");
+                        rowBack.GetType().GetProperty("Value").SetValue(rowBack, Color.Navy);
+                        GridHost.Field<Button>(dialog, "BTN_Apply").PerformClick();
+                    });
+                    Assert.Equal("Signal Scan", section);
+                    Assert.Equal(10, entries);
+                    Assert.Equal(Color.Navy.ToArgb(), lv.RowsDefaultCellStyle.BackColor.ToArgb());
+                }
+            });
+        }
+
+        /// <summary>Opens the grid's font and colour dialog from its menu, runs use on it and closes it.</summary>
+        static void OnDialog(Control grid, Action<Form> use)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "BraraVoPropDialog");
+                if (dialog == null) return;
+                timer.Stop();
+                use(dialog);
+                dialog.Close();
+            };
+            timer.Start();
+            GridHost.Field<ToolStripMenuItem>(grid, "tsmFontColor").PerformClick();
+            timer.Dispose();
+        }
+
+        /// <summary>
+        /// Runs test as the program has BraraVo: the DLL beside it, the shipped settings (mad.xml)
+        /// in the data folder, where the file that was there is put back afterwards.
+        /// </summary>
+        static void WithBraraVo(Action test)
+        {
+            GridHost.Pump();   // its first use sets a run folder without BraraVo
+            string run = Zenronex.Data.UserInfo.RunDirectory;
+            string mad = Path.Combine(SignalsManager.Instance.CommAppData.ToString(), "mad.xml");
+            string saved = File.Exists(mad) ? File.ReadAllText(mad) : null;
+            try
+            {
+                Zenronex.Data.UserInfo.RunDirectory = AppDomain.CurrentDomain.BaseDirectory;
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mad.xml"), mad, true);
+                test();
             }
             finally
             {
                 Zenronex.Data.UserInfo.RunDirectory = run;
-                if (!hadMad) File.Delete(mad);
+                if (saved == null) File.Delete(mad); else File.WriteAllText(mad, saved);
             }
         }
     }
