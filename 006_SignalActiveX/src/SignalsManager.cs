@@ -992,9 +992,11 @@ namespace SignalActiveX
                     ip = ZenronexConfig.BackupIP;
                     port = ZenronexConfig.BackupPort;
                 }
-                // No connection is made when no scan qualifies to be sent.
+                // No connection is made when no scan qualifies to be sent. The session logged out
+                // above is dropped, so it is neither logged out again nor kept alive.
                 if (FullSignalConfig.Length == 0)
                 {
+                    _signalTask = null;
                     return;
                 }
 

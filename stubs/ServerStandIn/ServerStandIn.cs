@@ -251,7 +251,10 @@ namespace ServerStandIn
                         KnownSession(c, arg("uid"));
                     break;
                 case "/logout":
-                    Session gone = KnownSession(c, arg("uid"));
+                    // A UID that is no longer known has nothing to log out, so it gets no answer.
+                    Session gone;
+                    lock (_sessions)
+                        _sessions.TryGetValue(arg("uid"), out gone);
                     if (gone != null)
                     {
                         lock (_sessions) _sessions.Remove(gone.Uid);

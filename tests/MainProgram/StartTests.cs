@@ -23,10 +23,10 @@ namespace Tests.MainProgram
         /// leaves the program's windows open, closes every other dialog and lists the windows seen
         /// in "windows".
         /// </summary>
-        static AppDomain Start(bool agree, out Thread main)
+        static AppDomain Start(bool agree, out Thread main, params string[] args)
         {
             AppDomain domain = NewDomain(agree);
-            main = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "SignalDemoCS.exe"), new string[0]));
+            main = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "SignalDemoCS.exe"), args));
             main.IsBackground = true;
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
@@ -104,7 +104,7 @@ namespace Tests.MainProgram
                 Thread main;
                 AppDomain domain = Start(true, out main);
                 domain.SetData("email", "trader@mail.example");
-                Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1"), 60000), "no main window");
+                Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("StartupForm") && Open(domain).Contains("Form1"), 60000), "no main window");
                 domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Where(i => (string)i.Tag == "NEWS" || (string)i.Tag == "MADPICKS").ToList().ForEach(i => i.PerformClick())));
                 Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("NewsGridForm rows") && Open(domain).Contains("MadPicksForm"), 15000), Open(domain));
 
@@ -183,6 +183,63 @@ namespace Tests.MainProgram
                 Assert.True(server.Count(":1004=15") > 0 && server.Count(":20000=1") > 0);
                 Exit(domain, main);
             });
+        }
+
+        /// <summary>
+        /// The limited free start (a cobrand ID as the argument) shows one window at a time: List
+        /// Scan replaces the signal window and ends its signal session, and the program keeps
+        /// running past a keep-alive period; Gainers &amp; Losers and breaking news replace it in
+        /// turn, each with rows, and closing the last window ends the program.
+        /// </summary>
+        [Fact]
+        public void TheLimitedFreeStartReplacesItsWindowFromTheFileMenuAndEndsWithTheLast()
+        {
+            WithStandIn(server =>
+            {
+                Thread main;
+                AppDomain domain = Start(true, out main, "0");
+                Assert.True(StandInProcess.WaitFor(() => Open(domain) == "Form1 rows", 60000), Open(domain) + " / " + Windows(domain));
+                Click(domain, "Form1", "LISTSCAN");
+                Assert.True(StandInProcess.WaitFor(() => Open(domain) == "FilterScanForm rows", 15000), Open(domain));
+                Assert.False(main.Join(35000), "the program ended: " + Windows(domain));
+                Click(domain, "FilterScanForm", "gainersLosersToolStripMenuItem");
+                Assert.True(StandInProcess.WaitFor(() => server.Count("/TOPGAINERSLOSERS") > 0 && Open(domain) == "FilterScanForm rows", 15000), Open(domain));
+                Click(domain, "FilterScanForm", "stockBreakingNewsToolStripMenuItem");
+                Assert.True(StandInProcess.WaitFor(() => Open(domain) == "Form1 rows", 15000), Open(domain));
+                Click(domain, "Form1", "btnCloseForm");
+                Assert.True(main.Join(30000), "closing the last window did not end the program");
+                CloseMutex(domain);
+            });
+        }
+
+        /// <summary>Clicks the item (a field of the window, or a menu item with that tag) of the program's open window of that kind.</summary>
+        static void Click(AppDomain domain, string window, string item)
+        {
+            domain.SetData("click", new[] { window, item });
+            domain.DoCallBack(() => OnMainWindow(m =>
+            {
+                string[] click = (string[])AppDomain.CurrentDomain.GetData("click");
+                Form form = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == click[0] && f.Visible);
+                System.Reflection.FieldInfo field = form.GetType().GetField(click[1], Flags);
+                (field != null ? (ToolStripItem)field.GetValue(form) : Items(form).First(i => (i.Tag as string) == click[1])).PerformClick();
+            }));
+        }
+
+        /// <summary>Every item of the window's tool strips and their drop-downs.</summary>
+        static IEnumerable<ToolStripItem> Items(Control control)
+        {
+            foreach (Control c in control.Controls)
+            {
+                if (c is ToolStrip)
+                    foreach (ToolStripItem i in ((ToolStrip)c).Items)
+                    {
+                        yield return i;
+                        if (i is ToolStripDropDownItem)
+                            foreach (ToolStripItem d in ((ToolStripDropDownItem)i).DropDownItems)
+                                yield return d;
+                    }
+                foreach (ToolStripItem i in Items(c)) yield return i;
+            }
         }
 
         /// <summary>The signal windows, each as "title: its symbols".</summary>
@@ -332,7 +389,7 @@ namespace Tests.MainProgram
         {
             // Without the workspace (a limited free start), a signal window stands in for it.
             Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "StartupForm")
-                ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Form1");
+                ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f.GetType().Name == "Form1" || f.GetType().Name == "FilterScanForm") && f.Visible);
             if (main != null)
                 main.Invoke(action, main);
         }
