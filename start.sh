@@ -13,7 +13,7 @@ export MONO_IOMAP=all
 export TZDIR="$PWD/stubs/tzdir"
 data="/usr/share/Zenronex LLC/Zenronex"   # CommonApplicationData under Mono
 if [ -f stubs/settings/ZenronexSettings.xml ]; then
-  mkdir -p "$data" && cp stubs/settings/ZenronexSettings.xml "$data/"
+  mkdir -p "$data" && cp -n stubs/settings/ZenronexSettings.xml "$data/"   # only on a first start
 fi
 d=stubs/ServerStandIn/data
 mono bin/Debug/ServerStandIn.exe 5010 --signals $d/signals.txt --quotes $d/quotes.csv --news $d/news.txt \
