@@ -229,6 +229,10 @@ namespace SignalDemoCS
             this.GainersLosersActiveX.XSettingsUrl = @"Settings\_filterX.htm";
             toolStripLabel3.Image = SignalDemoCS.Properties.Resources.Zenronex;
             toolStripLabel3.Size = new Size(16, 22);
+            // Mono lays a ToolStripTextBox out at its text box's preferred width, which is the width of its
+            // text (about 1 pixel when empty). The minimums keep the designer's 100 for free and paid users.
+            txtMinVolume.TextBox.MinimumSize = new Size(100, 0);
+            txtMinLastPrice.TextBox.MinimumSize = new Size(100, 0);
 
             // The ad browser is only kept for free users without a full account. Everyone else
             // gets it disposed here.

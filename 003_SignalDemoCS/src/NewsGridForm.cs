@@ -137,6 +137,9 @@ namespace SignalDemoCS
             this.txtSymbol1.Font = new System.Drawing.Font(new FontFamily("Verdana"), 8, FontStyle.Regular, GraphicsUnit.Point);
             // With the strip at its 16-pixel limit, the symbol box gets a height of 10.
             this.txtSymbol1.Height = this.toolStrip3.Height - 6;
+            // Mono lays a ToolStripTextBox out at its text box's preferred width, which is the width of its
+            // text, so an empty box would be about 1 pixel wide. The minimum keeps the designer's 100.
+            this.txtSymbol1.TextBox.MinimumSize = new Size(100, 0);
 
             // Hosting the pickers and the To label moves them into toolStrip3. They are added
             // after the designer items, so they appear at the strip's end.

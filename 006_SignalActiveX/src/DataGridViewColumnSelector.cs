@@ -27,14 +27,18 @@ namespace SignalActiveX
 
             _list.CheckOnClick = true;
             _list.ItemCheck += list_ItemCheck;
-            var host = new ToolStripControlHost(_list) { Padding = Padding.Empty, Margin = Padding.Empty, AutoSize = false };
+            // TopLeft: Mono re-centres the list in the host's old bounds when the list is resized,
+            // which pushed its first row above the popup.
+            var host = new ToolStripControlHost(_list) { Padding = Padding.Empty, Margin = Padding.Empty, AutoSize = false, ControlAlign = System.Drawing.ContentAlignment.TopLeft };
             _popup.Padding = Padding.Empty;
             _popup.Items.Add(host);
 
-            _grid.CellMouseClick += grid_CellMouseClick;
+            // Mono's DataGridView raises CellMouseClick only for body cells; both frameworks raise
+            // ColumnHeaderMouseClick for headers.
+            _grid.ColumnHeaderMouseClick += grid_ColumnHeaderMouseClick;
         }
 
-        private void grid_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        private void grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right && e.RowIndex == -1 && e.ColumnIndex >= 0)
                 Show(_grid.PointToClient(Control.MousePosition));

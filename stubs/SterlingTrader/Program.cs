@@ -24,18 +24,26 @@ namespace SterlingTrader
             while ((line = Console.ReadLine()) != null)
             {
                 string[] f = line.Split(new[] { ' ' }, 6, StringSplitOptions.RemoveEmptyEntries);
-                if (f.Length == 6 && f[0] == "quote")
+                try
                 {
-                    var q = new structSTIQuoteUpdate { bstrSymbol = f[1], fLastPrice = Num(f[2]), nLastSize = int.Parse(f[3]), fBidPrice = Num(f[4]), fAskPrice = Num(f[5]) };
-                    platform.Raise<_ISTIQuoteEvents>(sink => sink.OnSTIQuoteUpdate(ref q));
+                    if (f.Length == 6 && f[0] == "quote")
+                    {
+                        var q = new structSTIQuoteUpdate { bstrSymbol = f[1], fLastPrice = Num(f[2]), nLastSize = int.Parse(f[3]), fBidPrice = Num(f[4]), fAskPrice = Num(f[5]) };
+                        platform.Raise<_ISTIQuoteEvents>(sink => sink.OnSTIQuoteUpdate(ref q));
+                    }
+                    else if (f.Length == 6 && f[0] == "confirm")
+                    {
+                        var c = new structSTIOrderConfirm { bstrAccount = f[1], bstrInstrument = f[2], bstrClOrderId = f[3], nOrderRecordId = int.Parse(f[4]), bstrMsgConfirm = f[5] };
+                        platform.Raise<_ISTIEventsEvents>(sink => sink.OnSTIOrderConfirm(ref c));
+                    }
+                    else if (line.Trim().Length > 0)
+                        Console.Error.WriteLine("not understood: " + line);
                 }
-                else if (f.Length == 6 && f[0] == "confirm")
+                catch (Exception e) when (e is FormatException || e is OverflowException)
                 {
-                    var c = new structSTIOrderConfirm { bstrAccount = f[1], bstrInstrument = f[2], bstrClOrderId = f[3], nOrderRecordId = int.Parse(f[4]), bstrMsgConfirm = f[5] };
-                    platform.Raise<_ISTIEventsEvents>(sink => sink.OnSTIOrderConfirm(ref c));
-                }
-                else if (line.Trim().Length > 0)
+                    // A bad number makes the line not understood, as a wrong form does.
                     Console.Error.WriteLine("not understood: " + line);
+                }
             }
             quotes.Dispose();
             orders.Dispose();

@@ -2,6 +2,8 @@
  * assemblies P/Invoke, for Linux under Mono. Built with gcc into libwinapi.so beside the
  * assemblies; each assembly's .dll.config maps the Windows DLL names to it with <dllmap>.
  * Each entry does that call's work on Linux. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -197,4 +199,19 @@ int SetProcessWorkingSetSize(void *process, int minimum, int maximum)
     if (minimum == -1 && maximum == -1)
         malloc_trim(0);
     return 1;
+}
+
+/* An assembly loaded from its bytes (BraraVo.dll, as SignalActiveX loads it) has no .dll.config,
+ * so the user32 entries that it calls are mapped for the whole process when Mono first loads this
+ * library; once user32.dll is mapped, Mono looks for its other entries there, so SendMessage goes
+ * back to Mono's own, as in the .dll.config files. */
+extern void mono_dllmap_insert(void *assembly, const char *dll, const char *func, const char *tdll, const char *tfunc) __attribute__((weak));
+
+__attribute__((constructor)) static void map_user32_for_assemblies_without_config(void)
+{
+    Dl_info self;
+    if (mono_dllmap_insert != NULL && dladdr((void *)ReleaseCapture, &self) && self.dli_fname != NULL) {
+        mono_dllmap_insert(NULL, "user32.dll", "ReleaseCapture", self.dli_fname, "ReleaseCapture");
+        mono_dllmap_insert(NULL, "user32.dll", "SendMessage", "libMonoSupportW.so", "SendMessageA");
+    }
 }

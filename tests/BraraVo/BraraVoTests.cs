@@ -52,7 +52,7 @@ namespace Tests.BraraVo
                 Pump(100);
 
                 ComboBox sections = (ComboBox)dlg.Controls["cboSection"];
-                Assert.Equal(new[] { "List Scan", "Streaming News", "Query News", "News Story", "Imbalance", "Open Indicator" },
+                Assert.Equal(new[] { "List Scan", "Streaming News", "Query News", "News Story", "Imbalance", "Open Indicator", "Signal Scan", "Breaking News", "Mad Picks" },
                     new List<object>(new System.Collections.ArrayList(sections.Items).ToArray()).ConvertAll(o => (string)o).ToArray());
                 Assert.Equal("List Scan", sections.Text);
                 PropGridEx.PropGridEx props = (PropGridEx.PropGridEx)dlg.Controls["propGrid"];
@@ -124,7 +124,7 @@ namespace Tests.BraraVo
             Assert.Equal(42, reread.GetValue("New Grid", "Width", 0));
             Assert.False(reread.HasEntry("New Grid", "Locked"));
             Assert.Equal(9, reread.GetEntryNames("List Scan").Length);
-            Assert.Equal(7, reread.GetSectionNames().Length);
+            Assert.Equal(10, reread.GetSectionNames().Length);
             Assert.Null(reread.GetEntryNames("No Such Section"));
         }
 

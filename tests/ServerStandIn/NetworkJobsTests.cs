@@ -303,7 +303,7 @@ namespace Tests.ServerStandIn
             NewsServerClient news = new NewsServerClient("127.0.0.1", standIn.Port.ToString());
             news.OnStringArrRecieved += e => { lock (lines) lines.AddRange(e.stringArray); };
             news.SendQueryNews("AAPL", new DateTime(2026, 12, 14), new DateTime(2026, 12, 14));
-            StandIn.WaitFor(() => { lock (lines) return lines.Count(l => l.StartsWith("NewsResult|")) >= 2; });
+            StandIn.WaitFor(() => { lock (lines) return lines.Count(l => l.StartsWith("NewsResult|")) >= 2 && lines.Any(l => l.StartsWith("News|TSLA|")); });
             news.SendQueryStory("AAPL", "N1002");
             StandIn.WaitFor(() => { lock (lines) return lines.Any(l => l.StartsWith("StoryResult|")); });
             news.KillConnection();

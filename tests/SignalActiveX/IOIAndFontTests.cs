@@ -26,6 +26,8 @@ namespace Tests.SignalActiveX
                 GridHost.Pump();
 
                 DataGridView up = GridHost.Grid(grid, "lvImbalance1"), down = GridHost.Grid(grid, "lvImbalance2");
+                // The first grid fills the left (in open-indicator mode the only) column.
+                Assert.True(up.Width > 0 && up.Left < grid.Width / 2, up.Bounds.ToString());
                 TimeSpan eastern = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "Eastern Standard Time").TimeOfDay;
                 if (eastern < new TimeSpan(15, 39, 0))
                 {
@@ -99,7 +101,7 @@ namespace Tests.SignalActiveX
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "BraraVoPropDialog");
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "BraraVoPropDialog");
                 if (dialog == null) return;
                 timer.Stop();
                 use(dialog);
