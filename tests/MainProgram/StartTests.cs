@@ -111,11 +111,14 @@ namespace Tests.MainProgram
                 domain.DoCallBack(() => OnMainWindow(m =>
                 {
                     Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                    // The empty symbol box is laid out at its designed width, so a click reaches it.
+                    AppDomain.CurrentDomain.SetData("symbolWidth", ((ToolStripTextBox)Field(news, "txtSymbol1")).Width);
                     ((ToolStripTextBox)Field(news, "txtSymbol1")).Text = "AAPL";
                     ((DateTimePicker)Field(news, "dtpStart")).Value = new DateTime(2026, 12, 14);
                     ((DateTimePicker)Field(news, "dtpEnd")).Value = new DateTime(2026, 12, 14);
                     news.GetType().GetMethod("btnSend_Click", Flags).Invoke(news, new object[] { null, null });
                 }));
+                Assert.True((int)domain.GetData("symbolWidth") >= 100, "symbol box width " + domain.GetData("symbolWidth"));
                 Assert.True(StandInProcess.WaitFor(() => Query(domain, "rows") == "2", 10000), "query rows: " + Query(domain, "rows"));
                 domain.DoCallBack(() => OnMainWindow(m =>
                 {

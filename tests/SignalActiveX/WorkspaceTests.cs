@@ -102,7 +102,10 @@ namespace Tests.SignalActiveX
             using (Form form = GridHost.Show(grid))
             {
                 var chooser = GridHost.Field<DataGridViewColumnSelector>(grid, "cs");
-                chooser.Show(new System.Drawing.Point(10, 10));
+                // A right click on a header opens it (Mono raises ColumnHeaderMouseClick there).
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(GridHost.Grid(grid, "lvSignal"),
+                    new object[] { new DataGridViewCellMouseEventArgs(1, -1, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)) });
+                Assert.True(GridHost.Field<ToolStripDropDown>(chooser, "_popup").Visible);
                 var list = GridHost.Field<CheckedListBox>(chooser, "_list");
                 int volume = GridHost.Grid(grid, "lvSignal").Columns["Volume"].Index;
                 list.SetItemChecked(volume, false);
