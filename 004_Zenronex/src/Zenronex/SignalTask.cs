@@ -2155,7 +2155,8 @@ namespace Zenronex
 			if ((SignalServers != null) && (SignalServers.Count > 0))
 			{
 				//foreach 循环 发送到 服务器集
-				foreach (SignalServerClient s in SignalServers)
+				// A copy: the keep-alive thread runs while a connect on another thread adds to the list.
+				foreach (SignalServerClient s in SignalServers.ToArray())
 				{
 					s.SendKeepAlive();
 				}
