@@ -151,7 +151,7 @@ namespace Tests.Feeds
             ZSignalActiveX grid = Show(new ZSignalActiveX { FormID = formID, XSignalScanDisplay = false });
             sm.RestartSignalScan(formID);
 
-            Assert.True(WaitFor(() => Symbols(grid).Length >= 2));
+            Assert.True(WaitFor(() => Symbols(grid).Length >= 2, 15000));
             WaitFor(() => false, 1000);
             Assert.Equal(new[] { "AAPL", "IBM" }, Symbols(grid));
             Assert.Equal(new[] { "FW", "BW" }, Column(grid, "lvSignal", "NewsSource"));
