@@ -262,7 +262,9 @@ namespace Tests.SDock
             Assert.Equal(SDockHideStatus.Hiding, left.HideStatus);
             Assert.Equal(left.HidingWidth, left.Width);
 
-            // A click shows it; the pin then docks back only the selected page.
+            // A click shows it; the pin then docks back only the selected page. (The mouse stays
+            // outside, so a slow timer keeps it from hiding the pane again meanwhile.)
+            left.AutoShowInterval = 5000;
             Raise(left[0].Button, "OnMouseDown", LeftClick);
             Assert.Equal(SDockHideStatus.AutoShowing, left.HideStatus);
             Raise(left.Bar.ButtonPin, "OnMouseClick", LeftClick);
