@@ -175,12 +175,8 @@ namespace Tests.MainProgram
                 Thread main;
                 AppDomain domain = Start(true, out main);
                 Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1 rows"), 60000), "no signal window: " + Windows(domain));
-                domain.DoCallBack(() => OnMainWindow(m =>
-                {
-                    Form signals = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "Form1");
-                    ((ToolStripDropDownButton)Field(signals, "toolStripDropDownButton2")).DropDownItems.Cast<ToolStripItem>()
-                        .Where(i => i.Text.StartsWith("Cheap Stocks on") || i.Text.StartsWith("Volume and Price")).ToList().ForEach(i => i.PerformClick());
-                }));
+                Click(domain, "Form1", "CHEAP");
+                Click(domain, "Form1", "VOLPRICE");
                 string cheap = "Cheap Stocks on the Rise (Under 15$): F", spike = "Volume and Price Spike with News in Last 1 Minute: NIO";
                 Assert.True(StandInProcess.WaitFor(() => Scans(domain).Contains(cheap) && Scans(domain).Contains(spike), 15000), string.Join("; ", Scans(domain)));
                 Assert.True(server.Count(":1004=15") > 0 && server.Count(":20000=1") > 0);
