@@ -59,9 +59,12 @@ namespace SignalDemoCS
             foreach (int id in signalIDs)
             {
                 AddForm(new Form1(id, SignalsManager.Instance.GetFormSignalScan(id), SignalsManager.Instance.GetFormBrazilScan(id)), id, bShowForms);
-                SignalsManager.Instance.RestartSignalScan(id);
+                SignalsManager.Instance.ResetSendConfig(id);
                 nCount++;
             }
+            // The scans are sent once every grid is open: a grid not open yet drops its signals.
+            if (signalIDs.Count > 0)
+                SignalsManager.Instance.Connect2Server();
             foreach (int id in filterIDs)
             {
                 AddFilterForm(id, !SignalsManager.Instance.GetFilterFormGainersLosers(id), bShowForms);

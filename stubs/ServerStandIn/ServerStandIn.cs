@@ -113,6 +113,11 @@ namespace ServerStandIn
         readonly Dictionary<string, Session> _sessions = new Dictionary<string, Session>();
         int _nextUser;
         Timer _refreshTimer;
+        // Each form's scan and the signal records it has had, across sessions (the same program),
+        // and the newest free session: the program takes free signals only with its newest UID.
+        readonly Dictionary<int, KeyValuePair<string, HashSet<string>>> _pushed = new Dictionary<int, KeyValuePair<string, HashSet<string>>>();
+        Session _newestFree;
+        DateTime? _freeEnded;
 
         /// <param name="files">data files by kind: signals, quotes, news, imbalances, requests</param>
         /// <param name="interval">milliseconds between two streamed messages</param>
@@ -259,6 +264,8 @@ namespace ServerStandIn
                     {
                         lock (_sessions) _sessions.Remove(gone.Uid);
                         gone.Generation++;
+                        if (gone == _newestFree)
+                            lock (_pushed) _freeEnded = DateTime.Now;
                         if (c.Mode != Mode.Binary)
                             c.Reply("5|" + gone.Uid);
                     }
@@ -351,6 +358,19 @@ namespace ServerStandIn
                     _sessions.Remove(replaced.Uid);
                 _sessions[s.Uid] = s;
             }
+            lock (_pushed)
+            {
+                // A named login, or a free one a second after the newest free session logged out,
+                // is a new start of the program, whose forms are new; a free user's next window
+                // logs in at once.
+                if (!s.Free || _freeEnded < DateTime.Now.AddSeconds(-1))
+                    _pushed.Clear();
+                if (s.Free)
+                {
+                    _newestFree = s;
+                    _freeEnded = null;
+                }
+            }
             if (replaced != null)
             {
                 replaced.Generation++;
@@ -406,7 +426,7 @@ namespace ServerStandIn
         void SignalConfig(Conn c, string uid, List<KeyValuePair<string, string>> query)
         {
             Session s = KnownSession(c, uid);
-            if (s == null)
+            if (s == null || s.Free && s != _newestFree)
                 return;
             Dictionary<int, Dictionary<int, string>> forms = new Dictionary<int, Dictionary<int, string>>();
             foreach (KeyValuePair<string, string> p in query)
@@ -422,22 +442,41 @@ namespace ServerStandIn
             s.Push = c;
             int generation = ++s.Generation;
             List<string> records = ReadLines("signals");
+            // A form with the same scan as before gets only the records it hasn't had.
+            Dictionary<int, HashSet<string>> had = new Dictionary<int, HashSet<string>>();
+            lock (_pushed)
+            {
+                Dictionary<int, string> scans = forms.ToDictionary(f => f.Key, f => string.Join("&", f.Value.OrderBy(v => v.Key).Select(v => v.Key + "=" + v.Value)));
+                foreach (int form in forms.Keys)
+                {
+                    KeyValuePair<string, HashSet<string>> before;
+                    had[form] = _pushed.TryGetValue(form, out before) && before.Key == scans[form] ? before.Value : new HashSet<string>();
+                }
+                _pushed.Clear();
+                foreach (int form in forms.Keys)
+                    _pushed[form] = new KeyValuePair<string, HashSet<string>>(scans[form], had[form]);
+            }
             Run(() =>
             {
                 foreach (string line in records)
                 {
                     string[] r = line.Split('|');
-                    string[] formIDs = forms.Where(f => f.Value.ContainsKey(int.Parse(r[4])) && InList(s, f.Value, r[1]) && Passes(f.Value, r))
-                        .Select(f => f.Key.ToString()).ToArray();
-                    if (formIDs.Length == 0)
-                        continue;
-                    if (s.Generation != generation || !c.Socket.Connected)
-                        return;
-                    r[7] = string.Join(",", formIDs);
-                    if (c.Mode == Mode.Binary)
-                        c.Frame(w => SignalData(w, r));
-                    else
-                        c.Reply((s.Free && c.Mode == Mode.Text ? "200|" + s.Uid : "4") + "|" + string.Join("|", r));
+                    lock (_pushed)
+                    {
+                        string[] formIDs = forms.Where(f => !had[f.Key].Contains(line) && f.Value.ContainsKey(int.Parse(r[4])) && InList(s, f.Value, r[1]) && Passes(f.Value, r))
+                            .Select(f => f.Key.ToString()).ToArray();
+                        if (formIDs.Length == 0)
+                            continue;
+                        if (s.Generation != generation || s.Free && s != _newestFree || !c.Socket.Connected)
+                            return;
+                        foreach (string f in formIDs)
+                            had[int.Parse(f)].Add(line);
+                        r[7] = string.Join(",", formIDs);
+                        if (c.Mode == Mode.Binary)
+                            c.Frame(w => SignalData(w, r));
+                        else
+                            c.Reply((s.Free && c.Mode == Mode.Text ? "200|" + s.Uid : "4") + "|" + string.Join("|", r));
+                    }
                     Thread.Sleep(_interval);
                 }
             });

@@ -17,6 +17,8 @@ namespace Tests.MainProgram
     public class StartTests
     {
         static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+        // The default scan's rows of the signals file, newest first.
+        const string DefaultRows = "PLUG,GE,AAPL,F,XOM,IBM,MSFT,AAPL", NewHighs = "New Highs / New Lows: " + DefaultRows;
 
         /// <summary>
         /// Starts Main in a new domain whose helper thread answers the agreement (agree or cancel),
@@ -87,6 +89,9 @@ namespace Tests.MainProgram
                 Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("StartupForm") && kinds.All(k => Open(domain).Contains(k)), 60000), Open(domain));
                 Assert.Equal(Count(first, "FilterScanForm"), Count(Open(domain), "FilterScanForm"));
                 Assert.Equal(Count(first, "Form1"), Count(Open(domain), "Form1"));
+                // Each reopened signal window shows its records once.
+                Func<bool> once = () => Scans(domain).OrderBy(t => t).SequenceEqual(new[] { NewHighs, "Scan: " + DefaultRows, "Stocks moving on Breaking News: IBM,AAPL" });
+                Assert.True(StandInProcess.WaitFor(once, 15000) && !StandInProcess.WaitFor(() => !once(), 3000), string.Join("; ", Scans(domain)));
                 Exit(domain, main);
             });
         }
@@ -175,10 +180,13 @@ namespace Tests.MainProgram
                 Thread main;
                 AppDomain domain = Start(true, out main);
                 Assert.True(StandInProcess.WaitFor(() => Open(domain).Contains("Form1 rows"), 60000), "no signal window: " + Windows(domain));
+                Assert.True(StandInProcess.WaitFor(() => Scans(domain).Contains(NewHighs)), string.Join("; ", Scans(domain)));
                 Click(domain, "Form1", "CHEAP");
                 Click(domain, "Form1", "VOLPRICE");
                 string cheap = "Cheap Stocks on the Rise (Under 15$): F", spike = "Volume and Price Spike with News in Last 1 Minute: NIO";
-                Assert.True(StandInProcess.WaitFor(() => Scans(domain).Contains(cheap) && Scans(domain).Contains(spike), 15000), string.Join("; ", Scans(domain)));
+                // Each window shows its records once, and the first keeps its rows.
+                Func<bool> once = () => Scans(domain).OrderBy(t => t).SequenceEqual(new[] { cheap, NewHighs, spike });
+                Assert.True(StandInProcess.WaitFor(once, 15000) && !StandInProcess.WaitFor(() => !once(), 3000), string.Join("; ", Scans(domain)));
                 Assert.True(server.Count(":1004=15") > 0 && server.Count(":20000=1") > 0);
                 Exit(domain, main);
             });
@@ -245,7 +253,7 @@ namespace Tests.MainProgram
         static string[] Scans(AppDomain domain)
         {
             domain.DoCallBack(() => OnMainWindow(m => AppDomain.CurrentDomain.SetData("scans", Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "Form1")
-                .Select(f => f.Text + ": " + string.Join(",", Grids(f).SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => r.Cells["Symbol"].Value).Distinct())).ToArray())));
+                .Select(f => f.Text + ": " + string.Join(",", Grids(f).SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => r.Cells["Symbol"].Value))).ToArray())));
             return (string[])domain.GetData("scans");
         }
 

@@ -57,9 +57,11 @@ namespace Tests.ServerStandIn
         readonly List<string> received = new List<string>();
         readonly List<ConnectionStatus> statuses = new List<ConnectionStatus>();
 
-        public SignalJobsTests(StandIn s)
+        // Each test is a start of its own, with a stand-in of its own: the stand-in pushes a
+        // record to a form's scan once in a start.
+        public SignalJobsTests()
         {
-            standIn = s;
+            standIn = new StandIn();
             // As the program runs: the timer tasks stop at once unless it runs.
             UserInfo.ProgramRunning = true;
             ZenronexUser.Instance.FreeUser = true;
@@ -68,7 +70,7 @@ namespace Tests.ServerStandIn
         }
 
         // A task left running would drain the shared signal queue for the next test.
-        public void Dispose() { tasks.ForEach(t => t.Kill()); }
+        public void Dispose() { tasks.ForEach(t => t.Kill()); standIn.Dispose(); }
 
         SignalTask Start(string config, string host = "127.0.0.1", int offset = 0, string userName = "")
         {
