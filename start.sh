@@ -2,7 +2,8 @@
 # Starts the program here: builds if needed, starts the stand-ins it talks to (the vendor's servers,
 # Redis and RabbitMQ, the feed publisher) with the settings file for this machine, runs
 # SignalDemoCS.exe (under Xvfb when there is no display) and stops the stand-ins when it exits.
-# Run as root (stubs/services.sh): bash start.sh
+# Run as root (stubs/services.sh): bash start.sh; PROGRAM=ActiveXHost.exe bash start.sh ARGS runs
+# the outside host's example in its place.
 set -euo pipefail
 cd "$(dirname "$0")"
 exe=bin/Debug/SignalDemoCS.exe
@@ -25,4 +26,4 @@ mono bin/Debug/FeedPublisher.exe stubs/FeedPublisher/data/feeds.txt --interval 5
 pids="$pids $!"
 run=()
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1280x1024x24")
-(cd bin/Debug && "${run[@]}" mono SignalDemoCS.exe "$@" </dev/null)
+(cd bin/Debug && "${run[@]}" mono "${PROGRAM:-SignalDemoCS.exe}" "$@" </dev/null)
