@@ -113,10 +113,12 @@ namespace ServerStandIn
         readonly Dictionary<string, Session> _sessions = new Dictionary<string, Session>();
         int _nextUser;
         Timer _refreshTimer;
-        // Each form's scan and the signal records it has had, across sessions (the same program),
-        // and the newest free session: the program takes free signals only with its newest UID.
+        // Each form's scan and the signal records it has had, across sessions (the same program);
+        // the last config and its session (the program takes signals only with the UID it last
+        // sent), and when that session logged out.
         readonly Dictionary<int, KeyValuePair<string, HashSet<string>>> _pushed = new Dictionary<int, KeyValuePair<string, HashSet<string>>>();
-        Session _newestFree;
+        int _config;
+        Session _configured;
         DateTime? _freeEnded;
 
         /// <param name="files">data files by kind: signals, quotes, news, imbalances, requests</param>
@@ -264,7 +266,7 @@ namespace ServerStandIn
                     {
                         lock (_sessions) _sessions.Remove(gone.Uid);
                         gone.Generation++;
-                        if (gone == _newestFree)
+                        if (gone == _configured)
                             lock (_pushed) _freeEnded = DateTime.Now;
                         if (c.Mode != Mode.Binary)
                             c.Reply("5|" + gone.Uid);
@@ -360,16 +362,12 @@ namespace ServerStandIn
             }
             lock (_pushed)
             {
-                // A named login, or a free one a second after the newest free session logged out,
+                // A named login, or a free one a second after the last config's session logged out,
                 // is a new start of the program, whose forms are new; a free user's next window
                 // logs in at once.
                 if (!s.Free || _freeEnded < DateTime.Now.AddSeconds(-1))
                     _pushed.Clear();
-                if (s.Free)
-                {
-                    _newestFree = s;
-                    _freeEnded = null;
-                }
+                _freeEnded = null;
             }
             if (replaced != null)
             {
@@ -426,7 +424,7 @@ namespace ServerStandIn
         void SignalConfig(Conn c, string uid, List<KeyValuePair<string, string>> query)
         {
             Session s = KnownSession(c, uid);
-            if (s == null || s.Free && s != _newestFree)
+            if (s == null)
                 return;
             Dictionary<int, Dictionary<int, string>> forms = new Dictionary<int, Dictionary<int, string>>();
             foreach (KeyValuePair<string, string> p in query)
@@ -444,8 +442,11 @@ namespace ServerStandIn
             List<string> records = ReadLines("signals");
             // A form with the same scan as before gets only the records it hasn't had.
             Dictionary<int, HashSet<string>> had = new Dictionary<int, HashSet<string>>();
+            int config;
             lock (_pushed)
             {
+                config = ++_config;
+                _configured = s;
                 Dictionary<int, string> scans = forms.ToDictionary(f => f.Key, f => string.Join("&", f.Value.OrderBy(v => v.Key).Select(v => v.Key + "=" + v.Value)));
                 foreach (int form in forms.Keys)
                 {
@@ -467,7 +468,7 @@ namespace ServerStandIn
                             .Select(f => f.Key.ToString()).ToArray();
                         if (formIDs.Length == 0)
                             continue;
-                        if (s.Generation != generation || s.Free && s != _newestFree || !c.Socket.Connected)
+                        if (s.Generation != generation || _config != config || !c.Socket.Connected)
                             return;
                         foreach (string f in formIDs)
                             had[int.Parse(f)].Add(line);
