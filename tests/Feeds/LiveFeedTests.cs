@@ -57,9 +57,6 @@ namespace Tests.Feeds
             if (filters != null) filters.Kill();
             if (sm.NEWS_CLIENT != null) sm.NEWS_CLIENT.KillConnection();
             Set(sm, "_newsClient", null);
-            // The next test's login starts a keep-alive thread of its own (this one sleeps 30 s
-            // and would stand for it).
-            Set(sm, "_keepAliveThread", null);
             sm.CloseIOIConnection();
             // The keep-alive thread ends when it wakes and sees another program instance; the
             // next test starts its own.
