@@ -447,15 +447,15 @@ namespace ServerStandIn
             {
                 config = ++_config;
                 _configured = s;
-                Dictionary<int, string> scans = forms.ToDictionary(f => f.Key, f => string.Join("&", f.Value.OrderBy(v => v.Key).Select(v => v.Key + "=" + v.Value)));
-                foreach (int form in forms.Keys)
-                {
-                    KeyValuePair<string, HashSet<string>> before;
-                    had[form] = _pushed.TryGetValue(form, out before) && before.Key == scans[form] ? before.Value : new HashSet<string>();
-                }
+                Dictionary<int, KeyValuePair<string, HashSet<string>>> before = new Dictionary<int, KeyValuePair<string, HashSet<string>>>(_pushed);
                 _pushed.Clear();
-                foreach (int form in forms.Keys)
-                    _pushed[form] = new KeyValuePair<string, HashSet<string>>(scans[form], had[form]);
+                foreach (KeyValuePair<int, Dictionary<int, string>> f in forms)
+                {
+                    string scan = string.Join("&", f.Value.OrderBy(v => v.Key).Select(v => v.Key + "=" + v.Value));
+                    KeyValuePair<string, HashSet<string>> last;
+                    had[f.Key] = before.TryGetValue(f.Key, out last) && last.Key == scan ? last.Value : new HashSet<string>();
+                    _pushed[f.Key] = new KeyValuePair<string, HashSet<string>>(scan, had[f.Key]);
+                }
             }
             Run(() =>
             {
@@ -464,14 +464,14 @@ namespace ServerStandIn
                     string[] r = line.Split('|');
                     lock (_pushed)
                     {
-                        string[] formIDs = forms.Where(f => !had[f.Key].Contains(line) && f.Value.ContainsKey(int.Parse(r[4])) && InList(s, f.Value, r[1]) && Passes(f.Value, r))
-                            .Select(f => f.Key.ToString()).ToArray();
+                        int[] formIDs = forms.Where(f => !had[f.Key].Contains(line) && f.Value.ContainsKey(int.Parse(r[4])) && InList(s, f.Value, r[1]) && Passes(f.Value, r))
+                            .Select(f => f.Key).ToArray();
                         if (formIDs.Length == 0)
                             continue;
                         if (s.Generation != generation || _config != config || !c.Socket.Connected)
                             return;
-                        foreach (string f in formIDs)
-                            had[int.Parse(f)].Add(line);
+                        foreach (int f in formIDs)
+                            had[f].Add(line);
                         r[7] = string.Join(",", formIDs);
                         if (c.Mode == Mode.Binary)
                             c.Frame(w => SignalData(w, r));
