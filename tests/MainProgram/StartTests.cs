@@ -275,8 +275,26 @@ namespace Tests.MainProgram
                 domain.DoCallBack(() => HostCall("ShutdownProgram"));
                 domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("running", HostCall("IsProgramRunning")));
                 Assert.Equal(false, domain.GetData("running"));
-                CloseMutex(domain);
+                EndHost(domain);
             });
+        }
+
+        /// <summary>
+        /// Ends the program's thread that the host started, as the host's process's end would (under
+        /// Mono, Application.Exit on the host's thread doesn't always end that thread's message loop,
+        /// and the mutex it owns stays while it runs), and closes the mutex.
+        /// </summary>
+        static void EndHost(AppDomain domain)
+        {
+            domain.DoCallBack(() =>
+            {
+                Thread thread = (Thread)AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "SignalDemoCS")
+                    .GetType("SignalDemoCS.Program").GetField("DLLThread", Flags | System.Reflection.BindingFlags.Static).GetValue(null);
+                thread.Abort();
+                AppDomain.CurrentDomain.SetData("ended", thread.Join(30000));
+            });
+            Assert.Equal(true, domain.GetData("ended"));
+            CloseMutex(domain);
         }
 
         /// <summary>Calls a static method of SignalDemoCS.ActiveX in the program's domain.</summary>
