@@ -288,8 +288,7 @@ namespace Tests.MainProgram
         {
             domain.DoCallBack(() =>
             {
-                Thread thread = (Thread)AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "SignalDemoCS")
-                    .GetType("SignalDemoCS.Program").GetField("DLLThread", Flags | System.Reflection.BindingFlags.Static).GetValue(null);
+                Thread thread = (Thread)ProgramField("DLLThread");
                 thread.Abort();
                 AppDomain.CurrentDomain.SetData("ended", thread.Join(30000));
             });
@@ -368,8 +367,14 @@ namespace Tests.MainProgram
         /// </summary>
         static void CloseMutex(AppDomain domain)
         {
-            domain.DoCallBack(() => ((Mutex)AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "SignalDemoCS")
-                .GetType("SignalDemoCS.Program").GetField("m", Flags | System.Reflection.BindingFlags.Static).GetValue(null)).Close());
+            domain.DoCallBack(() => ((Mutex)ProgramField("m")).Close());
+        }
+
+        /// <summary>A static field of SignalDemoCS.Program, read in the program's domain.</summary>
+        static object ProgramField(string name)
+        {
+            return AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "SignalDemoCS")
+                .GetType("SignalDemoCS.Program").GetField(name, Flags | System.Reflection.BindingFlags.Static).GetValue(null);
         }
 
         static string Windows(AppDomain domain)
