@@ -69,6 +69,14 @@ namespace SignalDemoCS
         {
             if (Zenronex.Data.UserInfo.ProgramRunning)
             {
+                // The host calls from its own thread. The windows are saved and closed on the
+                // program's thread: Application.Exit ends the message loop of the thread that calls
+                // it, and under Mono it closes every window on that thread.
+                if (Program.AppContext != null && Program.AppContext.MainForm.InvokeRequired)
+                {
+                    Program.AppContext.MainForm.Invoke(new ThreadStart(ShutdownProgram));
+                    return;
+                }
                 SignalActiveX.SignalsManager.Instance.SaveAllForms("");
                 Program.ExitApplication(null);
             }

@@ -115,7 +115,7 @@ namespace Tests.MainProgram
 
                 domain.DoCallBack(() => OnMainWindow(m =>
                 {
-                    Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                    Form news = Forms().First(f => f.GetType().Name == "NewsGridForm");
                     // The empty symbol box is laid out at its designed width, so a click reaches it.
                     AppDomain.CurrentDomain.SetData("symbolWidth", ((ToolStripTextBox)Field(news, "txtSymbol1")).Width);
                     ((ToolStripTextBox)Field(news, "txtSymbol1")).Text = "AAPL";
@@ -128,7 +128,7 @@ namespace Tests.MainProgram
                 domain.DoCallBack(() => OnMainWindow(m =>
                 {
                     // A double-click on the query's first row asks for its story.
-                    Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                    Form news = Forms().First(f => f.GetType().Name == "NewsGridForm");
                     object query = Field(news, "zNewsActiveX2");
                     query.GetType().GetMethod("lvSignal_CellDoubleClick", Flags).Invoke(query, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
                 }));
@@ -136,7 +136,7 @@ namespace Tests.MainProgram
 
                 domain.DoCallBack(() => OnMainWindow(m =>
                 {
-                    Form picks = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "MadPicksForm");
+                    Form picks = Forms().First(f => f.GetType().Name == "MadPicksForm");
                     ((ToolStripButton)Field(picks, "soundBTN")).PerformClick();
                     AppDomain.CurrentDomain.SetData("sound", ((ZMadPicksGrid)Field(picks, "zmpGrid1")).SoundOn);
                     ((ToolStripButton)Field(picks, "emailBTN")).PerformClick();
@@ -152,7 +152,7 @@ namespace Tests.MainProgram
                 domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "GAINERSLOSERS").PerformClick()));
                 domain.DoCallBack(() => OnMainWindow(m =>
                 {
-                    Form gainers = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "FilterScanForm");
+                    Form gainers = Forms().Last(f => f.GetType().Name == "FilterScanForm");
                     System.Reflection.MethodInfo keyPress = gainers.GetType().GetMethod("txtMinVolume_KeyPress", Flags);
                     ToolStripTextBox volume = (ToolStripTextBox)Field(gainers, "txtMinVolume");
                     KeyPressEventArgs letter = new KeyPressEventArgs('x');
@@ -226,7 +226,7 @@ namespace Tests.MainProgram
             domain.DoCallBack(() => OnMainWindow(m =>
             {
                 string[] click = (string[])AppDomain.CurrentDomain.GetData("click");
-                Form form = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == click[0] && f.Visible);
+                Form form = Forms().First(f => f.GetType().Name == click[0] && f.Visible);
                 System.Reflection.FieldInfo field = form.GetType().GetField(click[1], Flags);
                 (field != null ? (ToolStripItem)field.GetValue(form) : Items(form).First(i => (i.Tag as string) == click[1])).PerformClick();
             }));
@@ -252,7 +252,7 @@ namespace Tests.MainProgram
         /// <summary>The signal windows, each as "title: its symbols".</summary>
         static string[] Scans(AppDomain domain)
         {
-            domain.DoCallBack(() => OnMainWindow(m => AppDomain.CurrentDomain.SetData("scans", Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "Form1")
+            domain.DoCallBack(() => OnMainWindow(m => AppDomain.CurrentDomain.SetData("scans", Forms().Where(f => f.GetType().Name == "Form1")
                 .Select(f => f.Text + ": " + string.Join(",", Grids(f).SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => r.Cells["Symbol"].Value))).ToArray())));
             return (string[])domain.GetData("scans");
         }
@@ -280,18 +280,12 @@ namespace Tests.MainProgram
         }
 
         /// <summary>
-        /// Ends the program's thread that the host started, as the host's process's end would (under
-        /// Mono, Application.Exit on the host's thread doesn't always end that thread's message loop,
-        /// and the mutex it owns stays while it runs), and closes the mutex.
+        /// Waits for the program's thread that the host started to end after ShutdownProgram, and
+        /// closes the mutex.
         /// </summary>
         static void EndHost(AppDomain domain)
         {
-            domain.DoCallBack(() =>
-            {
-                Thread thread = (Thread)ProgramField("DLLThread");
-                thread.Abort();
-                AppDomain.CurrentDomain.SetData("ended", thread.Join(30000));
-            });
+            domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("ended", ((Thread)ProgramField("DLLThread")).Join(30000)));
             Assert.Equal(true, domain.GetData("ended"));
             CloseMutex(domain);
         }
@@ -316,7 +310,7 @@ namespace Tests.MainProgram
             domain.SetData("what", what);
             domain.DoCallBack(() => OnMainWindow(m =>
             {
-                Form news = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "NewsGridForm");
+                Form news = Forms().First(f => f.GetType().Name == "NewsGridForm");
                 string answer = (string)AppDomain.CurrentDomain.GetData("what") == "rows"
                     ? Grids((Control)Field(news, "zNewsActiveX2")).First().Rows.Count.ToString()
                     : string.Concat(((System.Collections.IDictionary)Field(news, "m_Tabs")).Values.Cast<Control>().SelectMany(t => t.Controls.Cast<Control>()).Select(c => c.Text));
@@ -393,7 +387,7 @@ namespace Tests.MainProgram
             domain.DoCallBack(() =>
             {
                 string open = "";
-                OnMainWindow(m => open = string.Join(",", Application.OpenForms.Cast<Form>().Where(f => f.Visible)
+                OnMainWindow(m => open = string.Join(",", Forms().Where(f => f.Visible)
                     .Select(f => f.GetType().Name + (Grids(f).Any(g => g.Rows.Count > 0) ? " rows" : ""))));
                 AppDomain.CurrentDomain.SetData("open", open);
             });
@@ -414,12 +408,22 @@ namespace Tests.MainProgram
             return ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems.OfType<ToolStripMenuItem>();
         }
 
+        /// <summary>
+        /// The program's open windows. Windows Forms changes the list on the thread that opens or
+        /// closes a window, inside a lock on the list, so it is copied inside that lock.
+        /// </summary>
+        static Form[] Forms()
+        {
+            lock (Application.OpenForms)
+                return Application.OpenForms.Cast<Form>().ToArray();
+        }
+
         /// <summary>Runs in the program's domain, on the main window's thread; nothing when there is none.</summary>
         static void OnMainWindow(Action<Form> action)
         {
             // Without the workspace (a limited free start), a signal window stands in for it.
-            Form main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "StartupForm")
-                ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f.GetType().Name == "Form1" || f.GetType().Name == "FilterScanForm") && f.Visible);
+            Form main = Forms().FirstOrDefault(f => f.GetType().Name == "StartupForm")
+                ?? Forms().FirstOrDefault(f => (f.GetType().Name == "Form1" || f.GetType().Name == "FilterScanForm") && f.Visible);
             if (main != null)
                 main.Invoke(action, main);
         }
@@ -441,7 +445,7 @@ namespace Tests.MainProgram
                 while (true)
                 {
                     Thread.Sleep(200);
-                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.IsHandleCreated && !seen.Contains(o));
+                    Form f = Forms().FirstOrDefault(o => o.IsHandleCreated && !seen.Contains(o));
                     if (f == null) continue;
                     seen.Add(f);
                     string names = (string)AppDomain.CurrentDomain.GetData("windows");

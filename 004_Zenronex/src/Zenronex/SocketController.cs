@@ -305,9 +305,18 @@ namespace Zenronex
                 StateObject state = (StateObject)iar.AsyncState;
                 if (state.workSocket != null)
                 {
-                    if (state.workSocket.Connected)
+                    try
                     {
-                        state.workSocket.EndSend(iar);
+                        if (state.workSocket.Connected)
+                        {
+                            state.workSocket.EndSend(iar);
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // CloseSocket shut the socket down while this send was in flight.
+                        Console.WriteLine("send on a closed socket");
+                        state.bConnected = false;
                     }
                 }
             }
@@ -329,8 +338,7 @@ namespace Zenronex
                 }
 
                 byte[] byteData = Encoding.ASCII.GetBytes(msg);
-                // The send completes asynchronously; errors raised in SendCompleted are not caught
-                // by this method's handler.
+                // The send completes asynchronously; SendCompleted catches its own errors.
                 obj.workSocket.BeginSend(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(SendCompleted), obj);
 
             }
