@@ -422,8 +422,9 @@ namespace Tests.MainProgram
         static void OnMainWindow(Action<Form> action)
         {
             // Without the workspace (a limited free start), a signal window stands in for it.
-            Form main = Forms().FirstOrDefault(f => f.GetType().Name == "StartupForm")
-                ?? Forms().FirstOrDefault(f => (f.GetType().Name == "Form1" || f.GetType().Name == "FilterScanForm") && f.Visible);
+            Form[] forms = Forms();
+            Form main = forms.FirstOrDefault(f => f.GetType().Name == "StartupForm")
+                ?? forms.FirstOrDefault(f => (f.GetType().Name == "Form1" || f.GetType().Name == "FilterScanForm") && f.Visible);
             if (main != null)
                 main.Invoke(action, main);
         }
