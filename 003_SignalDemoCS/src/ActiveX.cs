@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Windows.Forms;
 using Zenronex;
 using SignalActiveX;
 using System.Runtime.InteropServices;
@@ -70,11 +71,16 @@ namespace SignalDemoCS
             if (Zenronex.Data.UserInfo.ProgramRunning)
             {
                 // The host calls from its own thread. The windows are saved and closed on the
-                // program's thread: Application.Exit ends the message loop of the thread that calls
-                // it, and under Mono it closes every window on that thread.
-                if (Program.AppContext != null && Program.AppContext.MainForm.InvokeRequired)
+                // program's thread, reached through whichever of its windows is open (a start-up
+                // dialog or the main windows): Application.Exit ends the message loop of the thread
+                // that calls it, and under Mono it closes every window on that thread.
+                Form owner = null;
+                lock (Application.OpenForms)
+                    foreach (Form f in Application.OpenForms)
+                        if (f.IsHandleCreated) { owner = f; break; }
+                if (owner != null && owner.InvokeRequired)
                 {
-                    Program.AppContext.MainForm.Invoke(new ThreadStart(ShutdownProgram));
+                    owner.Invoke(new ThreadStart(ShutdownProgram));
                     return;
                 }
                 SignalActiveX.SignalsManager.Instance.SaveAllForms("");

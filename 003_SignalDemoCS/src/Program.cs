@@ -233,6 +233,9 @@ namespace SignalDemoCS
                     VideoStartup vStartup = new VideoStartup();
                     vStartup.ShowDialog();
                }
+                // The host's ShutdownProgram has closed the dialog and ended the program.
+                if (!UserInfo.ProgramRunning)
+                    return;
 
                 Console.WriteLine("Time: " + currentTime.ToString());
                 // With a forced upgrade the message loop never starts and Main simply returns.

@@ -280,6 +280,26 @@ namespace Tests.MainProgram
         }
 
         /// <summary>
+        /// The host's ShutdownProgram while the video dialog is still open closes it on the
+        /// program's thread, and the start ends there without logging in.
+        /// </summary>
+        [Fact]
+        public void AnOutsideHostsShutdownDuringTheVideoDialogEndsTheStartWithoutLoggingIn()
+        {
+            WithStandIn(server =>
+            {
+                AppDomain domain = NewDomain(true);
+                domain.SetData("leave", "VideoStartup");
+                domain.DoCallBack(() => HostCall("StartZenronex", new[] { "0" }, AppDomain.CurrentDomain.BaseDirectory, "host", "NYSE,NASDAQ", false));
+                Assert.True(StandInProcess.WaitFor(() => Windows(domain).Contains("VideoStartup"), 60000), "no video dialog: " + Windows(domain));
+
+                domain.DoCallBack(() => HostCall("ShutdownProgram"));
+                EndHost(domain);
+                Assert.Equal(0, server.Count("/start?"));
+            });
+        }
+
+        /// <summary>
         /// Waits for the program's thread that the host started to end after ShutdownProgram, and
         /// closes the mutex.
         /// </summary>
@@ -431,7 +451,7 @@ namespace Tests.MainProgram
 
         /// <summary>
         /// Runs in the program's domain: answers the agreement as "agree" says, leaves the
-        /// program's windows open, closes any other window, and lists the windows seen in "windows".
+        /// program's windows and the one named by "leave" open, closes any other window, and lists the windows seen in "windows".
         /// </summary>
         private static void AnswerWindows()
         {
@@ -451,7 +471,7 @@ namespace Tests.MainProgram
                     seen.Add(f);
                     string names = (string)AppDomain.CurrentDomain.GetData("windows");
                     AppDomain.CurrentDomain.SetData("windows", (names == "" ? "" : names + ",") + f.GetType().Name);
-                    if (program.Contains(f.GetType().Name)) continue;
+                    if (program.Contains(f.GetType().Name) || f.GetType().Name == (string)AppDomain.CurrentDomain.GetData("leave")) continue;
                     f.BeginInvoke((MethodInvoker)delegate
                     {
                         if (f.GetType().Name == "EULA" && agree) ((Button)f.AcceptButton).PerformClick();
