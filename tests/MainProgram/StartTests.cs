@@ -451,7 +451,8 @@ namespace Tests.MainProgram
 
         /// <summary>
         /// Runs in the program's domain: answers the agreement as "agree" says, leaves the
-        /// program's windows and the one named by "leave" open, closes any other window, and lists the windows seen in "windows".
+        /// program's windows and the one named by "leave" open, closes any other window, and lists
+        /// the windows seen in "windows".
         /// </summary>
         private static void AnswerWindows()
         {
