@@ -74,10 +74,7 @@ namespace SignalDemoCS
                 // program's thread, reached through whichever of its windows is open (a start-up
                 // dialog or the main windows): Application.Exit ends the message loop of the thread
                 // that calls it, and under Mono it closes every window on that thread.
-                Form owner = null;
-                lock (Application.OpenForms)
-                    foreach (Form f in Application.OpenForms)
-                        if (f.IsHandleCreated) { owner = f; break; }
+                Form owner = MessageForm.ProgramWindow();
                 if (owner != null && owner.InvokeRequired)
                 {
                     owner.Invoke(new ThreadStart(ShutdownProgram));

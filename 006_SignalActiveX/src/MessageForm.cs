@@ -66,13 +66,24 @@ namespace SignalActiveX
             return Show(message, caption, "OK", align, formSize, textSize, buttonLocation);
         }
 
+        /// <summary>
+        /// The first open window with a handle, through which another thread reaches the thread of
+        /// the program's windows; null when none is open. Windows Forms changes the list inside a
+        /// lock on it, so it is read inside that lock.
+        /// </summary>
+        public static Form ProgramWindow()
+        {
+            lock (Application.OpenForms)
+                foreach (Form f in Application.OpenForms)
+                    if (f.IsHandleCreated) return f;
+            return null;
+        }
+
         private static DialogResult Show(string message, string caption, string buttonText, HorizontalAlignment align, Size formSize, Size textSize, Point buttonLocation)
         {
             // Called from a socket thread, the box is shown on the thread of the program's windows,
             // and the caller waits for it: Mono's windowing runs one thread's message loop at a time.
-            Form owner = null;
-            foreach (Form f in Application.OpenForms)
-                if (f.IsHandleCreated) { owner = f; break; }
+            Form owner = ProgramWindow();
             if (owner != null && owner.InvokeRequired)
                 return (DialogResult)owner.Invoke(new Func<DialogResult>(() => Show(message, caption, buttonText, align, formSize, textSize, buttonLocation)));
             using (MessageForm form = new MessageForm(message, caption, buttonText, align, formSize, textSize, buttonLocation))
