@@ -77,10 +77,10 @@ namespace BraraVo
                 ToolStripMenuItem parentItem = item;
                 if (parentItem.DropDownItems.Count > 0)
                 {
-                    // Drop-down entries must also all be ToolStripMenuItem, or the cast throws.
-                    foreach (ToolStripMenuItem item1 in parentItem.DropDownItems)
+                    // Drop-down entries that are not ToolStripMenuItem, such as separators, are skipped.
+                    foreach (ToolStripItem item1 in parentItem.DropDownItems)
                     {
-                        AppLang(item1, resources);
+                        AppLang(item1 as ToolStripMenuItem, resources);
                     }
                 }
             }
