@@ -1014,13 +1014,14 @@ namespace SignalDemoCS
         }
 
         /// <summary>
-        /// Also wired to txtMinLastPrice. It accepts digits, '.' and backspace (8). Enter submits
-        /// the filters and moves focus to the grid. Other keys are rejected, except that when the
-        /// price box is empty it is filled with "0" and the key passes.
+        /// Also wired to txtMinLastPrice. It accepts digits, backspace (8) and, in the price box
+        /// only, '.'. Enter submits the filters and moves focus to the grid. Other keys are
+        /// rejected, except that in the price box, when it is empty, it is filled with "0" and the
+        /// key passes.
         /// </summary>
         private void txtMinVolume_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (char.IsDigit(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8)
+            if (char.IsDigit(e.KeyChar) || (e.KeyChar == '.' && sender != this.txtMinVolume) || e.KeyChar == 8)
             {
                 return;
             }
@@ -1032,7 +1033,7 @@ namespace SignalDemoCS
                 zFilterActiveX1.Focus();
                 return;
             }
-            else if (this.txtMinLastPrice.Text.Trim() == "")
+            else if (sender != this.txtMinVolume && this.txtMinLastPrice.Text.Trim() == "")
             {
                 this.txtMinLastPrice.Text = "0";
                 return;

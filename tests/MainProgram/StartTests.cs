@@ -147,21 +147,25 @@ namespace Tests.MainProgram
                 Assert.Contains("frmMadPickEmail", Windows(domain));
                 Assert.Contains("SettingsFrm", Windows(domain));
 
-                // Gainers and losers: a letter in the minimum volume is refused; a number and
-                // Enter send the new minimum to the server.
+                // Gainers and losers: a letter or a decimal point in the minimum volume is refused,
+                // also while the price box is empty; a number and Enter send the new minimum to
+                // the server.
                 domain.DoCallBack(() => OnMainWindow(m => FileMenu(m).Single(i => (string)i.Tag == "GAINERSLOSERS").PerformClick()));
                 domain.DoCallBack(() => OnMainWindow(m =>
                 {
                     Form gainers = Forms().Last(f => f.GetType().Name == "FilterScanForm");
                     System.Reflection.MethodInfo keyPress = gainers.GetType().GetMethod("txtMinVolume_KeyPress", Flags);
                     ToolStripTextBox volume = (ToolStripTextBox)Field(gainers, "txtMinVolume");
-                    KeyPressEventArgs letter = new KeyPressEventArgs('x');
+                    KeyPressEventArgs letter = new KeyPressEventArgs('x'), point = new KeyPressEventArgs('.'), noPrice = new KeyPressEventArgs('y');
                     keyPress.Invoke(gainers, new object[] { volume, letter });
-                    AppDomain.CurrentDomain.SetData("refused", letter.Handled);
+                    keyPress.Invoke(gainers, new object[] { volume, point });
+                    ((ToolStripTextBox)Field(gainers, "txtMinLastPrice")).Text = "";
+                    keyPress.Invoke(gainers, new object[] { volume, noPrice });
+                    AppDomain.CurrentDomain.SetData("refused", letter.Handled + " " + point.Handled + " " + noPrice.Handled);
                     volume.Text = "5000000";
                     keyPress.Invoke(gainers, new object[] { volume, new KeyPressEventArgs('\r') });
                 }));
-                Assert.Equal(true, domain.GetData("refused"));
+                Assert.Equal("True True True", domain.GetData("refused"));
                 Assert.True(StandInProcess.WaitFor(() => server.Count("MINVOL=5000000") > 0, 10000), "the minimum volume did not reach the server");
 
                 Exit(domain, main);
