@@ -881,6 +881,7 @@ namespace SignalDemoCS
                                 if (SourceIsChecked(news.Source) && CategoryIsChecked(category))
                                 {
                                     zNewsActiveX2.ProcessData(news);
+                                    break;
                                 }
                             }
                             break;

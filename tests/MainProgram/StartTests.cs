@@ -133,6 +133,16 @@ namespace Tests.MainProgram
                     query.GetType().GetMethod("lvSignal_CellDoubleClick", Flags).Invoke(query, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
                 }));
                 Assert.True(StandInProcess.WaitFor(() => Query(domain, "story").Length > 0, 10000), "no story tab");
+                // A story in two categories is one row of the query.
+                domain.DoCallBack(() => OnMainWindow(m =>
+                {
+                    Form news = Forms().First(f => f.GetType().Name == "NewsGridForm");
+                    ((ToolStripTextBox)Field(news, "txtSymbol1")).Text = "TSLA";
+                    ((DateTimePicker)Field(news, "dtpStart")).Value = new DateTime(2026, 12, 13);
+                    ((DateTimePicker)Field(news, "dtpEnd")).Value = new DateTime(2026, 12, 13);
+                    news.GetType().GetMethod("btnSend_Click", Flags).Invoke(news, new object[] { null, null });
+                }));
+                Assert.True(StandInProcess.WaitFor(() => Query(domain, "rows") == "1", 10000), "query rows: " + Query(domain, "rows"));
 
                 domain.DoCallBack(() => OnMainWindow(m =>
                 {
