@@ -306,10 +306,11 @@ namespace SignalDemoCS
         {
             Process[] prcesses =
             Process.GetProcessesByName(
-            System.Reflection.Assembly.GetExecutingAssembly().GetName().ToString());
+            System.Reflection.Assembly.GetExecutingAssembly().GetName().Name);
             foreach (var p in prcesses)
             {
-                p.Kill();
+                if (p.Id != Process.GetCurrentProcess().Id)
+                    p.Kill();
             }
             // ReleaseMutex throws unless the calling thread owns the mutex.
             if (m != null)
