@@ -12,8 +12,9 @@ namespace Heijden.DNS
 		public RecordNXT(RecordReader rr)
 		{
 			ushort rdlength = rr.ReadUInt16(-2);
+			int intStartPosition = rr.Position;
 			NEXTDOMAINNAME = rr.ReadDomainName();
-			rdlength -= (ushort)rr.Position;
+			rdlength -= (ushort)(rr.Position - intStartPosition);
 			BITMAP = new byte[rdlength];
 			BITMAP = rr.ReadBytes(rdlength);
 		}
