@@ -114,13 +114,13 @@ namespace Zenronex
         /// </summary>
         public virtual void Kill()
         {
-            // The timer is disposed only when no run is in progress. During a run, only the
-            // Completed subscribers are cleared, and the timer keeps firing.
-            if (!(_stateProcessing == true) && _timer != null)
+            // The timer is always disposed. During a run, the Completed subscribers are also
+            // cleared.
+            if (_timer != null)
             {
                 _timer.Dispose();
             }
-            else
+            if (_stateProcessing == true || _timer == null)
             {
                 Completed = null;
             }
@@ -140,6 +140,7 @@ namespace Zenronex
         #region Private Methods
         private void OnTimer(Object state)
         {
+            bool ownsRun = false;
             try
             {
                 int id = Thread.CurrentThread.ManagedThreadId;
@@ -162,6 +163,7 @@ namespace Zenronex
                     if (!(_stateProcessing == true))
                     {
                         _stateProcessing = true;
+                        ownsRun = true;
                         RecurringTaskHandler recurringTaskDelegate = OnRecurringTask;
                         IAsyncResult recurringTaskResult = recurringTaskDelegate.BeginInvoke(null, null);
                         // Timeout is also in seconds; for example 30 gives a 30000 ms wait. If the
@@ -198,9 +200,10 @@ namespace Zenronex
             }
             finally
             {
-                // This runs on every exit path, including the early returns, so the flag is
-                // cleared even by a tick that returned only because another run was in progress.
-                _stateProcessing = false;
+                // The flag is cleared only by the tick that set it, so a tick that returned
+                // because another run was in progress leaves it alone.
+                if (ownsRun)
+                    _stateProcessing = false;
             }
         }
         #endregion Private Methods
