@@ -465,9 +465,8 @@ namespace Zenronex
         #region IUpdatable<FilterData> Members
 
         /// <summary>
-        /// Copies only the basic columns. News string, m_pctchange, ADV multiple, bid/ask, pre/post
-        /// and advanced fields keep their old values, so m_PercentChange keeps using an old nonzero
-        /// m_pctchange.
+        /// Copies the basic columns plus news string, m_pctchange, ADV multiple and bid/ask.
+        /// Pre/post and advanced fields keep their old values.
         /// </summary>
         public void Update(FilterData newitem)
         {
@@ -495,6 +494,11 @@ namespace Zenronex
             if (m_p60lasttrade != newitem.m_p60lasttrade) m_p60lasttrade = newitem.m_p60lasttrade;
             if (m_popen != newitem.m_popen) m_popen = newitem.m_popen;
             if (m_pclose != newitem.m_pclose) m_pclose = newitem.m_pclose;
+            if (m_pctchange != newitem.m_pctchange) m_pctchange = newitem.m_pctchange;
+            if (m_newsString != newitem.m_newsString) m_newsString = newitem.m_newsString;
+            if (m_ADVMultiple != newitem.m_ADVMultiple) m_ADVMultiple = newitem.m_ADVMultiple;
+            if (m_BidGTClose != newitem.m_BidGTClose) m_BidGTClose = newitem.m_BidGTClose;
+            if (m_AskLTClose != newitem.m_AskLTClose) m_AskLTClose = newitem.m_AskLTClose;
         }
 
         #endregion
