@@ -6,10 +6,10 @@ namespace Zenronex
     public class FilterList<T> : List<T> 
     {
         /// <summary>
-        /// Static, so the flag is shared by every FilterList of the same T. Constructing any new
-        /// list resets it to false for all of them.
+        /// Per instance, so each FilterList keeps its own flag. Constructing a new
+        /// list starts it at false.
         /// </summary>
-        static  bool m_enforceKeysInDataTableConversion;
+        bool m_enforceKeysInDataTableConversion;
         public FilterList()
         {
             m_enforceKeysInDataTableConversion = false;
