@@ -224,13 +224,13 @@ namespace Zenronex
                     {
                         msg = string.Format("/filter?userName={0}&password={1}&formid={2}&sort={3}&order={4}{5}",
                             FilterUserName, ZenronexUser.Instance.Password, pair.Key, fdata.OrderCol, fdata.Order,
-                            fdata.ConfigStr);
+                            ZenronexUser.Instance.SymbolLists.ReplaceSymbolListInConfigWithSymbols(fdata.ConfigStr));
                     }
                     else
                     {
                         msg = string.Format("/AutoRefreshfilter?userName={0}&password={1}&formid={2}&sort={3}&order={4}{5}",
                             FilterUserName, ZenronexUser.Instance.Password, pair.Key, fdata.OrderCol, fdata.Order,
-                            fdata.ConfigStr);
+                            ZenronexUser.Instance.SymbolLists.ReplaceSymbolListInConfigWithSymbols(fdata.ConfigStr));
                     }
                     string requestMsg = CreateMessage(msg);
                     Controller.Send(requestMsg, sObj);
