@@ -307,6 +307,7 @@ public partial class FilterTask : AsynSignalTask
           {
             lock (((ICollection)FilterQueue).SyncRoot)
             {
+              if (FilterQueue.Count == 0) break;
               string[] item = FilterQueue.Dequeue();
               tempQueueList.Add(item);
             }
@@ -451,7 +452,7 @@ public partial class FilterTask : AsynSignalTask
 
     /// <summary>
     /// Builds the client only once. If it reports CouldNotConnect it is discarded and false is
-    /// returned, so SetUp flags the task. Exceptions from the constructor are swallowed.
+    /// returned, so SetUp flags the task. Exceptions from the constructor also return false.
     /// </summary>
     bool ConnectUsers(int formID, string sortCol, string sortOrder, bool isAutoRefresh)
     {
@@ -479,6 +480,7 @@ public partial class FilterTask : AsynSignalTask
       }
       catch (Exception)
       {
+        return false;
       }
 
       // Handlers are attached only to a client that passed the connect check; each new client gets
@@ -505,7 +507,7 @@ public partial class FilterTask : AsynSignalTask
 
     /// <summary>
     /// Same rules as the sort overload: one client, discarded on CouldNotConnect, exceptions
-    /// swallowed.
+    /// return false.
     /// </summary>
     bool ConnectUsers(int formID, bool bNyse, bool bNasdaq, string minVol, string minPrice)
     {
@@ -532,6 +534,7 @@ public partial class FilterTask : AsynSignalTask
       }
       catch (Exception)
       {
+        return false;
       }
 
       if (FilterClient != null)
