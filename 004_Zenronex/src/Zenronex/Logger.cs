@@ -74,6 +74,10 @@ namespace Zenronex
                 if (this._logMessage.Length > 0)
                 {
                     this.Ready4Log();
+                    if (this._sw == null)
+                    {
+                        return;
+                    }
                     // Entries already end in CRLF, so WriteLine adds a blank line after each
                     // flush.
                     this._sw.WriteLine(this._logMessage.ToString());
