@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
@@ -104,8 +105,8 @@ namespace Zenronex
             string sDate1 = "";
             string sDate2 = "";
 
-            sDate1 = startTime.ToString("MM/dd/yyyy");
-            sDate2 = endTime.ToString("MM/dd/yyyy");
+            sDate1 = startTime.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            sDate2 = endTime.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
             sDate1 += " 00:00:00";
             sDate2 += " 23:59:59";
@@ -150,7 +151,7 @@ namespace Zenronex
                 data = data.Replace("\0", "\r\n");
                 string[] dataArr = data.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 bool hasDataTail = false;
-                if (data.LastIndexOf("\r\n") < data.Length - 1 - "\r\n".Length)
+                if (data.LastIndexOf("\r\n") < data.Length - "\r\n".Length)
                 {
                     dataTail_NewsReult = dataArr[dataArr.Length - 1];
                     hasDataTail = true;
