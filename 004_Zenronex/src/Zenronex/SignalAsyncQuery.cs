@@ -229,15 +229,13 @@ namespace Zenronex
                 signalSetting = new ArrayList();
                 _signals.Add(groupName, signalSetting);
                 int groupID = 0;
-                // The new ID is the count of existing IDs that reach the running value. With IDs
-                // {0,1,2} this gives 3. With IDs {0,5} it gives 2, because the 0 passes and 5 then
-                // passes at 1. The result is not guaranteed to be unique when IDs are sparse, so
-                // IDs can collide after removals.
+                // The new ID is one above the largest existing ID, so it stays unique after
+                // removals.
                 foreach (string names in _groupNameIDMap.Keys)
                 {
                     if ((int)_groupNameIDMap[names] >= groupID)
                     {
-                        groupID++;
+                        groupID = (int)_groupNameIDMap[names] + 1;
                     }
                 }
                 // Reassigning here replaces a stale ID when a group name survived in the map
@@ -676,7 +674,7 @@ namespace Zenronex
             {
                 if ((int)_groupNameIDMap[names] >= groupID)
                 {
-                    groupID++;
+                    groupID = (int)_groupNameIDMap[names] + 1;
                 }
             }
             if (!_groupNameIDMap.ContainsKey(groupName))
@@ -901,7 +899,7 @@ namespace Zenronex
             {
                 if ((int)_groupNameIDMap[names] >= groupID)
                 {
-                    groupID++;
+                    groupID = (int)_groupNameIDMap[names] + 1;
                 }
             }
             if (!_groupNameIDMap.ContainsKey(groupName))
@@ -1167,13 +1165,13 @@ namespace Zenronex
 
 
             // Signals 342/343 and 340/341 are dropped while the duration stored under filter 144
-            // or 231 is at least the signal value. Both lookups assume that filter is present in
-            // the group's list. FormatConfigString and FormatFilterConfigString never send 144 or
+            // or 231 is at least the signal value. Both lookups skip the check when that filter is
+            // absent from the group's list. FormatConfigString and FormatFilterConfigString never send 144 or
             // 231 as ordinary entries, so the value lives only in this local list.
             if (sgne.SignalID == 342 || sgne.SignalID == 343)
             {
                 LocalFilter LF = (LocalFilter)_localFilterList[(144).ToString()];
-                if (LF.Para >= sgne.Value)
+                if (LF != null && LF.Para >= sgne.Value)
                 {
                     // in Duration don't get signal
                     return false;
@@ -1182,7 +1180,7 @@ namespace Zenronex
             if (sgne.SignalID == 340 || sgne.SignalID == 341)
             {
                 LocalFilter LF = (LocalFilter)_localFilterList[(231).ToString()];
-                if (LF.Para >= sgne.Value)
+                if (LF != null && LF.Para >= sgne.Value)
                 {
                     // in Duration don't get signal
                     return false;
