@@ -248,41 +248,41 @@ namespace Zenronex
                                     if (fields[21].Substring(0, 1).ToUpper() == "T") // new macd diversion down
                                         Public.userAllow15MACDDiversionDown = true;
                                        
-                                    if (fields[30].Substring(0, 1).ToUpper() == "T") // new QuickStrike
+                                    if (fields.Length > 30 && fields[30].Substring(0, 1).ToUpper() == "T") // new QuickStrike
                                         Public.userAllowQuickStrike = true;
                                         
 
-                                    if (fields[31].Substring(0, 1).ToUpper() == "T") // new BollingerBandSystem
+                                    if (fields.Length > 31 && fields[31].Substring(0, 1).ToUpper() == "T") // new BollingerBandSystem
                                         Public.userAllowBollingerBandSystem = true;
                                         
 
-                                    if (fields[32].Substring(0, 1).ToUpper() == "T") // new CrossEMA
+                                    if (fields.Length > 32 && fields[32].Substring(0, 1).ToUpper() == "T") // new CrossEMA
                                         Public.userallowCrossEMASignals = true;
                                         
 
-                                    if (fields[33].Substring(0, 1).ToUpper() == "T") // new BidUp
+                                    if (fields.Length > 33 && fields[33].Substring(0, 1).ToUpper() == "T") // new BidUp
                                         Public.userAllowPostBidUp = true;
                                       
 
-                                    if (fields[34].Substring(0, 1).ToUpper() == "T") // new OfferDown
+                                    if (fields.Length > 34 && fields[34].Substring(0, 1).ToUpper() == "T") // new OfferDown
                                         Public.userAllowPostOfferDown = true;
                                        
-                                    if (fields[35].Substring(0, 1).ToUpper() == "T") // new PostUp
+                                    if (fields.Length > 35 && fields[35].Substring(0, 1).ToUpper() == "T") // new PostUp
                                         Public.userAllowPostUp = true;
                                         
-                                    if (fields[36].Substring(0, 1).ToUpper() == "T") // new PostDown
+                                    if (fields.Length > 36 && fields[36].Substring(0, 1).ToUpper() == "T") // new PostDown
                                         Public.userAllowPostDown = true;
                                        
-                                    if (fields[37].Substring(0, 1).ToUpper() == "T") // TrendBuy
+                                    if (fields.Length > 37 && fields[37].Substring(0, 1).ToUpper() == "T") // TrendBuy
                                         Public.userAllowTrendBuy = true;
                                         
-                                    if (fields[38].Substring(0, 1).ToUpper() == "T") // CCI Cross
+                                    if (fields.Length > 38 && fields[38].Substring(0, 1).ToUpper() == "T") // CCI Cross
                                         Public.userAllowCCIAlerts = true;
                                         
-                                    if (fields[39].Substring(0, 1).ToUpper() == "T") // 008 Alert
+                                    if (fields.Length > 39 && fields[39].Substring(0, 1).ToUpper() == "T") // 008 Alert
                                         Public.userAllow008Alert = true;
                                         
-                                    if (fields[40].Substring(0, 1).ToUpper() == "T") // P7 Alert
+                                    if (fields.Length > 40 && fields[40].Substring(0, 1).ToUpper() == "T") // P7 Alert
                                         Public.userAllowP7Alerts = true;
 
                                 }
