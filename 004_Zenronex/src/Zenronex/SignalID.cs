@@ -420,12 +420,12 @@ namespace Zenronex
 		public const short CMD_Filter_MinSpread = 1005;
 		public const short CMD_Filter_MaxSpread = 1006;
 		/// <summary>
-		/// CMD_Filter_MinBidSize has the value 1023, the same as CMD_Filter_MinUpFromClose. A
-		/// switch on filter codes cannot have case labels for both names, because C# rejects
-		/// duplicate case values, and a dictionary keyed on code cannot hold both. Code 1007 is not
-		/// used by any name in this class.
+		/// CMD_Filter_MinBidSize has the value 1007, one below CMD_Filter_MaxBidSize. A
+		/// switch on filter codes can have distinct case labels for it and CMD_Filter_MinUpFromClose,
+		/// and a dictionary keyed on code can hold both. Code 1007 is used only by this name in
+		/// this class.
 		/// </summary>
-		public const short CMD_Filter_MinBidSize = 1023;
+		public const short CMD_Filter_MinBidSize = 1007;
 		public const short CMD_Filter_MaxBidSize = 1008;
 		public const short CMD_Filter_MinVolume = 1009;
 		public const short CMD_Filter_MaxVolume = 1010;
