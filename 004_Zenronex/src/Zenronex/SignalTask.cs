@@ -1636,12 +1636,12 @@ namespace Zenronex
 							break;
 
 						case Consts.Signal1minSPYRangeUp:
-							if (entity.signalSPYRange <= 0 || (entity.signalSPYRange > 0 && Math.Abs(entity.signalSPYRangePercent) < filterIndex))
+							if (entity.signalSPYRange <= 0 || (entity.signalSPYRange > 0 && Math.Abs(entity.signalSPYRange) < filterIndex))
 								result = false;
 							break;
 
 						case Consts.Signal1minSPYRangePercentUp:
-							if (entity.signalSPYRange < filterIndex)
+							if (entity.signalSPYRangePercent < filterIndex)
 								result = false;
 							break;
 
@@ -2296,6 +2296,9 @@ namespace Zenronex
 				SignalServers = new ArrayList();
 				SignalServerClient TemSignalServerClient = new SignalServerClient(_clientID.ToString(), _configString, _signalServerIP, _signalServerPort, _channels);
 				SignalServers.Add(TemSignalServerClient);
+				TemSignalServerClient.OnStringArrRecieved += new OnStringArrHandler(OnStringArrRecieved);
+				TemSignalServerClient.OnConnectRecieved += new OnConnectHandler(OnConnectRecieved);
+				TemSignalServerClient.OnLoginReceived += new OnLoginReceivedHandler(OnLoginReceived);
 			}
 			Start();
 
