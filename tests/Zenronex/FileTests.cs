@@ -97,6 +97,7 @@ namespace ZenronexTests
             SymbolLists lists = new SymbolLists();
             lists.UpdateSymbolListByName("Tech", new ArrayList { "aapl", "msft" });
             lists.UpdateSymbolListByName("Empty", new ArrayList());
+            lists.UpdateSymbolListByName("Energy", new ArrayList { "xom" });
             lists.WriteSymbolListsToFile();
 
             SymbolLists loaded = new SymbolLists();
@@ -104,6 +105,8 @@ namespace ZenronexTests
             Assert.Equal("Tech", tech.ListName);
             Assert.Equal(new[] { "aapl", "msft" }, tech.GetSymbols());
             Assert.Equal(-1, loaded.GetListIDByName("Empty"));
+            // The list saved after the unsaved empty one keeps its ID, which scans refer to.
+            Assert.Equal("Energy", loaded.GetListByID(lists.GetListByName("Energy").SymbolID).ListName);
 
             user.UpdateSymbolListByName("Swap", new ArrayList { "ibm", "hpq" });
             int id = user.GetListByName("Swap").SymbolID;

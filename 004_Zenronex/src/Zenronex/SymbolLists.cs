@@ -329,9 +329,9 @@ namespace Zenronex
                             input = sr.ReadLine();
                             current.SymbolID = Convert.ToInt32(input);
 
-                            // Keeps NextID past the highest ID read. For example, ID 7 with NextID
-                            // 3 gives 8.
-                            if (current.SymbolID > NextID) NextID = current.SymbolID + 1;
+                            // Keeps NextID up to the highest ID read, so AddList keeps that ID.
+                            // For example, ID 7 with NextID 3 gives 7.
+                            if (current.SymbolID > NextID) NextID = current.SymbolID;
                         }
                         else
                             current.AddSymbol(input);
