@@ -27,7 +27,7 @@ namespace Zenronex
 		public ArrayList ReadSymbolFromFile(string file)
 		{
 			ArrayList list = new ArrayList();
-			_fs = new FileStream(file, FileMode.Open);
+			_fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			_sr = new StreamReader(_fs);
 
 			// Peek returns -1 at end of stream, so a file ending without a newline still yields
