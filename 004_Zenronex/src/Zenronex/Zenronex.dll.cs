@@ -995,7 +995,7 @@ namespace Zenronex
         /// <summary>
         /// Minimum Bid Size
         /// </summary>
-        public const short CMD_Filter_MinBidSize = 1023;
+        public const short CMD_Filter_MinBidSize = 1007;
 
         /// <summary>
         /// Maximum Bid Size
