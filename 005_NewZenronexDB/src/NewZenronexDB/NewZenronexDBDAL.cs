@@ -1853,6 +1853,9 @@ namespace NewZenronexDB
                     try {
                         MyCommand.Parameters.Clear();
                         MyCommand.CommandText = "[Report_GetEmailsAndNamesByCobrand]";
+                        if (reader != null && !reader.IsClosed) {
+                            reader.Close();
+                        }
                         MyCommand.Parameters.Add(new SqlParameter("@cobrandID", SqlDbType.Int)).Value = Convert.ToInt32(hotList);
                         MyCommand.Parameters.Add(new SqlParameter("@minusUpgrades", SqlDbType.Bit)).Value = bMinusUpgrades;
                         reader = MyCommand.ExecuteReader();
@@ -1911,6 +1914,9 @@ namespace NewZenronexDB
                     try {
                         MyCommand.Parameters.Clear();
                         MyCommand.CommandText = "[Report_GetPaidUsersEmailsAndName]";
+                        if (reader != null && !reader.IsClosed) {
+                            reader.Close();
+                        }
                         MyCommand.Parameters.Add(new SqlParameter("@type", SqlDbType.Int)).Value = userType;
                         reader = MyCommand.ExecuteReader();
 
