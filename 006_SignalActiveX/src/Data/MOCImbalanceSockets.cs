@@ -202,7 +202,24 @@ namespace SignalActiveX.Data
                 {
                     if (subscription == null)
                     {
-                        subscription = CreateSubscription(out connection, out model);
+                        try
+                        {
+                            subscription = CreateSubscription(out connection, out model);
+                        }
+                        catch (Exception)
+                        {
+                            // The broker could not be reached; wait 500 ms and try again.
+                            try
+                            {
+                                if (connection != null)
+                                    connection.Close();
+                            }
+                            catch { }
+                            subscription = null;
+                            Thread.Sleep(500);
+                            last = DateTime.Now;
+                            continue;
+                        }
                     }
                     try
                     {
