@@ -233,7 +233,21 @@ namespace SignalActiveX.Data
                 {
                     if (subscription == null)
                     {
-                        subscription = CreateSubscription(out connection, out model);                       
+                        connection = null;
+                        model = null;
+                        try
+                        {
+                            subscription = CreateSubscription(out connection, out model);
+                        }
+                        catch (Exception)
+                        {
+                            try { using (connection) { using (model) { connection.Close(); } } }
+                            catch { }
+                            subscription = null;
+                            Thread.Sleep(500);
+                            lastRead = DateTime.Now;
+                            continue;
+                        }
                     }
                     try
                     {
