@@ -53,9 +53,9 @@ namespace SignalActiveX.Data
             NewsCategoriesAndSources.Add("BF", new NewsInfo(NewsSourceAndType.Briefing, "Briefing"));
             NewsCategoriesAndSources.Add("ED", new NewsInfo(NewsSourceAndType.TenKWizard, "10K Wizard"));
             NewsCategoriesAndSources.Add("CC", new NewsInfo(NewsSourceAndType.CCNMathews, "CCN Mathews"));
-            NewsCategoriesAndSources.Add("CW", new NewsInfo(NewsSourceAndType.CCNMathews, "Canada Newswire"));
+            NewsCategoriesAndSources.Add("CW", new NewsInfo(NewsSourceAndType.CanadaNewsWire, "Canada Newswire"));
             NewsCategoriesAndSources.Add("SI", new NewsInfo(NewsSourceAndType.StreetInsider, "Street Insider"));
-            NewsCategoriesAndSources.Add("BZ", new NewsInfo(NewsSourceAndType.StreetInsider, "Benzinga"));
+            NewsCategoriesAndSources.Add("BZ", new NewsInfo(NewsSourceAndType.Benzinga, "Benzinga"));
 
             NewsCategoriesAndSources.Add("ER", new NewsInfo(NewsSourceAndType.EarningsRelease, "Earnings Release"));
             NewsCategoriesAndSources.Add("GUI", new NewsInfo(NewsSourceAndType.Guidance, "Guidance"));
