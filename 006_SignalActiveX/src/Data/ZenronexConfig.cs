@@ -557,6 +557,7 @@ namespace SignalActiveX.Data
         /// </summary>
         public void StateObjChanged(StateObject so)
         {
+            bool awaitMore = false;
             try
             {
                 ConnectionInfo ci = new ConnectionInfo();
@@ -615,12 +616,16 @@ namespace SignalActiveX.Data
                         }
                     }
                 }
+                awaitMore = !resetEvent.WaitOne(0);
             }
             finally
             {
-                // Every callback clears the buffer. A message split across two callbacks is
-                // therefore never read as a whole.
-                so.sb = new StringBuilder();
+                // The buffer is kept while no locate reply has been applied, so a message split
+                // across two callbacks is read as a whole once the rest arrives.
+                if (!awaitMore)
+                {
+                    so.sb = new StringBuilder();
+                }
             }
         }
 
