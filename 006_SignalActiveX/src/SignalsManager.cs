@@ -614,11 +614,11 @@ namespace SignalActiveX
             }
             else
             {
-                if (SignalConfigs[formID].BrazilScan)
+                if (ActiveXGrids.ContainsKey(formID) && ActiveXGrids[formID].BrazilScanDisplay)
                 {
                     SignalConfigs.Add(formID, new GridProperties(formID, config, webConfig, true));
                 }
-                else if (SignalConfigs[formID].SignalScan)
+                else if (ActiveXGrids.ContainsKey(formID) && ActiveXGrids[formID].XSignalScanDisplay)
                 {
                     SignalConfigs.Add(formID, new GridProperties(formID, config, webConfig, false));
                 }
@@ -741,7 +741,7 @@ namespace SignalActiveX
                 _signalTask.LogoutClient();
             }
 
-            // Counts attempts across the recursive retries below; the count is reset at 2.
+            // Counts attempts across the recursive retries below; the count is reset at 2 or more.
             iTimesTriedConnect++;
 
             string ip = ZenronexConfig.ZenronexIP;
@@ -762,7 +762,7 @@ namespace SignalActiveX
             if (_signalTask.CouldNotConnect)
             {
                 // After we try to connect twice let's stop switching servers
-                if (iTimesTriedConnect == 2)
+                if (iTimesTriedConnect >= 2)
                 {
                     iTimesTriedConnect = 0;
 

@@ -230,6 +230,9 @@ namespace Tests.Feeds
             // Every server, the locate service too, is where nothing listens.
             UseSettings(FreePort(1));
             ZenronexUser.Instance.FreeUser = false;
+            // A list scan's two failed connects count in the same attempts as the login's.
+            int formID = sm.AddNewFilterConfig(false);
+            Messages(() => { sm.setNewFilterConfig(formID, "&1003=40", "", true, false); sm.setNewFilterConfig(formID, "&1003=40", "", true, false); });
             List<string> shown = Messages(() => sm.LoginUser("demo", "", false));
 
             // The time-zone stand-in gives Eastern time; the Windows API stand-in finds the
