@@ -277,6 +277,7 @@ namespace SignalActiveX
                         // through the same channel subscription with no scan connection.
                         SignalsManager.Instance.KillConnection();
                         lvFilters.Columns.Clear();
+                        lastSortColIndex = 0;
                         // _filterScan must change before AddGainersLosersColumns. The ColumnAdded
                         // handler picks saved width and visibility by XFilterScanDisplay.
                         // XMenuScanSettings also forces false only once _filterScan is false.
@@ -630,6 +631,11 @@ namespace SignalActiveX
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _unsubscriber.Dispose();
+                _fiber.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -1455,10 +1461,10 @@ namespace SignalActiveX
                 this.lvFilters.Columns.Add(dcDaysBelow200MA);
                 this.lvFilters.Columns.Add(dcCentsAwayFrom200MA);
             }
-            else if(this.lvFilters.Columns.Count < 42)
+            else if(this.lvFilters.Columns.Count < 43)
             {
-                // A restored layout with fewer than 42 columns gets each later-added column that
-                // it lacks, matched by Name. A restored layout with 42 or more columns is kept as
+                // A restored layout with fewer than 43 columns gets each later-added column that
+                // it lacks, matched by Name. A restored layout with 43 or more columns is kept as
                 // it is.
                 if (this.lvFilters.Columns["PrePostNetChange"] == null)
                     this.lvFilters.Columns.Add(dcPrePostNetChange);
@@ -1637,7 +1643,7 @@ namespace SignalActiveX
                 FileInfo fi = new FileInfo(sFilename);
                 if ((fi.Exists) && (lvFilters != null))
                 {
-                    BinaryReader reader = new BinaryReader(File.Open(sFilename, FileMode.Open));
+                    BinaryReader reader = new BinaryReader(File.Open(sFilename, FileMode.Open, FileAccess.Read));
                     byte[] bytes = reader.ReadBytes((int)fi.Length);
                     reader.Close();
                     Assembly assembly = Assembly.Load(bytes);
@@ -1732,7 +1738,7 @@ namespace SignalActiveX
                 {
                     // Loading from a byte array means the assembly is not loaded from its file
                     // path.
-                    BinaryReader reader = new BinaryReader(File.Open(sFilename, FileMode.Open));
+                    BinaryReader reader = new BinaryReader(File.Open(sFilename, FileMode.Open, FileAccess.Read));
                     byte[] bytes = reader.ReadBytes((int)fi.Length);
                     reader.Close();
                     Assembly assembly = Assembly.Load(bytes);

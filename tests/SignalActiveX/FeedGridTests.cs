@@ -60,6 +60,19 @@ namespace Tests.SignalActiveX
                 // Without a database there are no hot lists to offer.
                 Assert.Empty(GridHost.Field<ToolStripMenuItem>(gainers, "toolStripHotlists").DropDownItems);
             }
+
+            // A scan grid sorted on a later column and then switched to gainers and losers, which
+            // have five columns, shows its rows.
+            var switched = new ZFilterActiveX { FormID = form + 200, XFilterScanDisplay = true };
+            using (Form f3 = GridHost.Show(switched))
+            {
+                DataGridView grid = GridHost.Grid(switched, "lvFilters");
+                MethodInfo click = typeof(ZFilterActiveX).GetMethod("lvSignal_ColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                click.Invoke(switched, new object[] { grid, new DataGridViewCellMouseEventArgs(6, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                switched.XFilterScanDisplay = false;
+                PublishGainer(form + 200, "DUO", 1);
+                Assert.Equal(new[] { "DUO" }, GridHost.Column(grid, "Symbol"));
+            }
         }
 
         static void PublishImbalance(string id, string symbol, string side, int seconds, long imbalance, long paired, long adv, double price)
