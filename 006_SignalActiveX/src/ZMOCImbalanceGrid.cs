@@ -171,6 +171,11 @@ namespace SignalActiveX
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                if (_unsubscriber != null) _unsubscriber.Dispose();
+                if (_fiber != null) _fiber.Dispose();
+            }
             base.Dispose(disposing);
         }
         #endregion
