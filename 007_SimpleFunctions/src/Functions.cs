@@ -268,7 +268,7 @@ public class Functions
 
                 if (StringType.StrCmp(strTest, strCharactor, false) == 0)
                     return strNew;
-                strNew += strTest;
+                strNew = bolFromRight ? strTest + strNew : strNew + strTest;
             }
         }
 
@@ -342,12 +342,12 @@ public class Functions
                         }
                         else
                         {
-                            strColumn = "<td " + contentClass + ">" + Conversions.ToString(datDataTable.Rows[r][c]) + "</td>";
+                            strColumn = "<td " + contentClass + ">" + HttpUtility.HtmlEncode(Conversions.ToString(datDataTable.Rows[r][c])) + "</td>";
                         }
                     }
                     else
                     {
-                        strColumn = "<td " + contentClass + ">" + Conversions.ToString(datDataTable.Rows[r][c]) + "</td>";
+                        strColumn = "<td " + contentClass + ">" + HttpUtility.HtmlEncode(Conversions.ToString(datDataTable.Rows[r][c])) + "</td>";
                     }
 
                     strRow += strColumn;
@@ -584,7 +584,7 @@ public class Functions
         object functionReturnValue = default;
 
         // if file does not exist, create it
-        if (!Directory.Exists(Path.GetDirectoryName(strFileName)))
+        if (!string.IsNullOrEmpty(Path.GetDirectoryName(strFileName)) && !Directory.Exists(Path.GetDirectoryName(strFileName)))
             Directory.CreateDirectory(Path.GetDirectoryName(strFileName));
         if (!File.Exists(strFileName))
         {

@@ -60,7 +60,7 @@ namespace Tests.SimpleFunctions
         {
             Assert.Equal("123", f.RemoveCharacters("$1,2$3", "$,"));
             Assert.Equal("test", f.ParseValue("test_file.txt", "_", false));
-            Assert.Equal("txt.elif", f.ParseValue("test_file.txt", "_", true));
+            Assert.Equal("file.txt", f.ParseValue("test_file.txt", "_", true));
             Assert.Equal(6, f.FindCharInString("a-b-c-d", "-", 3));
             Assert.Equal(0, f.FindCharInString("a-b", "-", 2));
             Assert.Equal("2125550100", f.StripNonNumericCharacters("(212) 555-0100"));
