@@ -64,9 +64,9 @@ public class AutoUpdate
         HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(myUri);
         HttpWebResponse myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
 
-        myHttpWebResponse.Close();
-
         long fileSize = myHttpWebResponse.ContentLength;
+
+        myHttpWebResponse.Close();
 
         long totalDownloadedByte = 0;
 
@@ -77,14 +77,14 @@ public class AutoUpdate
             {
 
                 int bytesRead = 0;
-                byte[] buffer = new byte[fileSize];
+                byte[] buffer = new byte[81920];
 
                 while ((bytesRead = input.Read(buffer, 0, buffer.Length)) > 0)
                 {
                     output.Write(buffer, 0, bytesRead);
                    
                     totalDownloadedByte += bytesRead;
-                    double percentage = totalDownloadedByte / (double)buffer.Length;
+                    double percentage = fileSize > 0 ? totalDownloadedByte / (double)fileSize : 0;
                     int updateProgress = (int)(percentage * Convert.ToDouble(100));
                    
                     bgWorker.ReportProgress(updateProgress);
