@@ -101,7 +101,16 @@ namespace QuadaVan.Collections
 			_itemsT.Remove( item ) ;
 			_itemsR.Remove( item ) ;
 			_itemsB.Remove( item ) ;
-			SetFlg( false ) ;
+			if ( _items.Count == 0 )
+			{
+				SetFlg( true ) ;
+				_l = _t = _b = _r = int.MinValue ;
+				_rect = Rectangle.Empty ;
+			}
+			else
+			{
+				SetFlg( false ) ;
+			}
 		}
 		
 		/// <summary>矩形の個数</summary>
@@ -121,8 +130,8 @@ namespace QuadaVan.Collections
 				if ( !_isSortedL ) 
 				{
 					_itemsL.Sort( _cmpL ) ;
-					// Index 0 is the smallest Left after the ascending sort. This throws when the
-					// list became empty through Remove, because Remove sets the flags to false.
+					// Index 0 is the smallest Left after the ascending sort. The list is not empty
+					// here, because Remove sets the flags to true when it empties the list.
 					_l = _itemsL[ 0 ].Left ;
 					_isSortedL = true ;
 				}
@@ -202,7 +211,7 @@ namespace QuadaVan.Collections
 		public void Sort() 
 		{
 			// With no items nothing is sorted and the flags stay as they are, so a list emptied by
-			// Remove still reports unsorted.
+			// Remove keeps the sorted state that Remove set.
 			if ( _items.Count > 0 ) 
 			{
 				_itemsB.Sort( _cmpB ) ;
@@ -229,11 +238,11 @@ namespace QuadaVan.Collections
 
 		public T GetByLeft( int i ) 
 		{
-			// Sorting here sets only _isSortedL, so the cached _l is left as it was; the Left
-			// getter then skips its own update until the next Add or Remove.
+			// Sorting here sets only _isSortedL, so the cached _l is refreshed along with it.
 			if ( !_isSortedL ) 
 			{
 				_itemsL.Sort( _cmpL ) ;
+				_l = _itemsL[ 0 ].Left ;
 				_isSortedL = true ;
 			}
 			return _itemsL[i] ;
@@ -244,6 +253,7 @@ namespace QuadaVan.Collections
 			if ( !_isSortedT ) 
 			{
 				_itemsT.Sort( _cmpT ) ;
+				_t = _itemsT[ 0 ].Top ;
 				_isSortedT = true ;
 			}
 			return _itemsT[i];
@@ -254,6 +264,7 @@ namespace QuadaVan.Collections
 			if ( !_isSortedR ) 
 			{
 				_itemsR.Sort( _cmpR ) ;
+				_r = _itemsR[ 0 ].Right ;
 				_isSortedR = true ;
 			}
 			return _itemsR[i];
@@ -264,6 +275,7 @@ namespace QuadaVan.Collections
 			if ( !_isSortedB ) 
 			{
 				_itemsB.Sort( _cmpB ) ;
+				_b = _itemsB[ 0 ].Bottom ;
 				_isSortedB = true ;
 			}
 			return _itemsB[i];
