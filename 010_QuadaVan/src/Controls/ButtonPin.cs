@@ -589,7 +589,7 @@ namespace QuadaVan.Controls
             }
 
             _brushFace = new LinearGradientBrush(
-                this.ClientRectangle,
+                new Rectangle(this.ClientRectangle.Location, new Size(Math.Max(1, this.ClientRectangle.Width), Math.Max(1, this.ClientRectangle.Height))),
                 _colorFace1,
                 _colorFace2,
                 _gradiendMode);
