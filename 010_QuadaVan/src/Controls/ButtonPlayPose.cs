@@ -317,7 +317,7 @@ namespace QuadaVan.Controls
 
         /// <summary>
         /// The brush spans ClientRectangle, so it must be rebuilt on every resize. A client area
-        /// with zero width or height makes the brush constructor throw.
+        /// with zero width or height is widened to one pixel for the brush.
         /// </summary>
         private void CreateFaceBrush()
         {
@@ -326,7 +326,10 @@ namespace QuadaVan.Controls
                 _brushFace.Dispose();
                 _brushFace = null;
             }
-            _brushFace = new LinearGradientBrush(ClientRectangle, _colorFace1, _colorFace2, _gradiendMode);
+            Rectangle rc = ClientRectangle;
+            rc.Width = Math.Max(1, rc.Width);
+            rc.Height = Math.Max(1, rc.Height);
+            _brushFace = new LinearGradientBrush(rc, _colorFace1, _colorFace2, _gradiendMode);
             // Puts 70 percent of the shift toward ColorFace2 in the first quarter of the gradient,
             // and the rest over the remaining three quarters.
             Blend b = new Blend();
