@@ -288,7 +288,7 @@ namespace QuadaVan.Controls
 			
 			Rectangle rect = new Rectangle( 0, 0, this.Width, this.Height );
 			this._brushFace = new System.Drawing.Drawing2D.LinearGradientBrush( 
-				rect, this._colorFace1, 
+				new Rectangle( 0, 0, Math.Max( 1, rect.Width ), Math.Max( 1, rect.Height ) ), this._colorFace1, 
 				this._colorFace2, this._gradiendMode );
 			_rgnStop = new RectangleF( rect.X, rect.Y, rect.Width, rect.Height );
 			Blend b = new Blend();
