@@ -196,7 +196,10 @@ namespace QuadaVan.Controls
         {
             if (this.NowDisposing == false)
             {
-                this.InvokePaint(this, new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle));
+                using (Graphics g = this.CreateGraphics())
+                {
+                    this.InvokePaint(this, new PaintEventArgs(g, this.ClientRectangle));
+                }
                 // The setter wraps, so 59 + 1 becomes 0.
                 CurrentSecond += 1;
             }
