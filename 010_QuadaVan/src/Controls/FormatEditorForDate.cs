@@ -148,6 +148,7 @@ namespace QuadaVan.Controls {
 			// The SelectedIndexChanged handler is attached only afterwards, so this first
 			// selection does not run LoadToControl.
 			_ctlListDefault.SelectedIndex = 0;
+			LoadToControl( _currentItem );
 			_eventFormatHandler = new EventHandler( EventFormatHandler );
 			_ctlTextFormat.Leave += _eventFormatHandler;
 			this._ctlListDefault.SelectedIndexChanged += new System.EventHandler( this._ctlListDefault_SelectedIndexChanged );
