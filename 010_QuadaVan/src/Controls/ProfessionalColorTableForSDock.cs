@@ -214,14 +214,15 @@ namespace QuadaVan.Controls
 		
 		public ProfessionalColorTableForSDock() 
 		{
-			// The fields are set directly, so neither CreateMiddle nor CreateHighLights runs here.
-			// Until ButtonColor1/ButtonColor2 and TabActiveColor are assigned through their
-			// setters, the derived colours stay Color.Empty.
+			// The fields are set directly, so CreateMiddle does not run here.
+			// Until ButtonColor1/ButtonColor2 are assigned through their
+			// setters, _midCol and ddBack stay Color.Empty.
 			m_ButtonColor1        = base.ToolStripGradientBegin ;
 			m_ButtonColor2        = base.ToolStripGradientEnd ;
 			m_ButtonColorShadow   = base.GripDark;
 			// Reads the base CheckBackground, captured before any override below returns _hlB.
 			m_TabActiveColor = base.CheckBackground;
+			CreateHighLights();
 			m_TabLineColor   = base.ToolStripBorder;
 
 			m_UseGradientBar = true;
