@@ -119,11 +119,11 @@ namespace QuadaVan.Controls
                 QuadaVanSerializer zser = new QuadaVanSerializer("colorinfo");
                 //ディシリアライズ
                 ColorList dest = zser.DeSerialize(fName) as ColorList;
-                // Loaded entries pass through AddAndSort in file order, so each one goes to the
-                // front and the last entry in the file ends up first.
-                foreach (Color col in dest)
+                // Loaded entries pass through AddAndSort in reverse file order, so each one goes to the
+                // front and the first entry in the file ends up first.
+                for (int i = dest.Count - 1; i >= 0; i--)
                 {
-                    AddAndSort(col);
+                    AddAndSort(dest[i]);
                 }
             }
 
