@@ -631,6 +631,7 @@ namespace QuadaVan.Controls
         
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             SetPadding(_padding);
             if (_leftText != null)
             {
@@ -662,7 +663,10 @@ namespace QuadaVan.Controls
                     {
                         // The Graphics from CreateGraphics covers the whole client area, so the
                         // clip rectangle passed to OnPaint is always the full client rectangle.
-                        this.OnPaint(new PaintEventArgs( this.CreateGraphics(), this.ClientRectangle));
+                        using (Graphics g = this.CreateGraphics())
+                        {
+                            this.OnPaint(new PaintEventArgs(g, this.ClientRectangle));
+                        }
 
                     }
                     break;
