@@ -818,6 +818,7 @@ namespace QuadaVan.Controls
                     // Adding a null delegate with += leaves the field unchanged, so root events
                     // with no subscribers are fine.
                     e_beforeCloseTabPage += sdBase.e_beforeCloseTabPage;
+                    e_afterCloseTabPage += sdBase.e_afterCloseTabPage;
                     e_beforeClosePane += sdBase.e_beforeClosePane;
                     e_changedSelectedIndex += sdBase.e_changedSelectedIndex;
                     e_afterCreatePane += sdBase.e_afterCreatePane;
