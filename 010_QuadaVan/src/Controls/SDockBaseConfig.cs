@@ -606,9 +606,8 @@ namespace QuadaVan.Controls
             // Falls back to the ForeColor read on the line above, so these two lines must stay in
             // this order.
             this.ForeColor2 = node.GetColor(sForeColor2, this.ForeColor);
-            // Falls back to the value the object already holds. On a new object built with the
-            // parameterless constructor that value is 0, not 0.2.
-            this.OpacityDockHelpWindow = node.GetDouble(sOpacityDockHeplWindow, this.OpacityDockHelpWindow);
+            // Falls back to 0.2, the same default InitializeProperties uses.
+            this.OpacityDockHelpWindow = node.GetDouble(sOpacityDockHeplWindow, 0.2);
             this.TabActiveColor = node.GetColor(sTabActiveColor, SDockBase.TabActiveColorDef);
             // Same handling as the gradient mode: any failure while reading sets the alignment to
             // Top.
