@@ -652,9 +652,9 @@ namespace QuadaVan.Controls
             }
             set
             {
-                // This checks the stored bar colour against BackColor, not the new value. Once the
-                // stored bar colour equals BackColor, later assignments are ignored.
-                if (!b_BarColor.Equals(BackColor))
+                // This checks the stored bar colour against the new value, so assigning the
+                // colour that is already stored changes nothing.
+                if (!b_BarColor.Equals(value))
                 {
                     b_BarColor = value;
                     _tabbar.BackColorTemp = value;
