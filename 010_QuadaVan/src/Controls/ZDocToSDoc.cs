@@ -290,6 +290,7 @@ namespace QuadaVan.Controls
             if (_owner != null)
             {
                 _clientRectangle = _owner.ClientRectangle;
+                this._panes.Clear();
                 int paneCount = _owner.Panes.Count + _owner.Panes.Forms.Count;
                 if (paneCount > 0)
                 {
