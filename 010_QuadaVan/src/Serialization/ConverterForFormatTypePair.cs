@@ -23,6 +23,11 @@ namespace QuadaVan.Serialization
 		/// </summary>
 		private TextDisplayType GetFilter( ITypeDescriptorContext context )
 		{
+			if ( context == null || context.PropertyDescriptor == null )
+			{
+				return TextDisplayType.All;
+			}
+
 			AttributeCollection attribs = context.PropertyDescriptor.Attributes;
 			FormatTypeFilterAttribute filterAttrib = null;
 
