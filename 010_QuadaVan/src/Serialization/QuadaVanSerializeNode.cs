@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -1486,7 +1487,7 @@ namespace QuadaVan.Serialization
             int st = (int)ft.Style;
             // Format is "name,size,style", for example "Arial,9,1" for 9-point bold. A font name
             // containing a comma would shift the fields when split.
-            return ct + "," + dt.ToString() + "," + st.ToString();
+            return ct + "," + dt.ToString(CultureInfo.InvariantCulture) + "," + st.ToString();
         }
         private static string ToString(Point pt)
         {
@@ -1640,7 +1641,11 @@ namespace QuadaVan.Serialization
             //変換開始
             string[] stp = vv.Split(',');
             string fnt = stp[0];
-            float siz = ToFloat(stp[1]);
+            float siz;
+            if (!float.TryParse(stp[1], NumberStyles.Float, CultureInfo.InvariantCulture, out siz))
+            {
+                throw new QuadaVanSerializeException();
+            }
             // Style bits are not checked; any int is cast to FontStyle before the Font constructor
             // sees it.
             FontStyle stl = (FontStyle)Enum.ToObject(typeof(FontStyle), ToInt(stp[2]));
