@@ -451,11 +451,11 @@ namespace SignalActiveX
                 _tsPainter.StatusStripGradientBlend = cmsGrad;
                 _tsPainter.MenuStripGradientBlend = cmsGrad;
                 _tsPainter.MenuBackGroundColor = Color.FromArgb(255, 245, 245, 245);
-                _tsPainter.MenuForeColor = Color.White;
+                _tsPainter.MenuForeColor = Color.Black;
                 _tsPainter.MenuFocusedForeColor = Color.LimeGreen;
                 _tsPainter.MenuImageMarginGradientBegin = Color.FromArgb(255, 245, 245, 245);
                 _tsPainter.MenuImageMarginGradientEnd = Color.FromArgb(255, 245, 245, 245);
-                _tsPainter.MenuItemForeColor = Color.White;
+                _tsPainter.MenuItemForeColor = Color.Black;
                 _tsPainter.MenuItemFocusedForeColor = Color.LimeGreen;
                 _tsPainter.MenuStyle = MenuType.Vista;
 
