@@ -174,6 +174,16 @@ namespace SignalActiveX
                 ParentForm.FormClosing += (o, e) => _unsubscriber.Dispose();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _unsubscriber.Dispose();
+                _fiber.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>Shows one pick; runs on the control's thread.</summary>
         internal void ProcessData(object sender, MadPickMsg pick)
         {
