@@ -49,15 +49,19 @@ namespace Tests.MainProgram
         [Fact]
         public void CancellingTheAgreementEndsTheStart()
         {
-            Thread main;
-            AppDomain domain = Start(false, out main);
-            bool ended = main.Join(60000);
-            Assert.True(ended, "the start did not end");
-            Assert.Equal("EULA", domain.GetData("windows"));
-            // The trial check after the agreement would have made a free full user (no database).
-            domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("freeFull", ZenronexUser.Instance.FreeFullUser));
-            Assert.Equal(false, domain.GetData("freeFull"));
-            CloseMutex(domain);
+            // The start saves its settings, which go back to what they were.
+            WithStandIn(server =>
+            {
+                Thread main;
+                AppDomain domain = Start(false, out main);
+                bool ended = main.Join(60000);
+                Assert.True(ended, "the start did not end");
+                Assert.Equal("EULA", domain.GetData("windows"));
+                // The trial check after the agreement would have made a free full user (no database).
+                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("freeFull", ZenronexUser.Instance.FreeFullUser));
+                Assert.Equal(false, domain.GetData("freeFull"));
+                CloseMutex(domain);
+            });
         }
 
         /// <summary>
