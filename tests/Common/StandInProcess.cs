@@ -133,4 +133,24 @@ namespace Tests
             return shown;
         }
     }
+
+    /// <summary>The settings and workspace files in SignalsManager's data folder, put back as they were on Dispose.</summary>
+    public sealed class DataFolderFiles : IDisposable
+    {
+        readonly string data = SignalsManager.Instance.CommAppData.ToString();
+        readonly Dictionary<string, string> saved;
+
+        public DataFolderFiles()
+        {
+            saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
+        }
+
+        public void Dispose()
+        {
+            foreach (string file in Directory.GetFiles(data, "*.xml").Where(f => !saved.ContainsKey(f)))
+                File.Delete(file);
+            foreach (var file in saved)
+                File.WriteAllText(file.Key, file.Value);
+        }
+    }
 }

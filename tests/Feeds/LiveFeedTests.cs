@@ -22,14 +22,13 @@ namespace Tests.Feeds
     {
         readonly SignalsManager sm = SignalsManager.Instance;
         readonly string data = SignalsManager.Instance.CommAppData.ToString();
-        readonly Dictionary<string, string> saved;
+        readonly DataFolderFiles saved = new DataFolderFiles();
         readonly List<IDisposable> open = new List<IDisposable>();
         readonly string runDirectory = UserInfo.RunDirectory;
         readonly string run = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "FeedsRun")).FullName;
 
         public LiveFeedTests()
         {
-            saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
             // SignalTask's LoadOther ends in Console.Read(), which must not wait for a terminal.
             Console.SetIn(new StringReader(""));
             UserInfo.ProgramRunning = true;
@@ -65,10 +64,7 @@ namespace Tests.Feeds
             open.Reverse();
             // The windows close as the program closes them: each grid leaves SignalsManager.
             open.ForEach(d => { if (d is Form) ((Form)d).Close(); d.Dispose(); });
-            foreach (string file in Directory.GetFiles(data, "*.xml").Where(f => !saved.ContainsKey(f)))
-                File.Delete(file);
-            foreach (var file in saved)
-                File.WriteAllText(file.Key, file.Value);
+            saved.Dispose();
             Set(sm, "ZenronexConfig", SettingsFrm.ReadSettingsFromConfig(data));
             sm.AppClosing = false;
             UserInfo.RunDirectory = runDirectory;

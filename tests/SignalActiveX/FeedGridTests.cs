@@ -14,8 +14,16 @@ namespace Tests.SignalActiveX
 {
     // The grids fed from SignalsManager's channels, as the feeds publish to them.
     [Collection("SignalsManager")]
-    public class FeedGridTests
+    public class FeedGridTests : IDisposable
     {
+        // A grid's form saves the workspace and settings; they are put back as they were.
+        readonly DataFolderFiles saved = new DataFolderFiles();
+
+        public void Dispose()
+        {
+            saved.Dispose();
+        }
+
         static void PublishGainer(int form, string symbol, double change)
         {
             SignalsManager.Instance.Channels.FilterChannel.Publish(new FilterMsg

@@ -15,21 +15,16 @@ namespace Tests.SignalActiveX
     {
         readonly string data = SignalsManager.Instance.CommAppData.ToString();
         readonly string settingsFile;
-        readonly Dictionary<string, string> saved;
+        readonly DataFolderFiles saved = new DataFolderFiles();
 
-        // The settings and workspace files in the data folder are put back as they were.
         public WorkspaceTests()
         {
             settingsFile = Path.Combine(data, SettingsFrm.SettingsFileName);
-            saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
         }
 
         public void Dispose()
         {
-            foreach (string file in Directory.GetFiles(data, "*.xml").Where(f => !saved.ContainsKey(f)))
-                File.Delete(file);
-            foreach (var file in saved)
-                File.WriteAllText(file.Key, file.Value);
+            saved.Dispose();
         }
 
         static SignalsManager NewManager()
