@@ -24,11 +24,7 @@ namespace QuadaVan.Controls
 
         internal const string sAllowDrop = "allowdrop";
         internal const string sUseDockHelpWindow = "usedockhelpwindow";
-        /// <summary>
-        /// The key keeps its spelling on purpose. Correcting it would stop older saved data from
-        /// loading.
-        /// </summary>
-        internal const string sOpacityDockHeplWindow = "opacitydockhelpwindow";
+        internal const string sOpacityDockHelpWindow = "opacitydockhelpwindow";
         internal const string sUseCloseButton = "useclosebutton";
 
         internal const string sButtonColor1 = "buttoncolor1";
@@ -549,7 +545,7 @@ namespace QuadaVan.Controls
             node.Set(this.Font, sFont);
             node.Set(this.ForeColor, sForeColor);
             node.Set(this.ForeColor2, sForeColor2);
-            node.Set(this.OpacityDockHelpWindow, sOpacityDockHeplWindow);
+            node.Set(this.OpacityDockHelpWindow, sOpacityDockHelpWindow);
             node.Set(this.TabActiveColor, sTabActiveColor);
             node.Set((int)this.TabAlignment, sTabAlignment);
             node.Set(this.TabLineColor, sTabLineColor);
@@ -607,7 +603,7 @@ namespace QuadaVan.Controls
             // this order.
             this.ForeColor2 = node.GetColor(sForeColor2, this.ForeColor);
             // Falls back to 0.2, the same default InitializeProperties uses.
-            this.OpacityDockHelpWindow = node.GetDouble(sOpacityDockHeplWindow, 0.2);
+            this.OpacityDockHelpWindow = node.GetDouble(sOpacityDockHelpWindow, 0.2);
             this.TabActiveColor = node.GetColor(sTabActiveColor, SDockBase.TabActiveColorDef);
             // Same handling as the gradient mode: any failure while reading sets the alignment to
             // Top.
