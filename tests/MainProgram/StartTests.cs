@@ -363,24 +363,13 @@ namespace Tests.MainProgram
         /// </summary>
         static void WithStandIn(Action<StandInProcess> test)
         {
-            string data = SignalsManager.Instance.CommAppData.ToString();
-            Dictionary<string, string> saved = Directory.GetFiles(data, "*.xml").ToDictionary(f => f, File.ReadAllText);
             using (StandInProcess server = new StandInProcess())
+            using (new DataFolderFiles())
             {
-                try
-                {
-                    foreach (string file in saved.Keys)
-                        File.Delete(file);
-                    StandInProcess.UseSettings(server.Port);
-                    test(server);
-                }
-                finally
-                {
-                    foreach (string file in Directory.GetFiles(data, "*.xml"))
-                        File.Delete(file);
-                    foreach (var file in saved)
-                        File.WriteAllText(file.Key, file.Value);
-                }
+                foreach (string file in Directory.GetFiles(SignalsManager.Instance.CommAppData.ToString(), "*.xml"))
+                    File.Delete(file);
+                StandInProcess.UseSettings(server.Port);
+                test(server);
             }
         }
 
