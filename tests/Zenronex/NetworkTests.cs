@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Zenronex;
@@ -46,6 +48,48 @@ namespace ZenronexTests
                 Assert.True(server.WaitForRequest("PING"));
                 Assert.True(got.WaitOne(5000));
                 Assert.Equal("Content:1|x|hello\r\n\r\n", text);
+            }
+        }
+
+        [Fact]
+        public void SocketControllerReportsAPeerCloseAndWaitsForItsReconnect()
+        {
+            // Backlog 0: while one connection waits to be accepted, the next connect is held.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start(0);
+            try
+            {
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                ManualResetEvent closed = new ManualResetEvent(false);
+                StateObject state = new StateObject();
+                state.StateObjectChanged = so => { if (!so.bConnected) closed.Set(); };
+                SocketController controller = new SocketController("127.0.0.1", port);
+                controller.Send("FIRST\r\n\r\n", state);
+                using (Socket first = listener.AcceptSocket())
+                    first.Receive(new byte[100]);
+                Assert.True(closed.WaitOne(5000));
+                Assert.False(state.workSocket.Connected);
+
+                Socket waiting = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                waiting.Connect(IPAddress.Loopback, port);
+                string got = null;
+                Thread server = new Thread(() =>
+                {
+                    Thread.Sleep(500);
+                    listener.AcceptSocket().Close();
+                    byte[] buffer = new byte[100];
+                    using (Socket again = listener.AcceptSocket())
+                        got = Encoding.ASCII.GetString(buffer, 0, again.Receive(buffer));
+                }) { IsBackground = true };
+                server.Start();
+                controller.Send("AGAIN\r\n\r\n", state);
+                Assert.True(server.Join(10000));
+                Assert.Equal("AGAIN\r\n\r\n", got);
+                waiting.Close();
+            }
+            finally
+            {
+                listener.Stop();
             }
         }
 

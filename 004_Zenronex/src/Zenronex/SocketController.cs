@@ -87,11 +87,11 @@ namespace Zenronex
 
                         stateObj.workSocket = clientSocket;
                         currentAsyncResult = null;
+                        _connectDone.Reset();
                         currentAsyncResult = clientSocket.BeginConnect(
                             remoteEP, new AsyncCallback(Connected), stateObj);
-                        // Blocks the calling thread until Connected signals the event; the event
-                        // is never reset here, so after the first connect attempt later waits
-                        // return at once.
+                        // Blocks the calling thread until Connected signals the event; it is reset
+                        // before each attempt, so a reconnect waits for its own callback.
                         _connectDone.WaitOne();
                         // Records the local endpoint of the latest connection in a static field
                         // shared by all instances.
@@ -225,13 +225,15 @@ namespace Zenronex
                     return;
                 }
                 
-                // A zero-byte read means the peer closed; no further receive is posted, so reading
-                // stops for this socket.
+                // A zero-byte read means the peer closed; no further receive is posted, the socket
+                // is closed and listeners hear of the disconnect through the callback below.
                 int bytesRead = handler.EndReceive(ar);
                 state.bConnected = true;
                 if (bytesRead == 0)
                 {
                     Console.WriteLine("socket available 0 -- disconnected");
+                    CloseSocket(handler);
+                    state.bConnected = false;
                 }
                 if (bytesRead > 0)
                 {
