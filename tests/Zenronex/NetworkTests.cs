@@ -93,6 +93,25 @@ namespace ZenronexTests
             }
         }
 
+        sealed class TaskWithoutTimeout : AsynSignalTask
+        {
+            public TaskWithoutTimeout() : base(0.1) { }
+            public override object RecurringTask() { Thread.Sleep(200); return new object[] { "done" }; }
+            public override void RecurringTaskCompleted(object state) { }
+        }
+
+        [Fact]
+        public void ATaskWithoutATimeoutWaitsForItsRunAndCompletes()
+        {
+            using (TaskWithoutTimeout task = new TaskWithoutTimeout())
+            {
+                ManualResetEvent completed = new ManualResetEvent(false);
+                task.Completed += (s, e) => completed.Set();
+                task.Start();
+                Assert.True(completed.WaitOne(5000));
+            }
+        }
+
         [Fact]
         public void PaidLoginRecordSetsPermissionsByFieldIndex()
         {

@@ -167,9 +167,9 @@ namespace Zenronex
                         RecurringTaskHandler recurringTaskDelegate = OnRecurringTask;
                         IAsyncResult recurringTaskResult = recurringTaskDelegate.BeginInvoke(null, null);
                         // Timeout is also in seconds; for example 30 gives a 30000 ms wait. If the
-                        // two-argument constructor was not used, the value is 0, so the wait
-                        // returns at once unless the task has already finished.
-                        int iAsyncWaitInMilliseconds = Timeout * ONE_SECOND;
+                        // two-argument constructor was not used, the value is 0, and the wait
+                        // lasts until the task has finished.
+                        int iAsyncWaitInMilliseconds = Timeout > 0 ? Timeout * ONE_SECOND : System.Threading.Timeout.Infinite;
 
                         // The wait blocks this tick while holding _syncLock. If it returns false,
                         // EndInvoke is never called and the delegate keeps running in the
