@@ -199,6 +199,20 @@ namespace Tests.Feeds
         }
 
         [Fact]
+        public void ALocateServiceThatNeverRepliesLeavesTheServersAsTheyWere()
+        {
+            using (ZenronexTests.Loopback locate = new ZenronexTests.Loopback(request => null))
+            {
+                global::SignalActiveX.Data.ZenronexConfig config = new global::SignalActiveX.Data.ZenronexConfig { LocateIP = "127.0.0.1", LocatePort = locate.Port };
+                Thread init = new Thread(config.Init) { IsBackground = true };
+                init.Start();
+                Assert.True(locate.WaitForRequest("/Locate?server=all"));
+                Assert.True(init.Join(20000));
+                Assert.Equal("5010", config.ZenronexPort);
+            }
+        }
+
+        [Fact]
         public void AfterThePushServerDropsTheConnectionTheNextConnectRetriesOnTheBackup()
         {
             StandInProcess primary = StandIn(), backup = StandIn();

@@ -39,9 +39,11 @@ namespace SignalActiveX.Data
         private bool _showVideoOnStartup = true;
 
         /// <summary>
-        /// Starts unsignalled. Init blocks on it until LocationReceived has applied a locate reply.
+        /// Starts unsignalled. Init blocks on it until LocationReceived has applied a locate reply,
+        /// for at most LocateReplyWait milliseconds.
         /// </summary>
         ManualResetEvent resetEvent = new ManualResetEvent(false);
+        const int LocateReplyWait = 10000;
         internal ZenronexConfig()
         {
             OnLocationReceived += LocationReceived;
@@ -49,21 +51,20 @@ namespace SignalActiveX.Data
 
         /// <summary>
         /// Asks the primary locate server first, then the backup. It waits only when Send reports a
-        /// connection. If the connection succeeds but no opcode-50 reply ever arrives, WaitOne
-        /// blocks for good because there is no timeout. If neither server connects, every address
-        /// keeps its default.
+        /// connection. If neither server connects, or the connected one sends no opcode-50 reply
+        /// within LocateReplyWait, every address keeps its default.
         /// </summary>
         internal void Init()
         {
             if (GetLocations(false))
             {
-                resetEvent.WaitOne();
+                resetEvent.WaitOne(LocateReplyWait);
             }
             else
             {
                 if (GetLocations(true))
                 {
-                    resetEvent.WaitOne();
+                    resetEvent.WaitOne(LocateReplyWait);
                 }
             }
         }
