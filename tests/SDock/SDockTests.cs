@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Runtime.Serialization.Formatters.Soap;
 using System.Windows.Forms;
 using QuadaVan.Controls;
 using Xunit;
@@ -366,6 +370,21 @@ namespace Tests.SDock
             else
             {
                 SavedAndRead(kind);
+                // A file that holds something other than a layout is refused as it is read.
+                string file = Path.GetTempFileName();
+                try
+                {
+                    using (FileStream fs = File.Create(file))
+                    {
+                        IFormatter formatter = kind == "binary" ? (IFormatter)new BinaryFormatter() : new SoapFormatter();
+                        formatter.Serialize(fs, new StringCollection { "not a layout" });
+                    }
+                    Assert.Throws<SerializationException>(() => kind == "binary" ? QuadaVanBayConfig.ReadFromBinary(file) : QuadaVanBayConfig.ReadFromSoap(file));
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
             }
         }
 

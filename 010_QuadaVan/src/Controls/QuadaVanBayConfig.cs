@@ -357,6 +357,7 @@ namespace QuadaVan.Controls
             {
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter serializer =
                     new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                serializer.Binder = new LayoutBinder();
                 obj = serializer.Deserialize(fs);
             }
 
@@ -390,6 +391,7 @@ namespace QuadaVan.Controls
             {
                 System.Runtime.Serialization.Formatters.Soap.SoapFormatter serializer =
                     new System.Runtime.Serialization.Formatters.Soap.SoapFormatter();
+                serializer.Binder = new LayoutBinder();
                 obj = serializer.Deserialize(fs);
             }
 
@@ -405,6 +407,27 @@ namespace QuadaVan.Controls
             }
         }
         #endregion // soap serializer formatter
+        /// <summary>
+        /// The binary and SOAP readers build only the types that a saved layout holds: the layout
+        /// classes and tags, enums, primitives and strings, fonts, and the colours, points, sizes,
+        /// rectangles and paddings of System.Drawing and System.Windows.Forms. Any other type in
+        /// the file stops the read before an object of it is made.
+        /// </summary>
+        sealed class LayoutBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !(type.Assembly == typeof(QuadaVanBayConfig).Assembly
+                    || typeof(QuadaVan.Serialization.IZDockSerializable).IsAssignableFrom(type)
+                    || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Font)
+                    || (type.IsValueType && (type.Assembly == typeof(Color).Assembly || type.Assembly == typeof(Padding).Assembly))))
+                {
+                    throw new System.Runtime.Serialization.SerializationException("not a layout type: " + typeName);
+                }
+                return type;
+            }
+        }
         void CheckStatus()
         {
             using (Region r = new Region(new Rectangle(0,0,0,0)))
