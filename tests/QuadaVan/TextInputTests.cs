@@ -46,8 +46,14 @@ namespace Tests.QuadaVan
             Assert.False(c.CheckText());
             box.Text = "free";
             Assert.True(c.CheckText());
+            // With an allow list too, a word on neither list is refused.
+            c.SetLimit("free", false);
+            Assert.True(c.CheckText());
+            box.Text = "other";
+            Assert.False(c.CheckText());
 
             c.SetLimit(@"^\d+$", true);
+            c.SetLimit("x", true, true);
             box.Text = "12";
             Assert.True(c.CheckText());
             box.Text = "1a";

@@ -608,8 +608,8 @@ namespace QuadaVan.Controls
                             return true;
                         }
                     }
-                    // A non-empty deny list overrides this: with allow {"a"}, deny {"b"} and text
-                    // "c", the allow miss sets false, then the deny miss sets true.
+                    // A deny-list miss below keeps this: with allow {"a"}, deny {"b"} and text
+                    // "c", the result is false.
                     ret = false;
                 }
                 if ((_snlist != null) && (_snlist.Count > 0))
@@ -621,7 +621,6 @@ namespace QuadaVan.Controls
                             return false;
                         }
                     }
-                    ret = true;
                 }
             }
             else if (_filterPattern == true)
@@ -648,7 +647,6 @@ namespace QuadaVan.Controls
                             return false;
                         }
                     }
-                    ret = true;
                 }
 
             }
