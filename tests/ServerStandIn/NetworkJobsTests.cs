@@ -356,8 +356,10 @@ namespace Tests.ServerStandIn
             factory.Login();
             SignalAsyncQuery query = factory.GetSignalQueryInstance();
             query.OnSignalArrival += e => { lock (signals) signals.Add(e.signalEntity.Symbol + ":" + e.signalEntity.SignalID); };
-            // Group "g": signals 1 and 229, with a local minimum price of $150.
-            query.LoadSignalConfigForOneGroup("g", "&0:1=0&0:229=0|0:1003=150");
+            // Group "g": signals 1 and 229, with a local minimum price of $150 and the news filter's
+            // text, which is saved as it was loaded.
+            query.LoadSignalConfigForOneGroup("g", "&0:1=0&0:229=0|0:1003=150&0:20500=NT/A~CT/B");
+            Assert.EndsWith("|&0:1003=150&0:20500=NT/A~CT/B", query.SaveConfigSettingsOneGroup2("g"));
             StandIn.WaitFor(() => { lock (signals) return signals.Count >= 1; });
             Thread.Sleep(500);
             query.DisconnectSession();

@@ -1706,7 +1706,7 @@ namespace Zenronex
         /// <summary>
         /// The config is split on '|'. Part 0 holds signal entries and part 1 holds local filters,
         /// each as "&amp;group:code=value". An entry without both ':' and '=' is skipped. A
-        /// non-numeric code or value throws.
+        /// non-numeric code or value throws, but for the news filter 20500, whose value is text.
         /// </summary>
         public void LoadSignalConfigForOneGroup(string groupName, string cfgString)
         {
@@ -1742,7 +1742,10 @@ namespace Zenronex
                     int ffxe = __filtersString[index].IndexOf('=');
                     if (ffx >= 0 && ffxe >= 0)
                     {
-                        LocalFilter fdefs = new LocalFilter(Convert.ToInt32(__filtersString[index].Substring(ffx + 1, ffxe - ffx - 1)), Convert.ToDouble(__filtersString[index].Substring(ffxe + 1)));
+                        int filterCode = Convert.ToInt32(__filtersString[index].Substring(ffx + 1, ffxe - ffx - 1));
+                        // The news filter 20500 holds text, e.g. "NT/A~CT/B".
+                        LocalFilter fdefs = filterCode == 20500 ? new LocalFilter(filterCode, __filtersString[index].Substring(ffxe + 1))
+                            : new LocalFilter(filterCode, Convert.ToDouble(__filtersString[index].Substring(ffxe + 1)));
 
                         // SortedList.Add throws when a filter code appears twice in the same
                         // group.
