@@ -201,9 +201,10 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
-					// numSinks is read once, before any removal; the loop removes at most one
-					// entry and stops there.
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
+					// numSinks is read once, before any removal (0 while no handler is added, as the
+					// list is made by the first add); the loop removes at most one entry and stops
+					// there.
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIEventsEvents_SinkHelper helper = (_ISTIEventsEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -258,7 +259,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIEventsEvents_SinkHelper helper = (_ISTIEventsEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -300,7 +301,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIEventsEvents_SinkHelper helper = (_ISTIEventsEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -342,7 +343,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIEventsEvents_SinkHelper helper = (_ISTIEventsEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -384,7 +385,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIEventsEvents_SinkHelper helper = (_ISTIEventsEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -426,7 +427,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIEventsEvents_SinkHelper helper = (_ISTIEventsEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -468,7 +469,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIEventsEvents_SinkHelper helper = (_ISTIEventsEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -510,7 +511,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIEventsEvents_SinkHelper helper = (_ISTIEventsEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -661,7 +662,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIQuoteEvents_SinkHelper helper = (_ISTIQuoteEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -707,7 +708,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIQuoteEvents_SinkHelper helper = (_ISTIQuoteEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -842,7 +843,7 @@ namespace SterlingLib
 				lock(this)
 				{
 					//Search the list for the object being unadvised.
-				    int numSinks = m_aEventSinkHelpers.Count;
+				    int numSinks = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for(int i = 0;i < numSinks;i++)
 					{
 						_ISTIBookEvents_SinkHelper helper = (_ISTIBookEvents_SinkHelper)m_aEventSinkHelpers[i];

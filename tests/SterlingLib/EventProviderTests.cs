@@ -24,6 +24,8 @@ namespace Tests.SterlingLib
 
             provider.remove_OnSTIQuoteUpdate(handler);
             Assert.Empty(platform[typeof(_ISTIQuoteEvents)].Sinks);
+            // Removing once more, after the last handler has gone, changes nothing.
+            provider.remove_OnSTIQuoteUpdate(handler);
             got = null;
             platform.Raise<_ISTIQuoteEvents>(sink => sink.OnSTIQuoteUpdate(ref quote));
             Assert.Null(got);
@@ -36,6 +38,8 @@ namespace Tests.SterlingLib
             var provider = new _ISTIEventsEvents_EventProvider(platform);
             int confirms = 0;
             _ISTIEventsEvents_OnSTIOrderConfirmEventHandler handler = (ref structSTIOrderConfirm c) => confirms++;
+            // A remove before any add changes nothing.
+            provider.remove_OnSTIOrderConfirm(handler);
             provider.add_OnSTIOrderConfirm(handler);
             provider.add_OnSTIOrderConfirm(handler);
             provider.add_OnSTIOrderReject((ref structSTIOrderReject r) => { });
