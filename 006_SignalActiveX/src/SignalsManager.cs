@@ -735,10 +735,13 @@ namespace SignalActiveX
 
             FreeUser = freeUser;
 
-            // Any existing session is logged out before a new task is created.
+            // Any existing session is logged out, and its task stopped, before a new task is
+            // created: a task left running would drain the shared signal queue into the shared
+            // result list that the new task returns.
             if (_signalTask != null)
             {
                 _signalTask.LogoutClient();
+                _signalTask.Kill();
             }
 
             // Counts attempts across the recursive retries below; the count is reset at 2 or more.
@@ -953,11 +956,12 @@ namespace SignalActiveX
 
             if (AllowConnect && !AppClosing)
             {
-                // Free users get a fresh connection each time; an existing one is logged out
-                // first.
+                // Free users get a fresh connection each time; an existing one is logged out and
+                // its task stopped first (see LoginUser).
                 if (_signalTask != null)
                 {
                     _signalTask.LogoutClient();                    
+                    _signalTask.Kill();
                 }
                 else
                 {
