@@ -48,7 +48,7 @@ namespace Tests.Feeds
             SignalTask signals = (SignalTask)Get(sm, "_signalTask");
             FilterTask filters = (FilterTask)Get(sm, "_filterTask");
             // No logout here: its confirmation would show a message box in the next test. The
-            // stand-ins stop, which ends the connections.
+            // stand-ins stop, which ends the connections (see below).
             sm.AppClosing = true;
             Set(sm, "_signalTask", null);
             Set(sm, "_filterTask", null);
@@ -64,6 +64,10 @@ namespace Tests.Feeds
             open.Reverse();
             // The windows close as the program closes them: each grid leaves SignalsManager.
             open.ForEach(d => { if (d is Form) ((Form)d).Close(); d.Dispose(); });
+            // A stand-in's end reaches the clients still connected as a disconnect, whose reconnect
+            // (3 s later) finds the program closing; the next test starts after it.
+            Thread.Sleep(500);
+            WaitFor(() => !(bool)Get(sm, "Reconnecting"));
             saved.Dispose();
             Set(sm, "ZenronexConfig", SettingsFrm.ReadSettingsFromConfig(data));
             sm.AppClosing = false;
