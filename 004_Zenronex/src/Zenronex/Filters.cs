@@ -51,6 +51,15 @@ namespace Zenronex
             paraStr = p;
         }
 
+        /// <summary>
+        /// A filter read back from a saved config entry: the news filter 20500 keeps its text, as
+        /// SignalAsyncQuery writes it (e.g. "NT/A~CT/B"); any other value must be a number.
+        /// </summary>
+        internal static LocalFilter FromConfig(int sCode, string p)
+        {
+            return sCode == 20500 ? new LocalFilter(sCode, p) : new LocalFilter(sCode, System.Convert.ToDouble(p));
+        }
+
         public int FilterCode
         {
             get { return fileterCode; }

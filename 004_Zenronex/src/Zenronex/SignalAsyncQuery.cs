@@ -717,10 +717,8 @@ namespace Zenronex
                     int posIDTo = cfgFilter[i].IndexOf('=');
                     if (posIDFrom >= 0 && posIDTo >= 0)
                     {
-                        int filterCode = Convert.ToInt32(cfgFilter[i].Substring(posIDFrom + 1, posIDTo - posIDFrom - 1));
-                        // The news filter 20500 holds text, as FormatFilterConfigString writes it.
-                        LocalFilter LF = filterCode == 20500 ? new LocalFilter(filterCode, cfgFilter[i].Substring(posIDTo + 1))
-                            : new LocalFilter(filterCode, Convert.ToDouble(cfgFilter[i].Substring(posIDTo + 1)));
+                        LocalFilter LF = LocalFilter.FromConfig(Convert.ToInt32(cfgFilter[i].Substring(posIDFrom + 1, posIDTo - posIDFrom - 1)),
+                                                               cfgFilter[i].Substring(posIDTo + 1));
                         // Filters are keyed by the code as a string, so a repeated code in one
                         // string throws on Add. Because the keys are strings, SortedList orders
                         // them as text; for example, "1001" sorts before "20500" and "990".
@@ -796,10 +794,8 @@ namespace Zenronex
                     int posIDTo = cfgFilter[i].IndexOf('=');
                     if (posIDFrom >= 0 && posIDTo >= 0)
                     {
-                        int filterCode = Convert.ToInt32(cfgFilter[i].Substring(posIDFrom + 1, posIDTo - posIDFrom - 1));
-                        // The news filter 20500 holds text, as FormatFilterConfigString writes it.
-                        LocalFilter LF = filterCode == 20500 ? new LocalFilter(filterCode, cfgFilter[i].Substring(posIDTo + 1))
-                            : new LocalFilter(filterCode, Convert.ToDouble(cfgFilter[i].Substring(posIDTo + 1)));
+                        LocalFilter LF = LocalFilter.FromConfig(Convert.ToInt32(cfgFilter[i].Substring(posIDFrom + 1, posIDTo - posIDFrom - 1)),
+                                                               cfgFilter[i].Substring(posIDTo + 1));
                         localFilter.Add(LF.FilterCode.ToString(), LF);
                     }
                 }
@@ -943,10 +939,8 @@ namespace Zenronex
                     int posIDTo = cfgFilter[i].IndexOf('=');
                     if (posIDFrom >= 0 && posIDTo >= 0)
                     {
-                        int filterCode = Convert.ToInt32(cfgFilter[i].Substring(posIDFrom + 1, posIDTo - posIDFrom - 1));
-                        // The news filter 20500 holds text, as FormatFilterConfigString writes it.
-                        LocalFilter LF = filterCode == 20500 ? new LocalFilter(filterCode, cfgFilter[i].Substring(posIDTo + 1))
-                            : new LocalFilter(filterCode, Convert.ToDouble(cfgFilter[i].Substring(posIDTo + 1)));
+                        LocalFilter LF = LocalFilter.FromConfig(Convert.ToInt32(cfgFilter[i].Substring(posIDFrom + 1, posIDTo - posIDFrom - 1)),
+                                                               cfgFilter[i].Substring(posIDTo + 1));
                         localFilter.Add(LF.FilterCode.ToString(), LF);
                     }
                 }

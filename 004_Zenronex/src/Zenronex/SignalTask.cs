@@ -1742,10 +1742,7 @@ namespace Zenronex
                     int ffxe = __filtersString[index].IndexOf('=');
                     if (ffx >= 0 && ffxe >= 0)
                     {
-                        int filterCode = Convert.ToInt32(__filtersString[index].Substring(ffx + 1, ffxe - ffx - 1));
-                        // The news filter 20500 holds text, e.g. "NT/A~CT/B".
-                        LocalFilter fdefs = filterCode == 20500 ? new LocalFilter(filterCode, __filtersString[index].Substring(ffxe + 1))
-                            : new LocalFilter(filterCode, Convert.ToDouble(__filtersString[index].Substring(ffxe + 1)));
+                        LocalFilter fdefs = LocalFilter.FromConfig(Convert.ToInt32(__filtersString[index].Substring(ffx + 1, ffxe - ffx - 1)), __filtersString[index].Substring(ffxe + 1));
 
                         // SortedList.Add throws when a filter code appears twice in the same
                         // group.
